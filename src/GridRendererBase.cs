@@ -336,7 +336,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			// text-overflow only takes effect when overflow is not visible, so overflow:hidden is
 			// always written first.
-			if ( style.TextOverflow != TextOverflow.NotSet )
+			if ( style.TextOverflow != TextOverflow.Clip )
 			{
 				sb.Append( " overflow:hidden;" );
 				sb.Append( newLine );
@@ -804,7 +804,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				case 21:
 
-					if ( style.TextOverflow != TextOverflow.NotSet )
+					if ( style.TextOverflow != TextOverflow.Clip )
 					{
 						// Overflow and text-overflow are written together here because
 						// text-overflow needs overflow to be hidden.

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 
-using Infragistics.WebUI.UltraWebGrid.Utilities;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {

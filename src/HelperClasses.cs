@@ -67,7 +67,7 @@ namespace Infragistics.WebUI.UltraWebGrid{
 					// In changed-rows mode, rows whose DataChanged is None are skipped but still
 					// stand in the walk order.
 					if(this.mode == RowsEnumMode.ChangedRows){
-						if(tempRow.DataChanged != RowDataChange.None){
+						if(tempRow.DataChanged != DataChanged.Unchanged){
 							return tempRow;
 						}
 					}
@@ -90,7 +90,7 @@ namespace Infragistics.WebUI.UltraWebGrid{
 				tempRow = row.ParentCollection[i];
 				if(this.band == tempRow.Band && !(tempRow is GroupByRow)){
 					if(this.mode == RowsEnumMode.ChangedRows){
-						if(tempRow.DataChanged != RowDataChange.None){
+						if(tempRow.DataChanged != DataChanged.Unchanged){
 							return tempRow;
 						}
 					}

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Text;
 using System.Resources;
-using Infragistics.Shared;
 
 
 namespace Infragistics.WebUI.UltraWebGrid
@@ -17,7 +16,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if (null != row)
 			{
-				this.GetRowLevel(row);
+				GetRowLevel(row);
 
 				if (row.HasRowSelectorStyle)
 				{

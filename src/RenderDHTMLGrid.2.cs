@@ -91,7 +91,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if( this.currentBand.HasStationaryFooter ) 
 			{
-				if( ReadOnly.No == this.lo.ReadOnly || ReadOnly.LevelTwo == this.lo.ReadOnly ) 
+				if( ReadOnly.NotSet == this.lo.ReadOnly || ReadOnly.LevelTwo == this.lo.ReadOnly ) 
 				{ 
 					RenderFooterStationary(); 
 				} 
@@ -145,7 +145,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		protected override void RenderTableEvent()
 		{
-			if(ReadOnly.No != this.lo.ReadOnly)
+			if(ReadOnly.NotSet != this.lo.ReadOnly)
 			{
 				return;
 			}
@@ -190,7 +190,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				this.w( " level='" + GetPageRowLevel(this.lo, row).Substring(1) + "'" );
 			}
-			if( RowSizing.NotSet != row.Sizing && row.Sizing != row.Band.RowSizingResolved ) 
+			if( AllowSizing.NotSet != row.Sizing && row.Sizing != row.Band.RowSizingResolved ) 
 			{
 				this.w(" sizing='" + ((int)row.Sizing).ToString() + "'");
 			}
@@ -226,7 +226,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 					this.w(">");
 					if(((LoadOnDemand.Manual == this.lo.LoadOnDemand || LoadOnDemand.Automatic == this.lo.LoadOnDemand) && 
-						row.ShowExpand) || (row.Rows.Count > 0 && (Expandable.Yes == this.lo.Bands[this.currentBand.Index].Expandable || ( Expandable.Default == this.lo.Bands[this.currentBand.Index].Expandable && Expandable.Yes == this.lo.ExpandableDefault ) ) && ! this.lo.Bands[this.currentBand.Index + 1].Hidden) ) 
+						row.ShowExpand) || (row.Rows.Count > 0 && (Expandable.Yes == this.lo.Bands[this.currentBand.Index].Expandable || ( Expandable.NotSet == this.lo.Bands[this.currentBand.Index].Expandable && Expandable.Yes == this.lo.ExpandableDefault ) ) && ! this.lo.Bands[this.currentBand.Index + 1].Hidden) ) 
 					{
 						string currentImage = "", expandImage = "", collapseImage = "";
 						if(null == this.currentBand.ExpandImage || 0 == this.currentBand.ExpandImage.Length) 
@@ -263,8 +263,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 						
 						this.w("<img src=\"" + currentImage + "\" border='0'" + 
 							(ReadOnly.LevelZero != this.lo.ReadOnly ? 
-							" onclick=\"" + (ReadOnly.No == this.lo.ReadOnly ? "igtbl_toggleRow" : "igtblro_toggleRow") + "('" + this.lo.Name + "','" + this.lo.Name + "r" + levelStr + "'" +
-							( Infragistics.WebUI.UltraWebGrid.ReadOnly.No == this.lo.ReadOnly ? 
+							" onclick=\"" + (ReadOnly.NotSet == this.lo.ReadOnly ? "igtbl_toggleRow" : "igtblro_toggleRow") + "('" + this.lo.Name + "','" + this.lo.Name + "r" + levelStr + "'" +
+							( Infragistics.WebUI.UltraWebGrid.ReadOnly.NotSet == this.lo.ReadOnly ? 
 							"" : ",'" + expandImage + "','" + collapseImage + "'" ) + ");\"" :
 							"") + (this.lo.Section508Complaint ? " alt=''" : "") + ">" );
 					} 
@@ -403,7 +403,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			swl(">");
 			this.indent();
 			if( ( ( LoadOnDemand.Manual == this.lo.LoadOnDemand || LoadOnDemand.Automatic == this.lo.LoadOnDemand ) && row.ShowExpand ) ||
-				row.Rows.Count > 0 && ( Expandable.Yes == this.lo.Bands[this.currentBand.Index].Expandable || ( Expandable.Default == this.lo.Bands[this.currentBand.Index].Expandable && Expandable.Yes == this.lo.ExpandableDefault ) ) )
+				row.Rows.Count > 0 && ( Expandable.Yes == this.lo.Bands[this.currentBand.Index].Expandable || ( Expandable.NotSet == this.lo.Bands[this.currentBand.Index].Expandable && Expandable.Yes == this.lo.ExpandableDefault ) ) )
 			{
 				string imgToggleSrc = "";
 				if( row.Expanded )

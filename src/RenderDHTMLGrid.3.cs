@@ -59,19 +59,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.siw("<thead");
 				if (this.currentBand.ColHeadersVisibleResolved == ShowMarginInfo.No || 
 					(this.currentBand.HasStationaryHeader && 
-					(this.lo.ReadOnly == ReadOnly.False || this.lo.ReadOnly == ReadOnly.LevelTwo) || 
+					(this.lo.ReadOnly == ReadOnly.NotSet || this.lo.ReadOnly == ReadOnly.LevelTwo) || 
 					this.lo.HeaderStyleDefault.Height != System.Web.UI.WebControls.Unit.Empty))
 				{
 					this.w(" style='");
 					if (this.currentBand.ColHeadersVisibleResolved == ShowMarginInfo.No || 
 						(this.currentBand.HasStationaryHeader && 
-						(this.lo.ReadOnly == ReadOnly.False || this.lo.ReadOnly == ReadOnly.LevelTwo)))
+						(this.lo.ReadOnly == ReadOnly.NotSet || this.lo.ReadOnly == ReadOnly.LevelTwo)))
 						this.w("display:none;");
 					if (this.lo.HeaderStyleDefault.Height != System.Web.UI.WebControls.Unit.Empty)
 						this.wf("height:{0};", this.lo.HeaderStyleDefault.Height);
 					this.w("'");
 				}
-				if (!this.currentBand.HasStationaryHeader && this.lo.ReadOnly == ReadOnly.False)
+				if (!this.currentBand.HasStationaryHeader && this.lo.ReadOnly == ReadOnly.NotSet)
 				{
 					this.w(" onmousedown='igtbl_headerClickDown(event,\"" + this.lo.Name + "\");'");
 					this.w(" onmouseup='igtbl_headerClickUp(event,\"" + this.lo.Name + "\");'");
@@ -192,7 +192,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				((this.currentBand.CellSpacingResolved > 0 || this.currentBand.BorderCollapseResolved == BorderCollapse.Separate)?"":"border-collapse:collapse;") + "table-layout:fixed;height:100%;' bandNo='0'>");
 			this.indent();
 			this.siw("<thead");
-			if (this.lo.ReadOnly == ReadOnly.False)
+			if (this.lo.ReadOnly == ReadOnly.NotSet)
 			{
 				this.w(" onmousedown='igtbl_headerClickDown(event,\"" + this.lo.Name + "\");'");
 				this.w(" onmouseup='igtbl_headerClickUp(event,\"" + this.lo.Name + "\");'");
@@ -375,7 +375,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (this.currentBand.ColFootersVisibleResolved == ShowMarginInfo.Yes)
 				{
-					if (!this.currentBand.HasStationaryFooter || (this.lo.ReadOnly != ReadOnly.False && this.lo.ReadOnly != ReadOnly.LevelTwo))
+					if (!this.currentBand.HasStationaryFooter || (this.lo.ReadOnly != ReadOnly.NotSet && this.lo.ReadOnly != ReadOnly.LevelTwo))
 					{
 						this.siw("<tfoot");
 						if (this.currentBand.FooterStyleMerged.Height != System.Web.UI.WebControls.Unit.Empty)

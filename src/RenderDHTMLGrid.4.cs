@@ -4,8 +4,6 @@ using System.Web.UI;
 using System.Drawing.Design;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.Internal;
-using Infragistics.WebUI.UltraWebGrid.Utilities.Internal;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	#region RenderDHTMLGrid Class
@@ -112,7 +110,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (column is TemplatedColumn && ((TemplatedColumn)column).FooterItem != null)
 			{
 				// set the footerSumary for the column
-				((TemplatedColumn)column).FooterItem.FooterSummary = this.ColumnFooterSummary(rows, column, column.FooterTotal);
+				((TemplatedColumn)column).FooterItem.FooterSummary = ColumnFooterSummary(rows, column, column.FooterTotal);
 				((TemplatedColumn)column).FooterItem.RenderControl(o);
 			}
 			else // or as text

@@ -615,7 +615,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (column.ServerOnly)
 				return;
 			// check if the column is group by and if it is hidde it
-			if (column.IsGroupByColumn && ub.ViewType == ViewType.OutlookGroupBy)
+			if (column.IsGroupByColumn && lo.ViewType == ViewType.OutlookGroupBy)
 			{
 				// if it's not the last group by column hide it
 				if (this.currentBand.SortedColumns.IndexOf(column) != this.currentBand.SortedColumns.Count-1 || this.currentBand.GrouppedColumnsCount() != this.currentBand.Columns.Count)
@@ -632,9 +632,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// column merging check
 			if(column.MergeCells && row.PrevRow != null)
 			{
-				if (!this.ub.EnableInternalRowsManagement || !this.ub.Pager.AllowPaging || row.Index > (this.ub.Pager.CurrentPageIndex - 1) * this.ub.Pager.PageSize)
+				if (!this.lo.EnableInternalRowsManagement || !this.lo.Pager.AllowPaging || row.Index > (this.lo.Pager.CurrentPageIndex - 1) * this.lo.Pager.PageSize)
 				{
-					if(ub.ViewType == ViewType.Flat || row.PrevRow.HasChildRows == false || row.Band.ExpandableResolved == Expandable.No)
+					if(lo.ViewType == ViewType.Flat || row.PrevRow.HasChildRows == false || row.Band.ExpandableResolved == Expandable.No)
 					{
 						if(cell.Value == null && row.PrevRow.Cells[column.Index].Value == null)
 							return;
@@ -735,7 +735,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							// Render a clickable button
 							if( cell.Column.CellButtonDisplay == CellButtonDisplay.Always
-								&& ub.ReadOnly == ReadOnly.NotSet )
+								&& lo.ReadOnly == ReadOnly.NotSet )
 							{
 								t = RenderCellButton( cell );
 							}

@@ -11,13 +11,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// needs. Client class names follow "&lt;grid name&gt;-&lt;band index&gt;-&lt;column
 	/// index&gt;-&lt;suffix&gt;".
 	/// </summary>
-	internal class RenderDHTMLGrid : GridRendererBase
+	internal partial class RenderDHTMLGrid : GridRendererBase
 	{
-        private const string groupByRowClassStr = "grc";
-        private const string groupByBoxBandLabelClassStr = "gblc";
-        private const string cellButtonClassStr = "cbc";
-		private bool enableClientSideSorting = false;
-        private bool addNewIncl = false;
 
         /// <summary>
         /// Builds the markup for a button cell. The button gets a click handler that names this
@@ -110,7 +105,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
             // for TableLayout the style's of the nested tables are rendered inline.  
             // ResolveStyle has to be called here to make sure the row is rendered correctly. 
-            if(column.Band.MergeStyle != MergeStyle.Default && column.Band.Layout.ViewType == ViewType.Hierarchical)
+            if(column.Band.Layout.ViewType == ViewType.Hierarchical)
                 ResolveStyle(row.Cells[column.Index]);
             UltraGridCell cell = row.Cells[column.Index];
 			// The id has the form "<grid>rc<row level>_<column index>", for example "G1rc0_3".
@@ -180,7 +175,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             }
 
 
-            if (row.Cells[column.Index].AllowEditing != AllowEdit.Inherit)
+            if (row.Cells[column.Index].AllowEditing != AllowEditing.NotSet)
             {
                 // The value is lowercased so the client script sees a consistent token.
                 wf(" allowedit='{0}'", new object[] {row.Cells[column.Index].AllowEditing.ToString().ToLower(CultureInfo.CurrentCulture)}); 

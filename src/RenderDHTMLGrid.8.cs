@@ -15,11 +15,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		protected override void RenderColumnArray(int bandNo)
 		{
-			iwl("igtbl_" + grid.Name + "_Columns_" + bandNo.ToString() + " = [");
+			iwl("igtbl_" + lo.Name + "_Columns_" + bandNo.ToString() + " = [");
 			iwl("// Key, DataType, CellMultiline, Hidden, AllowGroupBy, AllowResize, AllowUpdate, Case, FieldLen, ButtonsDisplayStyle, HeaderClickAction, IsGroupBy, ItemClass, MaskDisplay, MaskInput, Selected, SortIndicator, Nullable, TabStop, NullText, ButtonClass, FooterClass, HeaderClass, SelCellClass, SelHeadClass, Type, ValueList, ValueListClass, EditorControlID, DefaultValue, TemplatedColumn, Validators, CssClass, Style, Width, AllowNull, Wrap, ServerOnly");
 			indent();
 
-			UltraGridBand band = grid.Bands[bandNo];
+			UltraGridBand band = lo.Bands[bandNo];
 
 			string borderConstraint = "";
 			if (band.GridLinesResolved != UltraGridLines.Both)
@@ -65,13 +65,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					+ ((int)column.SortIndicator) + COMMA
 					+ QUOTE + column.NullText + QUOTE + COMMA
 					+ QUOTE + (!column.HasCellButtonStyle ? "" : (((Style)column.CellButtonStyle).CssClass != null && ((Style)column.CellButtonStyle).CssClass.Length != 0 ? ((Style)column.CellButtonStyle).CssClass + " " : "")  
-						+ grid.Name + DASH + column.Band.Index + DASH + column.Index + DASH + cellButtonClassStr) + QUOTE + COMMA
+						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + cellButtonClassStr) + QUOTE + COMMA
 					+ QUOTE
 					+ (!column.HasSelectedCellStyle ? "" : (((Style)column.SelectedCellStyleMerged).CssClass != null && ((Style)column.SelectedCellStyleMerged).CssClass.Length != 0 ? ((Style)column.SelectedCellStyleMerged).CssClass + " " : "") 
-						+ grid.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnItemClassStr)
+						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnItemClassStr)
 					+ QUOTE + COMMA + QUOTE
 					+ (!column.HasSelectedHeaderStyle ? "" : (((Style)column.SelectedHeaderStyleMerged).CssClass != null && ((Style)column.SelectedHeaderStyleMerged).CssClass.Length != 0 ? ((Style)column.SelectedHeaderStyleMerged).CssClass + " " : "") 
-						+ grid.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnHeaderClassStr)
+						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnHeaderClassStr)
 					+ QUOTE + COMMA 
 					+ ((int)column.Type) + COMMA
 					+ QUOTE + column.ValueList.Prompt+ QUOTE + COMMA
@@ -124,9 +124,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// left unchanged.
 				if (column.EditorControlID != null && column.EditorControlID.Length > 0)
 				{
-					Control ctl = grid.Grid.Page.FindControl(column.EditorControlID);
+					Control ctl = lo.Grid.Page.FindControl(column.EditorControlID);
 					if ( ctl == null)
-						ctl = FindControlOnPage(grid.Grid.Page.Controls, column.EditorControlID);
+						ctl = FindControlOnPage(lo.Grid.Page.Controls, column.EditorControlID);
 
 					if ( ctl != null 
 						&& ctl is Infragistics.WebUI.Shared.IProvidesEmbeddableEditor 
@@ -138,7 +138,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// to the WebCombo id, which is empty when there is no WebCombo.
 				w("]" + COMMA
 					+ QUOTE 
-					+ GetStyleName(column.ValueList.Style, grid.Name + DASH + valueListClassStr + DASH 
+					+ GetStyleName(column.ValueList.Style, lo.Name + DASH + valueListClassStr + DASH 
 					+ band.Index + DASH 
 					+ i) 
 					+ QUOTE 
@@ -158,13 +158,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// grid's naming container, and it is enabled with client script on.
 				for (int v = 0; v < column.Validators.Count; v++)
 				{
-					for (int q = 0; q < grid.Grid.Page.Validators.Count; q++)
+					for (int q = 0; q < lo.Grid.Page.Validators.Count; q++)
 					{
-						if (grid.Grid.Page.Validators[q] is BaseValidator)
+						if (lo.Grid.Page.Validators[q] is BaseValidator)
 						{
-							BaseValidator validator = (BaseValidator) grid.Grid.Page.Validators[q];
+							BaseValidator validator = (BaseValidator) lo.Grid.Page.Validators[q];
 							if (((ValidatorItem)column.Validators[v]).Value == validator.ID 
-								&& grid.Grid.NamingContainer.ID == validator.NamingContainer.ID
+								&& lo.Grid.NamingContainer.ID == validator.NamingContainer.ID
 								&& validator.Enabled && validator.EnableClientScript)
 							{
 								// The flag puts a comma only between names, never before the first

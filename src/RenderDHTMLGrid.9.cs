@@ -8,8 +8,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 	using System.Drawing.Design;
 	using System.Drawing.Text;
 	using System.Text;
-	using Infragistics.Shared;
-	using Infragistics.Design.UltraGrid;
 	using System.Web;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;

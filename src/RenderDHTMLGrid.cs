@@ -215,7 +215,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
             RenderTableFrameStyle( );
 			
-			if ( lo.ReadOnly == ReadOnly.No )
+			if ( lo.ReadOnly == ReadOnly.NotSet )
 			{
 	            w(" onfocus=\"igtbl_activate('" + lo.Name + "');\"");
 	            w(" onresize=\"igtbl_onResize('" + lo.Name + "');\" onmousemove=\"igtbl_tableMouseMove(event,'" + lo.Name + "');\" onmouseup=\"igtbl_tableMouseUp(event,'" + lo.Name + "');\"");
@@ -272,7 +272,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
             w("\" tabIndex='" + lo.Grid.TabIndex.ToString() + "' hideFocus='true'");
 			
-			if ( lo.ReadOnly == ReadOnly.No )
+			if ( lo.ReadOnly == ReadOnly.NotSet )
 			{
 				if ( lo.ActivationObject.AllowActivation )
 				{
@@ -283,7 +283,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				w( " onscroll='igtbl_onScroll(\"" + lo.Name + "\");' onfocus=\"igtbl_activate('" + lo.Name + "');\"" );
 			}
 			else if ( lo.ReadOnly == ReadOnly.LevelTwo
-				&& lo.StationaryMargins != StationaryMargins.None )
+				&& lo.StationaryMargins != StationaryMargins.No )
 			{
 				w( " onscroll='igtblro_onScrollResize(\"" + lo.Name + "\");' onresize=\"igtblro_onScrollResize('" + lo.Name + "');\"");
 			}
@@ -291,7 +291,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			swl(">");
 			RenderTable( lo.Grid.Rows );
 			
-			if ( lo.ReadOnly == ReadOnly.No ) // add element for editing in place
+			if ( lo.ReadOnly == ReadOnly.NotSet ) // add element for editing in place
 			{
 				bool renderDdl = false, renderTb = false, renderTa = false, renderBt = false;
 				for ( int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && ( !renderDdl || !renderTb || !renderTa || !renderBt ); i++ )
@@ -442,7 +442,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		protected override void RenderRowEditTemplates()
 		{
-			if ( lo.ReadOnly != ReadOnly.No ) return;  // render only when it's allow to update
+			if ( lo.ReadOnly != ReadOnly.NotSet ) return;  // render only when it's allow to update
 
 			for ( int i = 0; i < lo.Bands.Count; i++ )
 			{
@@ -463,16 +463,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected override void RenderHeadingArea()
 		{
 			if ( lo.ViewType == ViewType.OutlookGroupBy
-				&& lo.GroupByBox.Location == GroupByBoxLocation.PageTop
+				&& lo.GroupByBox.Location == BoxLocation.Top
 				&& lo.GroupByBox.Hidden == false )
 				RenderGroupByBox();
 
-			if ( addNewIncl && lo.AddNewBox.Location == AddNewBoxLocation.Top )
+			if ( addNewIncl && lo.AddNewBox.Location == BoxLocation.Top )
 				RenderAddNewBox();
 
 			// render header stations
 			if ( currentBand.HasStationaryHeader )
-				if ( lo.ReadOnly == ReadOnly.No || lo.ReadOnly == ReadOnly.LevelTwo )
+				if ( lo.ReadOnly == ReadOnly.NotSet || lo.ReadOnly == ReadOnly.LevelTwo )
 					RenderHeaderStationary();
 		}
 
@@ -616,7 +616,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							w(">");
 
-							if ( GroupByBoxButtonConnectorStyle.None != lo.GroupByBox.ButtonConnectorStyle )
+							if ( BorderStyle.NotSet != lo.GroupByBox.ButtonConnectorStyle )
 							{
 								w("<table width=100% height=100% border=0 cellpadding=0 cellspacing=0 style='font-size:XX-Small;'><tr height=50%><td width=50%></td><td style='border-style:" + lo.GroupByBox.ButtonConnectorStyle.ToString() + ";" +
 									(lo.GroupByBox.ButtonConnectorColor == Color.Empty || lo.GroupByBox.ButtonConnectorColor == Color.Transparent ? "" : "border-color:" + writeColor(lo.GroupByBox.ButtonConnectorColor) + ";") +

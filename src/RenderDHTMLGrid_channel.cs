@@ -17,7 +17,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// Entries must stay in the order the client expects, since each flag is matched to its
 			// event by position.
-			iwl("igtbl_" + this.ug.Name + "_Events = [");
+			iwl("igtbl_" + this.lo.Name + "_Events = [");
 			this.indent();
 			iwl("// AfterCellUpdate, AfterColumnMove, AfterColumnSizeChange, AfterEnterEditMode, AfterExitEditMode, AfterRowActivate, AfterRowCollapsed, AfterRowDeleted, AfterRowTemplateClose, AfterRowTemplateOpen, AfterRowExpanded, AfterRowInsert, AfterRowSizeChange, AfterSelectChange, AfterSortColumn, BeforeCellChange, BeforeCellUpdate, BeforeColumnMove, BeforeColumnSizeChange, BeforeEnterEditMode, BeforeExitEditMode, BeforeRowActivate, BeforeRowCollapsed, BeforeRowDeleted, BeforeRowTemplateClose, BeforeRowTemplateOpen, BeforeRowExpanded, BeforeRowInsert, BeforeRowSizeChange, BeforeSelectChange, BeforeSortColumn, ClickCellButton, CellChange, ColumnDrag, DblClick, EditKeyDown, EditKeyUp, InitializeLayout, InitializeRow, KeyDown, KeyUp, MouseDown, MouseOver, MouseOut, MouseUp, TemplateUpdateCells, TemplateUpdateControls, ValueListSelChange");
 			this.wi();	
@@ -26,64 +26,64 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			// Each entry pairs the client handler name with a flag; 1 means the client must report
 			// that event back to the server because a server-side handler exists for it.
-			this.wf(itemBase, ug.ClientSideEvents.AfterCellUpdateHandler,  ug.Grid.UpdateCellHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterColumnMoveHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterColumnSizeChangeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterEnterEditModeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterExitEditModeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowActivateHandler, ug.Grid.ActiveRowChangeHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowCollapsedHandler,  ug.Grid.CollapseRowHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowDeletedHandler,  ug.Grid.DeleteRowHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowTemplateCloseHandler,  0); // just part of template rendering mode
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowTemplateOpenHandler,  0);  // just part of template rendering mode
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowExpandedHandler,  ug.Grid.ExpandRowHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowInsertHandler,  ug.Grid.AddRowHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.AfterRowSizeChangeHandler,  0); // there is no sizing
+			this.wf(itemBase, lo.ClientSideEvents.AfterCellUpdateHandler,  lo.Grid.UpdateCellHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterColumnMoveHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterColumnSizeChangeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterEnterEditModeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterExitEditModeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowActivateHandler, lo.Grid.ActiveRowChangeHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowCollapsedHandler,  lo.Grid.CollapseRowHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowDeletedHandler,  lo.Grid.DeleteRowHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowTemplateCloseHandler,  0); // just part of template rendering mode
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowTemplateOpenHandler,  0);  // just part of template rendering mode
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowExpandedHandler,  lo.Grid.ExpandRowHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowInsertHandler,  lo.Grid.AddRowHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.AfterRowSizeChangeHandler,  0); // there is no sizing
 			// One client select-change event covers cells, columns and rows, so it is reported
 			// when any of the three server events is handled.
-			this.wf(itemBase, ug.ClientSideEvents.AfterSelectChangeHandler,  ( ug.Grid.SelectedCellsChangeHandled() ||  ug.Grid.SelectedColumnsChangeHandled() ||  ug.Grid.SelectedRowsChangeHandled()  ) ? 1 : 0 );
-			this.wf(itemBase, ug.ClientSideEvents.AfterSortColumnHandler,  ug.Grid.SortColumnHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeCellChangeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeCellUpdateHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeColumnMoveHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeColumnSizeChangeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeEnterEditModeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeExitEditModeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowActivateHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowCollapsedHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowDeletedHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowTemplateCloseHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowTemplateOpenHandler,  0); // just part of template rendering mode
+			this.wf(itemBase, lo.ClientSideEvents.AfterSelectChangeHandler,  ( lo.Grid.SelectedCellsChangeHandled() ||  lo.Grid.SelectedColumnsChangeHandled() ||  lo.Grid.SelectedRowsChangeHandled()  ) ? 1 : 0 );
+			this.wf(itemBase, lo.ClientSideEvents.AfterSortColumnHandler,  lo.Grid.SortColumnHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeCellChangeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeCellUpdateHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeColumnMoveHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeColumnSizeChangeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeEnterEditModeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeExitEditModeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowActivateHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowCollapsedHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowDeletedHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowTemplateCloseHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowTemplateOpenHandler,  0); // just part of template rendering mode
 			// Expanding must reach the server whenever child rows load on demand, whether Manual
 			// or Automatic, regardless of server handlers.
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowExpandedHandler,  ug.LoadOnDemand != LoadOnDemand.Manual && ug.LoadOnDemand != LoadOnDemand.Automatic ? 0 : 1);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowInsertHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeRowSizeChangeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeSelectChangeHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.BeforeSortColumnHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.ClickCellButtonHandler,  ug.Grid.ClickCellButtonHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.CellChangeHandler,  ug.Grid.ActiveCellChangeHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.CellClickHandler,  0); // accomplished by ClientOnClick for cells 
-			this.wf(itemBase, ug.ClientSideEvents.ColumnDragHandler,  0); // isn't used
-			this.wf(itemBase, ug.ClientSideEvents.ColumnHeaderClickHandler,  0); // accomplished by ClientOnClick for column headers 
-			this.wf(itemBase, ug.ClientSideEvents.DblClickHandler,  ug.Grid.DblClickHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.EditKeyDownHandler,  0); // can be added via InitializeCell (and others)
-			this.wf(itemBase, ug.ClientSideEvents.EditKeyUpHandler,  0);  // can be added via InitializeCell (and others)
-			this.wf(itemBase, ug.ClientSideEvents.InitializeLayoutHandler,  0);  // only used internally for OutlookGroupBy
-			this.wf(itemBase, ug.ClientSideEvents.InitializeRowHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.KeyDownHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.KeyUpHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.MouseDownHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.MouseOverHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.MouseOutHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowExpandedHandler,  lo.LoadOnDemand != LoadOnDemand.Manual && lo.LoadOnDemand != LoadOnDemand.Automatic ? 0 : 1);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowInsertHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeRowSizeChangeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeSelectChangeHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.BeforeSortColumnHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.ClickCellButtonHandler,  lo.Grid.ClickCellButtonHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.CellChangeHandler,  lo.Grid.ActiveCellChangeHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.CellClickHandler,  0); // accomplished by ClientOnClick for cells 
+			this.wf(itemBase, lo.ClientSideEvents.ColumnDragHandler,  0); // isn't used
+			this.wf(itemBase, lo.ClientSideEvents.ColumnHeaderClickHandler,  0); // accomplished by ClientOnClick for column headers 
+			this.wf(itemBase, lo.ClientSideEvents.DblClickHandler,  lo.Grid.DblClickHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.EditKeyDownHandler,  0); // can be added via InitializeCell (and others)
+			this.wf(itemBase, lo.ClientSideEvents.EditKeyUpHandler,  0);  // can be added via InitializeCell (and others)
+			this.wf(itemBase, lo.ClientSideEvents.InitializeLayoutHandler,  0);  // only used internally for OutlookGroupBy
+			this.wf(itemBase, lo.ClientSideEvents.InitializeRowHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.KeyDownHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.KeyUpHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.MouseDownHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.MouseOverHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.MouseOutHandler,  0);
 			// The server Click event is reported through the client mouse-up event.
-			this.wf(itemBase, ug.ClientSideEvents.MouseUpHandler,  ug.Grid.ClickHandled() ? 1 : 0);
-			this.wf(itemBase, ug.ClientSideEvents.RowSelectorClickHandler,  0);
-			this.wf(itemBase, ug.ClientSideEvents.TemplateUpdateCellsHandler,  0);  
-			this.wf(itemBase, ug.ClientSideEvents.TemplateUpdateControlsHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.MouseUpHandler,  lo.Grid.ClickHandled() ? 1 : 0);
+			this.wf(itemBase, lo.ClientSideEvents.RowSelectorClickHandler,  0);
+			this.wf(itemBase, lo.ClientSideEvents.TemplateUpdateCellsHandler,  0);  
+			this.wf(itemBase, lo.ClientSideEvents.TemplateUpdateControlsHandler,  0);
 			// The last entry has no trailing comma, keeping the JavaScript array literal free of a
 			// final empty slot.
-			this.wf("[\"{0}\", {1}]", ug.ClientSideEvents.ValueListSelChangeHandler,  0); //  default behavior is enough  
+			this.wf("[\"{0}\", {1}]", lo.ClientSideEvents.ValueListSelChangeHandler,  0); //  default behavior is enough  
 			
 			this.outdent();
 			iwl("];");		// end of " = [ ";		
@@ -115,7 +115,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             // Emits nothing when there is no first band, the first band has no columns, or
             // ReadOnly is anything other than ReadOnly.Nothing, so none of the client state below
             // is restored in those cases.
-            if (ug.Grid.Bands.Count == 0 || ug.Grid.Bands[0].Columns == null || ug.Grid.Bands[0].Columns.Count == 0 || ug.ReadOnly != ReadOnly.Nothing)
+            if (lo.Grid.Bands.Count == 0 || lo.Grid.Bands[0].Columns == null || lo.Grid.Bands[0].Columns.Count == 0 || lo.ReadOnly != ReadOnly.NotSet)
                 return; 
 
 			StringBuilder  jsCode = new StringBuilder();
@@ -124,22 +124,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 			indent();
 			
 			// first of all we must initialize our grid
-			this.iwl(jsCode, "var o" + ug.Name + " = igtbl_initGrid(\"" + ug.Name + "\");");
+			this.iwl(jsCode, "var o" + lo.Name + " = igtbl_initGrid(\"" + lo.Name + "\");");
 
 			// selected rows
-			if (ug.SelectedRows.Count > 0)
+			if (lo.SelectedRows.Count > 0)
 			{
 				StringBuilder   jsRows = new StringBuilder("");
 
-				jsRows.Append("var o" + ug.Name + "_selRows=[");
+				jsRows.Append("var o" + lo.Name + "_selRows=[");
 
-				for (int i=0; i<ug.SelectedRows.Count;i++)
+				for (int i=0; i<lo.SelectedRows.Count;i++)
 				{
-					UltraGridRow    row = ug.SelectedRows[i];
+					UltraGridRow    row = lo.SelectedRows[i];
 
 					// Only root-band rows are filtered by page; rows of child bands are written
 					// wherever they fall, and every row is written when paging is off.
-					if (row.Band.Index != 0 || !ug.Pager.AllowPaging || ug.Pager.PageOfRow(row, ug.EnableInternalRowsManagement) == ug.Pager.CurrentPageIndex)
+					if (row.Band.Index != 0 || !lo.Pager.AllowPaging || lo.Pager.PageOfRow(row, lo.EnableInternalRowsManagement) == lo.Pager.CurrentPageIndex)
 					{
 						if (row.IsVisible())
 						{
@@ -147,19 +147,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 							{
 								string  rowLevel = GetRowLevel(row, true);
 								
-								jsRows.Append("\"" + ug.Name + "gr" + rowLevel + "\"");
+								jsRows.Append("\"" + lo.Name + "gr" + rowLevel + "\"");
 							}
 							else
 							{
 								string  rowLevel = GetRowLevel(row);
 
-								jsRows.Append("\"" + ug.Name + "r" + rowLevel + "\"");
+								jsRows.Append("\"" + lo.Name + "r" + rowLevel + "\"");
 							}
 
 							// The comma depends on the position in SelectedRows, not on what was
 							// written, so when the last selected row is skipped for paging or
 							// visibility the array ends with a trailing comma.
-							if (i < ug.SelectedRows.Count-1)
+							if (i < lo.SelectedRows.Count-1)
 								jsRows.Append(",");
 						}
 					}
@@ -169,34 +169,34 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				iwl(jsCode, jsRows.ToString());
 				
-				this.iwl(jsCode, "for(i=0;i<o" + ug.Name + "_selRows.length;i++)");
+				this.iwl(jsCode, "for(i=0;i<o" + lo.Name + "_selRows.length;i++)");
 				indent();
-				this.iwl(jsCode, "igtbl_selectRow(\"" + ug.Name + "\",o" + ug.Name + "_selRows[i]);");
+				this.iwl(jsCode, "igtbl_selectRow(\"" + lo.Name + "\",o" + lo.Name + "_selRows[i]);");
 				outdent();
-			} // if (ug.SelectedRows.Count>0)
+			} // if (lo.SelectedRows.Count>0)
 
 			// selected cells
-			if (ug.SelectedCells.Count > 0)
+			if (lo.SelectedCells.Count > 0)
 			{
 				StringBuilder   jsCells = new StringBuilder("");
 
-				jsCells.Append("var o" + ug.Name + "_selCells=[");
+				jsCells.Append("var o" + lo.Name + "_selCells=[");
 
-				for (int i=0; i<ug.SelectedCells.Count;i++)
+				for (int i=0; i<lo.SelectedCells.Count;i++)
 				{
-					UltraGridCell   cell = ug.SelectedCells[i];
+					UltraGridCell   cell = lo.SelectedCells[i];
 
-					if (cell.Row.Band.Index != 0 || !ug.Pager.AllowPaging || ug.Pager.PageOfRow(cell.Row, ug.EnableInternalRowsManagement) == ug.Pager.CurrentPageIndex)
+					if (cell.Row.Band.Index != 0 || !lo.Pager.AllowPaging || lo.Pager.PageOfRow(cell.Row, lo.EnableInternalRowsManagement) == lo.Pager.CurrentPageIndex)
 					{
 						if (cell.Row.IsVisible())
 						{
 							string		  rowLevel = GetRowLevel(cell.Row);
 
-							jsCells.Append("\"" + ug.Name + "rc" + rowLevel + "_" + cell.Column.Index.ToString() + "\"");
+							jsCells.Append("\"" + lo.Name + "rc" + rowLevel + "_" + cell.Column.Index.ToString() + "\"");
 					
 							// Same rule as for rows: a skipped last cell leaves a trailing comma
 							// before the closing bracket.
-							if (i < ug.SelectedCells.Count-1)
+							if (i < lo.SelectedCells.Count-1)
 								jsCells.Append(",");
 						}
 					}
@@ -206,31 +206,31 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				iwl(jsCode, jsCells.ToString());
 				
-				this.iwl(jsCode, "for(i=0;i<o" + ug.Name + "_selCells.length;i++)");
+				this.iwl(jsCode, "for(i=0;i<o" + lo.Name + "_selCells.length;i++)");
 				indent();
-				this.iwl(jsCode, "igtbl_selectCell(\"" + ug.Name + "\",o" + ug.Name + "_selCells[i]);");
+				this.iwl(jsCode, "igtbl_selectCell(\"" + lo.Name + "\",o" + lo.Name + "_selCells[i]);");
 				outdent();
-			} // if(ug.SelectedCells.Count>0)
+			} // if(lo.SelectedCells.Count>0)
 
 			// selected columns
-			if (ug.SelectedColumns.Count > 0)
+			if (lo.SelectedColumns.Count > 0)
 			{
 				StringBuilder   jsColumns = new StringBuilder("");
 
 
-				jsColumns.Append("var o" + ug.Name + "_selColumns=[");
+				jsColumns.Append("var o" + lo.Name + "_selColumns=[");
 
-				for (int i=0; i<ug.SelectedColumns.Count;i++)
+				for (int i=0; i<lo.SelectedColumns.Count;i++)
 				{
-					UltraGridColumn   col = ug.SelectedColumns[i];
+					UltraGridColumn   col = lo.SelectedColumns[i];
 
 					if (!col.ServerOnly)
 					{
-						jsColumns.Append("\"" + ug.Name + "c_" + col.Band.Index.ToString() + "_" + col.Index.ToString() + "\"");
+						jsColumns.Append("\"" + lo.Name + "c_" + col.Band.Index.ToString() + "_" + col.Index.ToString() + "\"");
 					
 						// A server-only last column likewise leaves a trailing comma in the
 						// emitted array.
-						if (i < ug.SelectedColumns.Count-1)
+						if (i < lo.SelectedColumns.Count-1)
 							jsColumns.Append(",");
 					}
 				} // for
@@ -239,66 +239,66 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				iwl(jsCode, jsColumns.ToString());
 				
-				this.iwl(jsCode, "for(i=0;i<o" + ug.Name + "_selColumns.length;i++)");
+				this.iwl(jsCode, "for(i=0;i<o" + lo.Name + "_selColumns.length;i++)");
 				indent();
-				this.iwl(jsCode, "igtbl_selectColumn(\"" + ug.Name + "\",o" + ug.Name + "_selColumns[i]);");
+				this.iwl(jsCode, "igtbl_selectColumn(\"" + lo.Name + "\",o" + lo.Name + "_selColumns[i]);");
 				outdent();				
-			} // if(ug.SelectedColumns.count>0)
+			} // if(lo.SelectedColumns.count>0)
 
 			// expanded rows
 			string  rows;
 			
 			// Starts from an empty string; the result is a comma-separated list of quoted row ids,
 			// or empty when no visible row is expanded.
-			rows = ComposeExpandedRowsInfo(this.ug.Rows, "").ToString();
+			rows = ComposeExpandedRowsInfo(this.lo.Rows, "").ToString();
 
 			if (rows.Length > 0)
 			{
-				this.iwl(jsCode, "var o" + ug.Name + "_expRows=[" + rows + "];");
+				this.iwl(jsCode, "var o" + lo.Name + "_expRows=[" + rows + "];");
 			
-				this.iwl(jsCode, "for(i=0;i<o" + ug.Name + "_expRows.length;i++)");
+				this.iwl(jsCode, "for(i=0;i<o" + lo.Name + "_expRows.length;i++)");
 				iwl(jsCode, "{");
 					indent();
-					this.iwl(jsCode, "var row=igtbl_getElementById(o" + ug.Name + "_expRows[i]);");
-					this.iwl(jsCode, "o" + ug.Name + ".ExpandedRows[o" + ug.Name + "_expRows[i]]=true;");
+					this.iwl(jsCode, "var row=igtbl_getElementById(o" + lo.Name + "_expRows[i]);");
+					this.iwl(jsCode, "o" + lo.Name + ".ExpandedRows[o" + lo.Name + "_expRows[i]]=true;");
 					outdent();
 				iwl(jsCode, "}");
 			}
 			
 			UltraGridRow    activeRow;
 
-			activeRow = ug.ActiveRow;
+			activeRow = lo.ActiveRow;
 			// An active cell with no active row still yields an active row, so lastSelectedRow and
 			// the add-new-row image follow the cell's row.
-			if (activeRow == null  &&  ug.ActiveCell != null )
-				activeRow = ug.ActiveCell.Row;
+			if (activeRow == null  &&  lo.ActiveCell != null )
+				activeRow = lo.ActiveCell.Row;
 
-			if (activeRow != null  &&  activeRow.Band != null  && (activeRow.Band.Index != 0 || !ug.Pager.AllowPaging || ug.Pager.PageOfRow(activeRow, ug.EnableInternalRowsManagement) == ug.Pager.CurrentPageIndex) )
+			if (activeRow != null  &&  activeRow.Band != null  && (activeRow.Band.Index != 0 || !lo.Pager.AllowPaging || lo.Pager.PageOfRow(activeRow, lo.EnableInternalRowsManagement) == lo.Pager.CurrentPageIndex) )
 			{
 				string  rowLevel = GetRowLevel(activeRow);
 				
 				
-				this.iwl(jsCode, "o" + ug.Name + ".lastSelectedRow=\"" + ug.Name + 
+				this.iwl(jsCode, "o" + lo.Name + ".lastSelectedRow=\"" + lo.Name + 
 					((activeRow is GroupByRow) ? "gr" : "r") + rowLevel + "\";");
 				
-                if (ug.ActiveCell != null)
+                if (lo.ActiveCell != null)
                 {
                     // The cell id suffix is the cell's position in its row's Cells collection;
                     // this assumes the active cell belongs to activeRow, which holds when
                     // activeRow was taken from ActiveCell.
-                    string			cellID	= this.ug.Name + "rc" + rowLevel + "_" + activeRow.Cells.IndexOf(ug.ActiveCell).ToString();
+                    string			cellID	= this.lo.Name + "rc" + rowLevel + "_" + activeRow.Cells.IndexOf(lo.ActiveCell).ToString();
 
 			        // The client call is guarded so a cell id with no rendered element is skipped
 			        // rather than passed on as null.
 			        this.iwl(jsCode, "if(igtbl_getElementById('" + cellID + "'))");
                     this.iwl(jsCode, "{");
                         indent();
-                        this.iwl(jsCode, "igtbl_setActiveCell('" + ug.Name + "',igtbl_getElementById(\"" + cellID + "\"));");
-                        this.iwl(jsCode, "igtbl_scrollToView('" + ug.Name + "',igtbl_getElementById(\"" + cellID + "\"));");
+                        this.iwl(jsCode, "igtbl_setActiveCell('" + lo.Name + "',igtbl_getElementById(\"" + cellID + "\"));");
+                        this.iwl(jsCode, "igtbl_scrollToView('" + lo.Name + "',igtbl_getElementById(\"" + cellID + "\"));");
 
-                        if (ug.ActiveCell.Column.Type == ColumnType.Button)
+                        if (lo.ActiveCell.Column.Type == ColumnType.Button)
 				        {	// activate cell button
-					        this.iwl(jsCode, "igtbl_showColButton('" + ug.Name + "',igtbl_getElementById(\"" + ug.Name   + "rc" + rowLevel + "_" + activeRow.Cells.IndexOf(ug.ActiveCell).ToString() + "\"));");
+					        this.iwl(jsCode, "igtbl_showColButton('" + lo.Name + "',igtbl_getElementById(\"" + lo.Name   + "rc" + rowLevel + "_" + activeRow.Cells.IndexOf(lo.ActiveCell).ToString() + "\"));");
 				        }
                         
                         outdent();
@@ -308,59 +308,59 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{   
 					// Activate row without cell
 
-					this.iwl(jsCode, "igtbl_setActiveRow('" + ug.Name + "',igtbl_getElementById(\"" + ug.Name   + 
+					this.iwl(jsCode, "igtbl_setActiveRow('" + lo.Name + "',igtbl_getElementById(\"" + lo.Name   + 
 						((activeRow is GroupByRow) ? "sgr" : "r") + 
 						rowLevel + "\"));");
 
-					this.iwl(jsCode, "igtbl_scrollToView('" + ug.Name + "',igtbl_getElementById(\"" + ug.Name   + 
+					this.iwl(jsCode, "igtbl_scrollToView('" + lo.Name + "',igtbl_getElementById(\"" + lo.Name   + 
 						((activeRow is GroupByRow) ? "sgr" : "r") + 
 						rowLevel + "\"));");
 				}
 
 				if (activeRow.Band.addNewRow != null)
 				{	// activate AddNewRow image
-					this.iwl(jsCode, "igtbl_setNewRowImg('" + ug.Name + "',igtbl_getElementById(\"" + ug.Name + "r" + GetRowLevel(activeRow.Band.addNewRow) + "\"));");
+					this.iwl(jsCode, "igtbl_setNewRowImg('" + lo.Name + "',igtbl_getElementById(\"" + lo.Name + "r" + GetRowLevel(activeRow.Band.addNewRow) + "\"));");
 				}
 			}
             
 			// horizontal scrollbar
-			if (this.ug.scrollLeft > 0)
-				this.iwl(jsCode, "o" + ug.Name + ".Element.parentNode.scrollLeft=" + ug.scrollLeft + ";");
+			if (this.lo.scrollLeft > 0)
+				this.iwl(jsCode, "o" + lo.Name + ".Element.parentNode.scrollLeft=" + lo.scrollLeft + ";");
 				
 			// vertical scrollbar
-			if (this.ug.scrollTop > 0)
-				this.iwl(jsCode, "o" + ug.Name + ".Element.parentNode.scrollTop=" + ug.scrollTop + ";");
+			if (this.lo.scrollTop > 0)
+				this.iwl(jsCode, "o" + lo.Name + ".Element.parentNode.scrollTop=" + lo.scrollTop + ";");
 
 			StringBuilder	jsColLevels = new StringBuilder();
 			
-			for (int i=0;i<ug.Bands.Count;i++)
+			for (int i=0;i<lo.Bands.Count;i++)
 			{	// go by all bands
-				for (int j=0;j<ug.Bands[i].SortedColumns.Count;j++)
+				for (int j=0;j<lo.Bands[i].SortedColumns.Count;j++)
 				{	// go by all columns
 					// Sorted columns no longer in the band's Columns collection give -1 and are
 					// skipped; ids are joined with ";" and each one is followed by ";".
-					int   colIndex = ug.Bands[i].Columns.IndexOf(ug.Bands[i].SortedColumns[j]);
+					int   colIndex = lo.Bands[i].Columns.IndexOf(lo.Bands[i].SortedColumns[j]);
 
 					if (colIndex != -1)
-						jsColLevels.Append(ug.Name + "c_" + i.ToString()  + "_" + colIndex.ToString() + ";");
+						jsColLevels.Append(lo.Name + "c_" + i.ToString()  + "_" + colIndex.ToString() + ";");
 				}
 			}
 			
 			if (jsColLevels.Length > 0)
 			{	// add sorted columns to SortedColumns array of the client grid
-				this.iwl(jsCode, "o" + ug.Name + ".addSortColumn('" + jsColLevels.ToString() + "');");
+				this.iwl(jsCode, "o" + lo.Name + ".addSortColumn('" + jsColLevels.ToString() + "');");
 			}
 
 			if (this.enableClientSideSorting && !allowClientSort)
-					this.iwl(jsCode, "o" + ug.Name + ".ClientSortEnabled=false;");
+					this.iwl(jsCode, "o" + lo.Name + ".ClientSortEnabled=false;");
 
 
 			// and finally let client side know that grid is loaded
-			this.iwl(jsCode, "o" + ug.Name + ".GridIsLoaded=true;");
+			this.iwl(jsCode, "o" + lo.Name + ".GridIsLoaded=true;");
 
 			// InitializeLayout is fired last, after GridIsLoaded is set, so client handlers see
 			// the restored selection, active row and scroll state.
-			this.iwl(jsCode, "igtbl_fireEvent(\'" + ug.Name + "\',o" + ug.Name + ".Events.InitializeLayout,'(\"" + ug.Name + "\");');");
+			this.iwl(jsCode, "igtbl_fireEvent(\'" + lo.Name + "\',o" + lo.Name + ".Events.InitializeLayout,'(\"" + lo.Name + "\");');");
 
 			outdent();
 			
@@ -368,10 +368,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			// A drop-down combo keeps the script for its owner to emit instead of registering it
 			// as a page startup script under the key Name + "_startup".
-			if (!ug.Grid.DropDownCombo)
-				ug.Grid.Page.RegisterStartupScript(ug.Name + "_startup", jsCode.ToString());
+			if (!lo.Grid.DropDownCombo)
+				lo.Grid.Page.RegisterStartupScript(lo.Name + "_startup", jsCode.ToString());
 			else
-				ug.Grid.RenderedPostJavaScript = jsCode;
+				lo.Grid.RenderedPostJavaScript = jsCode;
 		}
 		
 		#endregion//RenderDHTMLGrid.RenderPostJavaScript method implementation
@@ -390,12 +390,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			bool				isRootRows		= rows.Owner == null;
 
-			if (isRootRows  &&  this.ug.Pager.AllowPaging  &&  this.ug.EnableInternalRowsManagement)
+			if (isRootRows  &&  this.lo.Pager.AllowPaging  &&  this.lo.EnableInternalRowsManagement)
 			{	// get range of visible rows
 
-				int		pageIndex = this.ug.Pager.CurrentPageIndex; 
+				int		pageIndex = this.lo.Pager.CurrentPageIndex; 
 
-				pageSize		= this.ug.Pager.PageSize;
+				pageSize		= this.lo.Pager.PageSize;
 
 				// The page index is treated as one-based: page 1 with PageSize 20 covers root rows
 				// 0 to 19, page 3 covers rows 40 to 59.
@@ -403,7 +403,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
                 // With custom paging the root collection is taken to hold only the current page,
                 // so the range always starts at root row 0.
-                if (this.ug.Pager.AllowCustomPaging)
+                if (this.lo.Pager.AllowCustomPaging)
                     startIndex = 0;
 
 				endIndex		= startIndex + pageSize;
@@ -423,7 +423,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             // The comma is decided by the accumulated length, which includes the
                             // text passed in by the caller, so ids from recursive calls join into
                             // one list without a leading comma.
-                            currentRowsInfo.Append((currentRowsInfo.Length > 0 ? "," : "") + QUOTE + this.ug.Name + (rows[i] is GroupByRow ? "sgr" : "r") + rowLevel + QUOTE);
+                            currentRowsInfo.Append((currentRowsInfo.Length > 0 ? "," : "") + QUOTE + this.lo.Name + (rows[i] is GroupByRow ? "sgr" : "r") + rowLevel + QUOTE);
                         }
 				
 					// Children are walked even when the parent is collapsed or hidden, so expanded

@@ -661,6 +661,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return(ndRet);
 		}
 
+		/// <summary>
+		/// Orders the rows by the band's sorted columns (UltraGridRow.CompareTo).
+		/// </summary>
+		internal void Sort(bool caseSensitive)
+		{
+			this.bCaseSensitive = caseSensitive;
+			if (this.Count < 2 || this.Band == null || this.Band.SortedColumns.Count == 0)
+				return;
+			int[] order = new int[this.Count];
+			for (int i = 0; i < order.Length; i++)
+				order[i] = i;
+			quickSort(order, 0, order.Length - 1);
+			object[] rows = new object[order.Length];
+			for (int i = 0; i < order.Length; i++)
+				rows[i] = this[order[i]];
+			for (int i = 0; i < rows.Length; i++)
+				this.InnerList[i] = rows[i];
+		}
+
 		private void quickSort(int[] array, int left, int right)
 		{
 			int i = left,
@@ -1002,7 +1021,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				ProcessRowParams prmProcessRow;
 				prmProcessRow = new ProcessRowParams();
 
-				exporter.ProcessRow(row, prmProcessRow);
+				exporter.ProcessRow(row, ref prmProcessRow);
 
 				if (prmProcessRow.TerminateExport)
 					return false;

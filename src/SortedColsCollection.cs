@@ -72,7 +72,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// An explicit SortSingle on the band wins; Default falls back to the layout's
 				// HeaderClickActionDefault.
 				if ( (this.Band.HeaderClickAction == HeaderClickAction.SortSingle) 
-					|| (this.Band.HeaderClickAction == HeaderClickAction.Default
+					|| (this.Band.HeaderClickAction == HeaderClickAction.NotSet
 						&& this.Band.Layout.HeaderClickActionDefault == HeaderClickAction.SortSingle) )
 				{
 					// remove any regular columns from the sortedcollection
@@ -152,7 +152,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Same single-sort rule as in Add: a new regular column replaces the regular
 					// columns already at the end of the list.
 					if ( (this.Band.HeaderClickAction == HeaderClickAction.SortSingle) 
-						|| (this.Band.HeaderClickAction == HeaderClickAction.Default
+						|| (this.Band.HeaderClickAction == HeaderClickAction.NotSet
 						&& this.Band.Layout.HeaderClickActionDefault == HeaderClickAction.SortSingle) )
 					{
 						// remove any regular columns from the sortedcollection

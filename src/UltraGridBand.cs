@@ -15,7 +15,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.UltraWebGrid.Design;
-using Infragistics.WebUI.UltraWebGrid.Utilities;
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	#region UltraGridBand
@@ -1668,7 +1667,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// While the layout is not ReadOnly.No, enabling updates is silently ignored: Yes
 				// and RowTemplateOnly are dropped without error, and the previous value stays.
 				// Other values are stored normally.
-				if (this.lo != null && this.lo.ReadOnly != ReadOnly.No)
+				if (this.lo != null && this.lo.ReadOnly != ReadOnly.NotSet)
 				{
 					switch(value)
 					{

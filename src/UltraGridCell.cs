@@ -357,11 +357,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 						this.Band.Layout.SelectedCells.Add(this);
 						SelectType selectType = this.Band.SelectTypeCell;
 
-						if (selectType == SelectType.Default)
+						if (selectType == SelectType.NotSet)
 						{
 							selectType = this.Band.Layout.SelectTypeCellDefault;
 						}
-						if ((selectType == SelectType.None) || (selectType == SelectType.Default))
+						if ((selectType == SelectType.None) || (selectType == SelectType.NotSet))
 						{
 							return;
 						}
@@ -1090,7 +1090,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// Not to be used. Use <b>Remove()</b>.
 		/// </summary>
 		/// <param name="index">The index of the cell to remove.</param>
-		protected void RemoveAt(int index)
+		internal void RemoveAt(int index)
 		{
 			if (index >= this.List.Count || index < 0)
 				return;

@@ -1216,7 +1216,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				// While the layout has a ReadOnly setting, an attempt to set Yes is ignored. No
 				// and NotSet are still stored.
-				if (Band != null && Band.Layout != null && (Band.Layout.ReadOnly != AllowUpdate.NotSet) && (value == AllowUpdate.Yes))
+				if (Band != null && Band.Layout != null && (Band.Layout.ReadOnly != ReadOnly.NotSet) && (value == AllowUpdate.Yes))
 				{
 					//ignore this attempt
 				}

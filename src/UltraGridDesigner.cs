@@ -728,7 +728,7 @@ string streamRead = sr.ReadToEnd();
                             // A column frame has three template panes in a fixed order: header,
                             // cell, footer. Each pane is styled with the column's merged style.
                             _templateEditingFrame = _templateEditingService.CreateFrame(this, verb.Text, new string[]{SR.GetString("HeaderTemplateTitle"), SR.GetString("CellTemplateTitle"), SR.GetString("FooterTemplateTitle")},
-                                                                                        grid.lo.FrameStyle, new Style[]{editVerb.column.HeaderStyleMerged, editVerb.column.CellStyleMerged, editVerb.column.FooterStyleMerged});
+                                                                                        grid.lo.FrameStyle, new System.Web.UI.WebControls.Style[]{editVerb.column.HeaderStyleMerged, editVerb.column.CellStyleMerged, editVerb.column.FooterStyleMerged});
                         }
                         else if (verb is BandsTemplateEditingVerb)
                         {

@@ -52,6 +52,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// Indicates whether this layout used at a design time.
 		/// </summary>
 		internal bool bDesignTime = false;
+		internal bool Rendered = false;
 
 		#endregion
 

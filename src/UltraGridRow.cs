@@ -329,11 +329,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 						SelectType select = this.Band.SelectTypeRow;
 						// SelectType.Default on the band defers to the layout-wide setting. If
 						// that is also Default, selection is ignored.
-						if (select == SelectType.Default)
+						if (select == SelectType.NotSet)
 							select = this.Band.Layout.SelectTypeRowDefault;
 
 						// don't handle none or default
-						if (select == SelectType.Default || select == SelectType.None)
+						if (select == SelectType.NotSet || select == SelectType.None)
 							return;
 
 						// if single-select, first clear the array
@@ -1127,10 +1127,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (this.ParentCollection.bCaseSensitive)
 				{
-					if (string.Compare(firstStr, secondStr, true, CultureInfo.CurrentCulture) > 0)
+					if (string.Compare(firstStr, secondStr, false, CultureInfo.CurrentCulture) > 0)
 						compareResult = 1;
 					
-					if (string.Compare(firstStr, secondStr, true, CultureInfo.CurrentCulture) < 0)
+					if (string.Compare(firstStr, secondStr, false, CultureInfo.CurrentCulture) < 0)
 						compareResult = -1;
 				}
 				else
@@ -1768,7 +1768,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// Band-level SelectTypeRow overrides the layout default unless it is Default. Only
 			// Single and Extended count as selectable.
-			if ( this.Band.SelectTypeRow != SelectType.Default )
+			if ( this.Band.SelectTypeRow != SelectType.NotSet )
 				return ( this.Band.SelectTypeRow == SelectType.Single || this.Band.SelectTypeRow == SelectType.Extended );
 
 			return ( this.Band.Layout.SelectTypeRowDefault == SelectType.Single || this.Band.Layout.SelectTypeRowDefault == SelectType.Extended );

@@ -9,6 +9,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 	internal partial class RenderDHTMLGrid : GridRendererBase
 	{
+		// The fields of the GridProps array in their order, written into the page as a script comment.
+		private const string IGTBL_GRIDENUM = "AddNewBoxVisible, AddNewBoxView, AllowAddNew, AllowColSizing, AllowDelete, AllowSort, ItemClass, AltItemClass, AllowUpdate, CellClickAction, EditCellClass, Expandable, FooterClass, GroupByRowClass, GroupCount, HeaderClass, HeaderClickAction, Indentation, NullText, ExpAreaClass, RowLabelClass, SelGroupByRowClass, SelHeadClass, SelCellClass, RowSizing, SelectTypeCell, SelectTypeColumn, SelectTypeRow, ShowBandLabels, ViewType, AllowPaging, PageCount, CurrentPageIndex, PageSize, CollapseImage, ExpandImage, CurrentRowImage, CurrentEditRowImage, NewRowImage, BlankImage, SortAscImage, SortDscImage, Activation, CurrencySeparators, RowSelectors, UniqueID, StationaryMargins, LoadOnDemand, RowLabelBlankImage, EnableInternalRowsManagement, TabDirection";
+
 		protected override void RenderGridPropertiesArray()
 		{
 			//GetRowCount; this is here to preserve existing algorithm
@@ -45,7 +48,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 
 					//fix for issue 5647: Toolbar did not display the content in Bands with no columns
-					if (lo.GroupByBox.ShowBandLabels == ShowBandLabels.IntermediateBandsOnly || lo.GroupByBox.ShowBandLabels == ShowBandLabels.Yes)
+					if (lo.GroupByBox.ShowBandLabels == ShowBandLabels.IntermediateBandsOnly || lo.GroupByBox.ShowBandLabels == ShowBandLabels.None)
 					{
 						// A band that added group-by columns gets one more line for its label.
 						if (cnt != groupByRowCount)

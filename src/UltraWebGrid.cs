@@ -72,6 +72,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		
 		#region CollectionChange Event Triplet members
 
+		internal enum CollectionOperationType { Add, Remove }
 		/// <summary>
 		/// Creates a triplet given the three member values.
 		/// </summary>
@@ -151,7 +152,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								for (int k = 0; this.Bands[i].Columns[j].HasValidators && k < this.Bands[i].Columns[j].Validators.Count; k++)
 								{
 									// looking for validator that attached to this column
-									if (this.Bands[i].Columns[j].Validators[k].Value == ((BaseValidator)this.Page.Validators[validatorNumber]).ID)
+									if (((ValidatorItem)this.Bands[i].Columns[j].Validators[k]).Value == ((BaseValidator)this.Page.Validators[validatorNumber]).ID)
 									{
 										ChangedCellPair changedCellPair = null;
 
@@ -2739,10 +2740,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (this.ViewState["ItemCount"] != null)
 					itemCount = (int)(this.ViewState["ItemCount"]);
-				if (itemCount != -1)
-				{
-					dataSource = new DummyDataSource(itemCount);
-				}
 			}
 			else
 			{
@@ -4926,7 +4923,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 											-1 != cell.CellItemIndex && 
 											null != templatedColumn.CellItems &&
 											templatedColumn.CellItems.Count > cell.CellItemIndex )
-											templatedColumn.CellItems[cell.CellItemIndex].DataBind();
+											((CellItem)templatedColumn.CellItems[cell.CellItemIndex]).DataBind();
 									}
 								}
 

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Windows.Forms;
 using System.Text;
-using Infragistics.Shared;
 using Infragistics;
 
 namespace Infragistics.WebUI.UltraWebGrid

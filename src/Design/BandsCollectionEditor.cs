@@ -12,8 +12,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 	using Infragistics.WebUI.Shared;
 	using Infragistics.WebUI.UltraWebGrid;
 	using Infragistics.WebUI.UltraWebGrid.Design;
-	using Infragistics.WebUI.DataSource.Design;
-	using Infragistics.WebUI.UltraWebGrid.DataSource.Design;
 	using Infragistics.WebUI.Design;
 	#endregion
 
