@@ -249,6 +249,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			PreRender += new EventHandler(PreRenderGrid);
 			Init += new EventHandler(Control_Init);
 			license = LicenseManager.Validate( typeof ( UltraWebGrid ), this ) as UltraLicense;
+			lo = new UltraGridLayout( );
+			resolver = new StyleResolver( lo );
 		}
 
 		/// <summary>

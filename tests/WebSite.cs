@@ -11,6 +11,8 @@ using System.Web.UI;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.UltraWebGrid;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
@@ -157,6 +159,11 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				"<%@ Page Language=\"C#\" Inherits=\"Infragistics.WebUI.UltraWebGrid.Tests.GridPage\" EnableEventValidation=\"false\" %>\n" +
 				"<%@ Register TagPrefix=\"igtbl\" Namespace=\"Infragistics.WebUI.UltraWebGrid\" Assembly=\"Infragistics.WebUI.UltraWebGrid\" %>\n" +
 				"<html><body><form id=\"form1\" runat=\"server\"><igtbl:UltraWebGrid id=\"Grid\" runat=\"server\" /></form></body></html>");
+			// The example site's page, from the repository, beside the test page.
+			string root = here;
+			while (root != null && !File.Exists(Path.Combine(root, "site", "Default.aspx")))
+				root = Path.GetDirectoryName(root);
+			File.Copy(Path.Combine(root, "site", "Default.aspx"), Path.Combine(dir, "Default.aspx"));
 			return (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", dir);
 		}
 
@@ -164,9 +171,14 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		public string Get(Type scenarioType, string scenario, bool bind = true)
 		{
 			host.Setup(scenarioType.AssemblyQualifiedName, scenario, bind);
-			Html = host.Process("Grid.aspx", UserAgent, null);
-			File.WriteAllText(Path.Combine(Path.GetTempPath(), "last.html"), Html);
-			return Html;
+			return Html = host.Process("Grid.aspx", UserAgent, null);
+		}
+
+		/// <summary>Requests the example site's page, with the licence granted.</summary>
+		public string GetExample()
+		{
+			host.Setup(typeof(WebSite).AssemblyQualifiedName, null, false);
+			return Html = host.Process("Default.aspx", UserAgent, null);
 		}
 
 		/// <summary>Posts the page back with the last response's hidden fields and the given fields.</summary>
