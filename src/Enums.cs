@@ -96,8 +96,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		Yes,
 		No,
 		/// <summary>Only through the band's row edit template.</summary>
-		RowTemplateOnly,
-		DefaultForView
+		RowTemplateOnly
 	}
 
 	/// <summary>

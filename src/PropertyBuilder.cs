@@ -113,7 +113,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				grid.lo.ColHeadersVisibleDefault = chkHeader.Checked ? ShowMarginInfo.Yes : ShowMarginInfo.No;
 				grid.lo.ColFootersVisibleDefault = chkFooter.Checked ? ShowMarginInfo.Yes : ShowMarginInfo.No;
-				grid.lo.AllowUpdateDefault = allowUpdateComboBox.SelectedIndex == 0 ? AllowUpdate.Yes : allowUpdateComboBox.SelectedIndex == 1 ? AllowUpdate.No : AllowUpdate.DefaultForView;
+				grid.lo.AllowUpdateDefault = allowUpdateComboBox.SelectedIndex == 1 ? AllowUpdate.Yes : allowUpdateComboBox.SelectedIndex == 2 ? AllowUpdate.RowTemplateOnly : AllowUpdate.No;
 				grid.lo.ExpandableDefault = chkExpandable.Checked ? Expandable.Yes : Expandable.No;
 				grid.EnableViewState = chkViewState.Checked;
 				// Casting SelectedIndex to an enum requires the combo items to be listed in the
@@ -168,7 +168,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				grid.lo.AllowDeleteDefault = chkAllowDel.Checked ? AllowDelete.Yes : AllowDelete.No;
 				// This assignment comes after the one from the General tab, so the Data tab's
 				// update setting is the one that takes effect.
-				grid.lo.AllowUpdateDefault = allowUpdateComboBoxData.SelectedIndex == 0 ? AllowUpdate.Yes : allowUpdateComboBoxData.SelectedIndex == 1 ? AllowUpdate.No : AllowUpdate.DefaultForView;
+				grid.lo.AllowUpdateDefault = allowUpdateComboBoxData.SelectedIndex == 1 ? AllowUpdate.Yes : allowUpdateComboBoxData.SelectedIndex == 2 ? AllowUpdate.RowTemplateOnly : AllowUpdate.No;
 
 				if (chkAllowPaging.Checked)
 					grid.lo.Pager.AllowPaging = true;
