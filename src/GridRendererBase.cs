@@ -286,21 +286,55 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected virtual void RenderCSSClass( GridItemStyle style, string name )
 		{}
 
+		/// <summary>
+		/// A link that posts the grid's verb back through ASP.NET's __doPostBack.
+		/// </summary>
+		protected string writeLink( string verb, string text )
+		{
+			return concat( "<a href=\"", this.lo.Grid.Page.ClientScript.GetPostBackClientHyperlink( this.lo.Grid, verb ), "\">", text, "</a>" );
+		}
+
+		/// <summary>
+		/// The expand or collapse image of a row that can show child rows, as a link that posts
+		/// Toggle with the row's path; empty for any other row.
+		/// </summary>
 		protected virtual string writeRowLink( UltraGridRow row )
 		{
-			return "";
+			if ( !( row.ShowExpand && this.lo.LoadOnDemand != LoadOnDemand.NotSet )
+				&& !( row.Rows.Count > 0 && row.Band.ExpandableResolved == Expandable.Yes && ( row is GroupByRow || !this.lo.Bands[row.Band.Index + 1].Hidden ) ) )
+				return "";
+			return writeLink( "Toggle:" + RenderDHTMLGrid.GetRowLevel( row, true ), row.Expanded ? writeCollapseImage() : writeExpandImage() );
 		}
 				
+		/// <summary>
+		/// The edit commands of a row: Edit, or Update and Cancel while the row is edited. Each
+		/// posts its verb with the row's path.
+		/// </summary>
 		protected virtual string writeRowText( UltraGridRow row )
 		{
 			StringBuilder sb = new StringBuilder();
-		
+			string path = RenderDHTMLGrid.GetRowLevel( row, true );
+			if ( row.DataChanged == DataChanged.Modified )
+			{
+				sb.Append( writeLink( "Update:" + path, this.lo.Strings.DownLevelUpdatePrompt ) );
+				sb.Append( "&nbsp;" );
+				sb.Append( writeLink( "Cancel:" + path, this.lo.Strings.DownLevelCancelPrompt ) );
+			}
+			else
+				sb.Append( writeLink( "Edit:" + path, this.lo.Strings.DownLevelEditPrompt ) );
 			return sb.ToString();
 		}      
 
+		/// <summary>
+		/// Writes the class of the expansion area beside a row: its band's when the band has a
+		/// header style, otherwise the grid's.
+		/// </summary>
 		protected void writeCssClass( UltraGridRow row )
 		{
-			int level = row.Level;
+			if ( row.Band.HasHeaderStyle )
+				RenderRowExpAreaBandStyleClass( row.Band );
+			else
+				RenderRowExpAreaStyleClass();
 		}
 
 		protected string writeIslandLevelClass( UltraGridRow row )

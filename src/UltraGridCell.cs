@@ -213,8 +213,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			set
 			{
-				// When the column is templated, the template item for this row's band index is
-				// rebound straight away so the rendered template shows the new value.
+				// When the column is templated, this cell's template item is rebound straight
+				// away so the rendered template shows the new value.
 				ViewState["Value"] = value;
 
 				if (this.Column != null 
@@ -225,9 +225,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if (column.CellTemplate != null
 						&& column.CellItems != null
-						&& column.CellItems[this.Row.BandIndex] != null)
+						&& this.CellItemIndex >= 0
+						&& this.CellItemIndex < column.CellItems.Count)
 					{
-						((CellItem)column.CellItems[this.Row.BandIndex]).DataBind();
+						((CellItem)column.CellItems[this.CellItemIndex]).DataBind();
 					}
 				}
 			}
@@ -352,9 +353,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					if (value)
 					{
-						// The cell is added before the select type is checked, so it stays
-						// selected even when the type resolves to None or Default.
-						this.Band.Layout.SelectedCells.Add(this);
+						// The band's select type, else the layout default; None or NotSet ignore
+						// the selection, Single first clears the others.
 						SelectType selectType = this.Band.SelectTypeCell;
 
 						if (selectType == SelectType.NotSet)
@@ -368,10 +368,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						if (selectType == SelectType.Single)
 						{
-							// For single selection the whole selected list is cleared after the
-							// add, which removes this cell too.
 							this.Band.Layout.SelectedCells.Clear();
 						}
+						this.Band.Layout.SelectedCells.Add(this);
 					}
 					else
 					{

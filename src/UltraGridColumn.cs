@@ -986,6 +986,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					valueList = new ValueList();
 					valueList.Column = this;
+					if (IsTrackingViewState)
+						((IStateManager)valueList).TrackViewState();
 				}
 				return valueList;
 			}

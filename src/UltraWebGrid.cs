@@ -2657,7 +2657,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					if(versions.Length > 0)
 						major = Convert.ToInt32(versions[0]);
-					minor = Convert.ToInt32(versions[1]);
+					if(versions.Length > 1)
+						minor = Convert.ToInt32(versions[1]);
 				}
 					// Taking care of unwanted exeptions
 				catch(ArgumentException){ /* The value in the version string is null or empty... */ }
@@ -3065,7 +3066,6 @@ namespace Infragistics.WebUI.UltraWebGrid
                         row = (UltraGridRow)row.Rows[rowCounter];
                     }
                     row.Selected = true;
-                    this.lo.SelectedRows.Add(row);
                     this.lo.ActiveCell = null;
                     this.lo.ActiveRow = row;
                     this.OnSelectedRowsChange(lo.SelectedRows);
@@ -3101,8 +3101,27 @@ namespace Infragistics.WebUI.UltraWebGrid
                         row = (UltraGridRow)row.Rows[rowCounter];
                     }
                     row.DataChanged = DataChanged.Unchanged;
+                    bool updated = false;
                     for(int i=0; i< row.Cells.Count; i++)
-                        row.Cells[i].DataChanged = false;
+                    {
+                        // The down-level renderer names each edit box after the grid and the column index.
+                        UltraGridCell edited = row.Cells[i];
+                        string posted = this.Page.Request.Form[this.UniqueID + "_" + i.ToString()];
+                        object oldValue = edited.Value;
+                        edited.DataChanged = false;
+                        if(posted == null || posted == Convert.ToString(oldValue, CultureInfo.CurrentCulture))
+                            continue;
+                        try
+                        {
+                            edited.Value = posted.Length == 0 && edited.Column.AllowNull ? null : Convert.ChangeType(posted, Type.GetType(edited.Column.DataType), CultureInfo.CurrentCulture);
+                        }
+                        catch(Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException || e is ArgumentException){ continue; }
+                        OnUpdateCell(edited, oldValue);
+                        OnUpdateCellBatch(edited, oldValue);
+                        updated = true;
+                    }
+                    if(updated)
+                        this.OnUpdateGrid(this);
                     return;
                     
                     // Sorting
@@ -3985,10 +4004,30 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
+		/// Marks the rows and cells that an earlier postback changed unchanged again, so that each
+		/// postback's batch (GetBatchUpdates) holds only its own changes.
+		/// </summary>
+		private void clearDataChanged(RowsCollection rows)
+		{
+			foreach(UltraGridRow row in rows)
+			{
+				if(row.DataChanged != DataChanged.Unchanged)
+				{
+					row.DataChanged = DataChanged.Unchanged;
+					for(int i=0; i< row.Cells.Count; i++)
+						row.Cells[i].DataChanged = false;
+				}
+				if(row.Rows.Count != 0)
+					clearDataChanged(row.Rows);
+			}
+		}
+
+		/// <summary>
 		/// This method handles the Post back Events and processes the DOM.
 		/// </summary>
 		public virtual void RaisePostDataChangedEvent()
 		{
+			clearDataChanged(this.lo.Rows);
 			// Store some data types for later use
 			System.Collections.Hashtable dataTypes = new System.Collections.Hashtable(30, 0.5f);
 			bool selectedRowsChanged = false;
@@ -4195,7 +4234,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if(lcell == null)
 								break;
 
-							this.lo.SelectedCells.Add(lcell);
+							lcell.Selected = true;
 							if ( !tmpSelectedCells.Contains( lcell ) )
 							{
 								selectedCellssChanged = true;
@@ -4907,7 +4946,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									// In the event handler the value may have been cancelled, in which case we
 									// must restore the dataChanged state.
 									//
-									if ( oldValue == cell.Value )
+									if ( object.Equals( oldValue, cell.Value ) )
 									{
 										cell.DataChanged = originalCellDataChanged;
 										cell.Row.DataChanged = origRowDataChanged;

@@ -13,8 +13,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	public class ValueListItemsCollection : KeyedObjectCollectionBase, IStateManager, IEnumerable
 	{
 		/// <summary>
-		/// Items added after tracking began are not made to track by Add; only LoadViewState does
-		/// that.
+		/// Set by TrackViewState; items added after that are made to track by Add and Insert.
 		/// </summary>
 		private bool _isTrackingViewState;
         private ValueList valueList = null;
@@ -133,6 +132,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public int Add(ValueListItem valueListItem)
 		{
+			Track( valueListItem );
 			return ( InternalAdd( valueListItem ) );
 		}
 
@@ -143,7 +143,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			ValueListItem vli = new ValueListItem();
 			vli.DataValue = dataValue;
-			InternalAdd( vli );
+			Add( vli );
 			return (vli);
 		}
 		
@@ -155,7 +155,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			ValueListItem vli = new ValueListItem();
 			vli.DataValue = dataValue;
 			vli.DisplayText = displayText;
-			InternalAdd( vli );
+			Add( vli );
 			return (vli);
 		}
 		
@@ -167,7 +167,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			ValueListItem vli = new ValueListItem();
 			vli.DataValue = dataValue;
 			vli.DisplayText = displayText;
-			InternalInsert( index, vli );
+			Insert( index, vli );
 		}
 		
 		/// <summary>
@@ -175,7 +175,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public void Insert(int index, ValueListItem valueListItem)
 		{
+			Track( valueListItem );
       InternalInsert( index, valueListItem );
+		}
+
+		/// <summary>
+		/// An item added after tracking began tracks too, with all its values dirty, so that the
+		/// next SaveViewState keeps it.
+		/// </summary>
+		private void Track( ValueListItem valueListItem )
+		{
+			if ( !_isTrackingViewState || ((IStateManager)valueListItem).IsTrackingViewState )
+				return;
+			((IStateManager)valueListItem).TrackViewState();
+			valueListItem.SetDirty();
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog())
 			{
-				dialog.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
+				dialog.Filter = "Layout files (*.xml)|*.xml|All files (*.*)|*.*";
 				dialog.DefaultExt = "xml";
 				return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.FileName : null;
 			}

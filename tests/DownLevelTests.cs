@@ -1,0 +1,66 @@
+using Xunit;
+
+namespace Infragistics.WebUI.UltraWebGrid.Tests
+{
+	/// <summary>
+	/// The down-level renderer, which a current browser gets: plain HTML whose links post the grid's verbs.
+	/// </summary>
+	public class DownLevelTests : IClassFixture<WebSite>
+	{
+		readonly WebSite site;
+
+		public DownLevelTests(WebSite site) { this.site = site; site.UserAgent = WebSite.CurrentBrowser; }
+
+		/// <summary>Two customers a page, sorting on the server, editing, and the UpdateCell event logged.</summary>
+		public static void Paged(GridPage page)
+		{
+			UltraGridLayout lo = page.TheGrid.DisplayLayout;
+			lo.ViewType = ViewType.Hierarchical;
+			lo.EnableInternalRowsManagement = true;
+			lo.Pager.AllowPaging = true;
+			lo.Pager.PageSize = 2;
+			lo.AllowSortingDefault = AllowSorting.Yes;
+			lo.HeaderClickActionDefault = HeaderClickAction.SortSingle;
+			lo.AllowUpdateDefault = AllowUpdate.Yes;
+			page.TheGrid.UpdateCell += (s, e) => GridPage.Log.Add("UpdateCell " + e.Cell.Column.Key + "=" + e.Cell.Value);
+		}
+
+		[Fact]
+		public void RendersFirstPageAsPlainTableWithPostBackLinks()
+		{
+			string html = site.Get(typeof(DownLevelTests), "Paged");
+			Assert.Contains(">Customer2<", html);
+			Assert.DoesNotContain(">Customer3<", html);
+			Assert.Contains("__doPostBack('Grid','Sort:0_1')", html);
+			Assert.Contains("__doPostBack('Grid','Toggle:_0')", html);
+			Assert.Contains("__doPostBack('Grid','Page:2')", html);
+			Assert.DoesNotContain("igtbl_", html);
+		}
+
+		[Fact]
+		public void PageEventShowsSecondPage()
+		{
+			site.Get(typeof(DownLevelTests), "Paged");
+			string html = site.PostEvent("Page:2");
+			Assert.Contains(">Customer3<", html);
+			Assert.DoesNotContain(">Customer1<", html);
+		}
+
+		[Fact]
+		public void ToggleShowsChildRows()
+		{
+			Assert.DoesNotContain(">101<", site.Get(typeof(DownLevelTests), "Paged"));
+			Assert.Contains(">101<", site.PostEvent("Toggle:_0"));
+		}
+
+		[Fact]
+		public void EditThenUpdateChangesCellAndRaisesUpdateCell()
+		{
+			site.Get(typeof(DownLevelTests), "Paged");
+			Assert.Contains("name='Grid_1' value=\"Customer1\"", site.PostEvent("Edit:_0"));
+			string html = site.PostEvent("Update:_0", "Grid_1", "Renamed");
+			Assert.Contains(">Renamed<", html);
+			Assert.Contains("UpdateCell Name=Renamed", site.Log);
+		}
+	}
+}
