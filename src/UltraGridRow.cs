@@ -2143,6 +2143,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 					_viewState.SetItemDirty(skey, true);
 				}
 			}
+			// the cells' values were set before the row tracked, too
+			foreach (UltraGridCell cell in this.Cells)
+				cell.SetDirty();
 		}
 
 		bool IStateManager.IsTrackingViewState 

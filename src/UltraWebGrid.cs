@@ -3148,7 +3148,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                     	{	// resetting lastsorted state for all
                         	for(int j = 0 ; j < band.SortedColumns.Count ; j++)
                         	{
-		                    	if(column != band.SortedColumns[j] && 
+		                    	if(column != band.SortedColumns[j] && !band.SortedColumns[j].IsGroupByColumn &&
 		                    		band.SortedColumns[j].SortIndicator != SortIndicator.Disabled)
 	                        		band.SortedColumns[j].SortIndicator = SortIndicator.None;	
                         	}
@@ -3163,10 +3163,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 
                     if(column.SortIndicator != SortIndicator.Disabled)
                     {
-                    	if(!(column.HeaderClickActionResolved==HeaderClickAction.SortMulti && 
-                            shiftKeyPressed))
-                        	band.SortedColumns.Clear();
-                        band.SortedColumns.Add(column);
+                    	// a single sort drops the other sorted columns but keeps the grouped ones;
+                    	// a column already sorted keeps its place
+                    	for(int j = band.SortedColumns.Count - 1; j >= 0; j--)
+                    		if(!(column.HeaderClickActionResolved==HeaderClickAction.SortMulti && shiftKeyPressed) &&
+                    			column != band.SortedColumns[j] && !band.SortedColumns[j].IsGroupByColumn)
+                        		band.SortedColumns.RemoveAt(j);
+                        if(band.SortedColumns.IndexOf(column) == -1)
+                        	band.SortedColumns.Add(column);
                         // VIEW STATE ISSUE
                         column.setPrimaryCollection(band.Columns);
 	                    PerformGroupRows();
@@ -3215,7 +3219,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                                 band.SortedColumns.Remove(column2Group);
                             
                             int targetIndex = 0;
-                            if (parts[5].Equals("col") && parts.Length == 8 && parts[2].Equals(parts[6]))
+                            if (parts.Length == 8 && parts[5].Equals("col") && parts[2].Equals(parts[6]))
                             {
                                 for (int x = 0; x < band.SortedColumns.Count; x++)
                                 {
