@@ -142,7 +142,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			grid.DisplayLayout.Rows.Band = currentBand;
 
 			// Process template column templates.
-			if( grid.Page.Site == null || !grid.Page.Site.DesignMode )
+			if( grid.Page == null || grid.Page.Site == null || !grid.Page.Site.DesignMode )
 			for( int i = 0; i < grid.Bands.Count; i++ )
 			{
 				if( grid.Bands[i].RowEditTemplate != null )

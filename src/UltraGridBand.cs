@@ -3087,7 +3087,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region FindNext(string lookingString)
 		public UltraGridCell FindNext(string lookingString)
 		{
-			Layout.Grid.lookingString = lookingString;
+			Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			return this.FindNext();
 		}
 		#endregion // FindNext(string lookingString)
@@ -3095,7 +3095,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region FindNext(string lookingString, bool backward)
 		public UltraGridCell FindNext(string lookingString, bool backward)
 		{
-			Layout.Grid.lookingString = lookingString;
+			Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			Layout.Grid.backwardSearch = backward;
 			return this.FindNext();
 		}
@@ -3104,7 +3104,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region FindNext(string lookingString, bool backward, bool findExact)
 		public UltraGridCell FindNext(string lookingString, bool backward, bool findExact)
 		{
-			Layout.Grid.lookingString = lookingString;
+			Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			Layout.Grid.backwardSearch = backward;
 			Layout.Grid.findExact = findExact;
 			return this.FindNext();

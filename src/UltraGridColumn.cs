@@ -1794,7 +1794,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			Validators.Clear();
 			for (int i=0; i<source.Validators.Count; i++)
 			{
-				Validators.Add(source.Validators[i]);
+				Validators.Add((ValidatorItem)source.Validators[i]);
 			}
 
 
@@ -2159,12 +2159,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 						resultRow = en.Current;
 					}
 				}
-				// When no further match exists, the previous hit is left in place rather than
-				// cleared.
-				if (resultRow != null)
-				{
-					grid.lastSearchedCell = resultRow.Cells[Index];
-				}
+				// When no further match exists, nothing is found, as in a backward search; the next
+				// FindNext starts over.
+				grid.lastSearchedCell = resultRow != null ? resultRow.Cells[Index] : null;
 			}
 			else
 			{
@@ -2183,7 +2180,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>Found cell if any, null if no value was found</returns>
 		public UltraGridCell FindNext(string lookingString)
 		{
-			Band.Layout.Grid.lookingString = lookingString;
+			Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			return FindNext();
 		}
 
@@ -2197,7 +2194,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>Found cell if any, null if no value was found</returns>
 		public UltraGridCell FindNext(string lookingString, bool backward)
 		{
-			Band.Layout.Grid.lookingString = lookingString;
+			Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			Band.Layout.Grid.backwardSearch = backward;
 			return FindNext();
 		}
@@ -2212,7 +2209,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>Found cell if any, null if no value was found</returns>
 		public UltraGridCell FindNext(string lookingString, bool backward, bool findExact)
 		{
-			Band.Layout.Grid.lookingString = lookingString;
+			Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			Band.Layout.Grid.backwardSearch = backward;
 			Band.Layout.Grid.findExact = findExact;
 			return FindNext();

@@ -2085,21 +2085,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		public UltraGridCell FindNext( string lookingString )
 		{
-			// The search text is stored on the grid as given, before FindNext reads it.
-			this.Band.Layout.Grid.lookingString = lookingString;
+			// The search text is stored on the grid lower-cased, as Find stores it, before FindNext reads it.
+			this.Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			return FindNext();
 		}
 
 		public UltraGridCell FindNext( string lookingString, bool backward )
 		{
-			this.Band.Layout.Grid.lookingString = lookingString;
+			this.Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			this.Band.Layout.Grid.backwardSearch = backward;
 			return FindNext();
 		}
 
 		public UltraGridCell FindNext( string lookingString, bool backward, bool findExact )
 		{
-			this.Band.Layout.Grid.lookingString = lookingString;
+			this.Band.Layout.Grid.lookingString = lookingString == null ? null : lookingString.ToLower(CultureInfo.CurrentCulture);
 			this.Band.Layout.Grid.backwardSearch = backward;
 			this.Band.Layout.Grid.findExact = findExact;
 			return FindNext();

@@ -122,86 +122,97 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
+				// While one posted value is being validated, the validator reads that value.
 				if (tempValidationProperty != null)
 					return tempValidationProperty;
+				if (this.Page == null)
+					return null;
 
-				if (this.Page.Validators.Count > 0)
+				// Each validator of this grid reads the property once, in page order, so the caller
+				// is the next one; past the last one a new round of validation begins.
+				BaseValidator validator = NextGridValidator();
+				if (validator == null)
 				{
-					validatorNumber++;
-
-					if (validatorNumber >= this.Page.Validators.Count)
-					{
-						validatorNumber = 0;
-						invalidChangedCellPairs.Clear();
-					}
-
-					while (validatorNumber < this.Page.Validators.Count && (!(this.Page.Validators[validatorNumber] is BaseValidator)?true:((BaseValidator)this.Page.Validators[validatorNumber]).ControlToValidate != this.ID))
-						validatorNumber++;
-
-					if (validatorNumber < this.Page.Validators.Count)
-					{
-						ChangedCellPair lastInvalidPair = null;
-
-						for (int i=0; i < this.Bands.Count;i++)
-						{
-							for (int j=0; j < this.Bands[i].Columns.Count;j++)
-							{
-								UltraGridCell currentCell = null;
-
-								// If no Validators defined for the column then might be data was changed using e.g. keyboard
-								for (int k = 0; this.Bands[i].Columns[j].HasValidators && k < this.Bands[i].Columns[j].Validators.Count; k++)
-								{
-									// looking for validator that attached to this column
-									if (((ValidatorItem)this.Bands[i].Columns[j].Validators[k]).Value == ((BaseValidator)this.Page.Validators[validatorNumber]).ID)
-									{
-										ChangedCellPair changedCellPair = null;
-
-										while ((changedCellPair = this.GetChangedPostBackValue(this.Bands[i].Columns[j],currentCell)) != null)
-										{
-											tempValidationProperty = changedCellPair.ChangedValue;
-
-											((BaseValidator)this.Page.Validators[validatorNumber]).Validate();
-
-											if (!this.Page.Validators[validatorNumber].IsValid)
-											{
-												invalidChangedCellPairs.Add(changedCellPair);
-												lastInvalidPair = changedCellPair;
-											}
-											// if it's required field validator that not valid don't erase it from pending changes control colection
-											else if (this.Page.Validators[validatorNumber] is RequiredFieldValidator)
-												// keep it in LAP control collection
-												lastInvalidPair = changedCellPair;
-
-											currentCell = changedCellPair.Cell;
-
-										}
-										
-										
-						
-									}
-
-								}
-
-							}
-
-							tempValidationProperty = null;
-							// if some invalid pairs keep for server side control
-							if (lastInvalidPair != null)
-								return lastInvalidPair.ChangedValue;
-							
-						}
-
-					}
-		
-					// Retrun neither Invalid Value nor null, if last validator is required field validator
-					//
-					if (this.Page.Validators != null && this.Page.Validators.Count > 0 && this.Page.Validators[this.validatorNumber] != null && this.Page.Validators[this.validatorNumber] is RequiredFieldValidator)
-						return true;
-
+					validatorNumber = -1;
+					invalidChangedCellPairs.Clear();
+					validator = NextGridValidator();
+					if (validator == null)
+						return null;
 				}
 
-				return null;
+				// Every posted change of a column that lists the validator is validated on its own.
+				// The failures are kept for GetInvalidCellsEnumerator and the first is handed back,
+				// so that the validator fails as well.
+				ChangedCellPair firstInvalidPair = null;
+				for (int i = 0; i < this.Bands.Count; i++)
+				{
+					for (int j = 0; j < this.Bands[i].Columns.Count; j++)
+					{
+						UltraGridColumn column = this.Bands[i].Columns[j];
+						bool listed = false;
+						for (int k = 0; column.HasValidators && k < column.Validators.Count; k++)
+							listed |= ((ValidatorItem)column.Validators[k]).Value == validator.ID;
+						if (!listed)
+							continue;
+
+						for (ChangedCellPair pair = this.GetChangedPostBackValue(column, null); pair != null; pair = this.GetChangedPostBackValue(column, pair.Cell))
+						{
+							tempValidationProperty = pair.ChangedValue;
+							validator.Validate();
+							tempValidationProperty = null;
+							if (!validator.IsValid)
+							{
+								invalidChangedCellPairs.Add(pair);
+								if (firstInvalidPair == null)
+									firstInvalidPair = pair;
+							}
+						}
+					}
+				}
+
+				if (firstInvalidPair != null)
+					return firstInvalidPair.ChangedValue;
+				// Nothing failed: a required field validator passes on a value, the others on none.
+				return validator is RequiredFieldValidator ? (object)true : null;
 			}
+		}
+
+		/// <summary>
+		/// The next validator of the page after validatorNumber that validates this grid and runs.
+		/// </summary>
+		private BaseValidator NextGridValidator()
+		{
+			while (++validatorNumber < this.Page.Validators.Count)
+			{
+				BaseValidator validator = this.Page.Validators[validatorNumber] as BaseValidator;
+				if (validator != null && validator.ControlToValidate == this.ID && validator.Enabled && validator.Visible)
+					return validator;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Whether the posted change of the cell failed a validator of its column. The first call of
+		/// a postback runs the page's validators of this grid over all the posted changes.
+		/// </summary>
+		internal bool IsInvalidChange(UltraGridCell cell)
+		{
+			if (!changesValidated && this.Page != null)
+			{
+				changesValidated = true;
+				validatorNumber = -1;
+				invalidChangedCellPairs.Clear();
+				for (int i = 0; i < this.Page.Validators.Count; i++)
+				{
+					BaseValidator validator = this.Page.Validators[i] as BaseValidator;
+					if (validator != null && validator.ControlToValidate == this.ID)
+						validator.Validate();
+				}
+			}
+			foreach (ChangedCellPair pair in invalidChangedCellPairs)
+				if (pair.Cell == cell)
+					return true;
+			return false;
 		}
 
 		internal UltraGridLayout designLayout = null;
@@ -216,6 +227,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private int validatorNumber = -1;
 
 		private object tempValidationProperty = null;
+		private bool changesValidated = false;
 
 		internal ArrayList invalidChangedCellPairs = new ArrayList();
 
@@ -4479,6 +4491,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 							UltraGridCell cell = (UltraGridCell)row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
 							if(cell == null)
 								break;
+							// A value that fails a validator of its column is not applied.
+							if(IsInvalidChange(cell))
+								continue;
 
 							while(true)
 							{

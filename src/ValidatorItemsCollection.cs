@@ -45,7 +45,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 					return -1;
 				}
 			}
+			Track(item);
 			return base.Add( item );
+		}
+
+		/// <summary>
+		/// An item added once its column tracks state (e.g. in InitializeLayout) is saved whole, or
+		/// it would come back from the next postback without its validator Id.
+		/// </summary>
+		private void Track(ValidatorItem item)
+		{
+			TrackWithColumn();
+			if (_isTrackingViewState)
+			{
+				((IStateManager)item).TrackViewState();
+				item.SetDirty();
+			}
 		}
 
 		/// <summary>
@@ -83,6 +98,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public void Insert (int index,ValidatorItem item)
 		{
 			// Insert skips the duplicate check that Add performs.
+			Track(item);
 			base.Insert ( index, item );
 		}
 		#endregion //Insert
@@ -169,6 +185,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region Implementation of IStateManager Interface
 
 		/// <summary>
+		/// A collection made after its column began tracking state tracks too.
+		/// </summary>
+		private void TrackWithColumn()
+		{
+			if (!_isTrackingViewState && column != null && ((IStateManager)column).IsTrackingViewState)
+				TrackViewState();
+		}
+
+		/// <summary>
 		/// Notifies that the state should be tracked for the collection that implements <see cref="IStateManager"/>.
 		/// </summary>
 		protected virtual void TrackViewState()
@@ -219,6 +244,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (savedState == null)
 				return;
+			TrackWithColumn();
 
 			// Items are appended, not replaced, so loading into a non-empty collection keeps the
 			// old items in front.

@@ -29,9 +29,42 @@ namespace Infragistics.WebUI.Design
 	/// </summary>
 	public class ExplorerBar : TreeView
 	{
+		private TreeNode lastSelected;
+		private TreeNode lastParent;
+		private int lastIndex;
+
 		public ExplorerBar()
 		{
 			this.HideSelection = false;
+		}
+
+		/// <summary>
+		/// When the selected node is removed, the selection moves to its previous sibling, else its
+		/// next sibling, else its parent, whichever node the host's tree would pick: so removing a
+		/// column keeps the selection inside its band instead of jumping to an unrelated node.
+		/// </summary>
+		protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
+		{
+			TreeNodeCollection siblings = this.lastParent == null ? base.Nodes : this.lastParent.Nodes;
+			if (this.lastSelected != null && e.Node != null && !siblings.Contains(this.lastSelected))
+			{
+				TreeNode preferred = this.lastIndex > 0 && this.lastIndex <= siblings.Count ? siblings[this.lastIndex - 1] : this.lastIndex < siblings.Count ? siblings[this.lastIndex] : this.lastParent;
+				if (preferred != null && preferred != e.Node)
+				{
+					e.Cancel = true;
+					this.SelectedNode = preferred;
+					return;
+				}
+			}
+			base.OnBeforeSelect(e);
+		}
+
+		protected override void OnAfterSelect(TreeViewEventArgs e)
+		{
+			this.lastSelected = e.Node;
+			this.lastParent = e.Node == null ? null : e.Node.Parent;
+			this.lastIndex = e.Node == null ? -1 : e.Node.Index;
+			base.OnAfterSelect(e);
 		}
 
 		public new ExplorerBarNodeCollection Nodes
