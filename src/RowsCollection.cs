@@ -193,7 +193,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (proceedTemplates == false)
 					return;
 
-				if (row.Band == null || row.Band.Layout == null)
+				// Until the grid has made its child controls (while the rows come back from view
+				// state, say) none are made here: CreateChildControls makes the items of every row.
+				if (row.Band == null || row.Band.Layout == null || row.Band.Layout.Grid == null || !row.Band.Layout.Grid.TemplateItemsCreated)
 					return;
 
 				if (row.Cells == null || row.Cells.Count <= 0)
@@ -208,12 +210,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						TemplatedColumn tColumn = (TemplatedColumn)row.Cells[i].Column;
 						CellItem cItem = new CellItem(row.Cells[i]);
 						tColumn.CellTemplate.InstantiateIn(cItem);
-						// Child creation is switched off while the template item is added to the
-						// grid's controls and switched back on afterwards, so adding it does not
-						// start control creation.
-						row.Band.Layout.Grid.bCreateChildrenAllowed = false;
-						row.Band.Layout.Grid.Controls.Add(cItem);
-						row.Band.Layout.Grid.bCreateChildrenAllowed = true;
+						row.Band.Layout.Grid.AddCellItem(cItem);
 						cItem.DataBind();
 						// The cell keeps the item's position in the column's CellItems list;
 						// Remove, RemoveAt and Clear shift these positions down when an item is
@@ -309,7 +306,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (proceedTemplates == false)
 					return;
 
-				if (row.Band == null || row.Band.Layout == null)
+				// Until the grid has made its child controls (while the rows come back from view
+				// state, say) none are made here: CreateChildControls makes the items of every row.
+				if (row.Band == null || row.Band.Layout == null || row.Band.Layout.Grid == null || !row.Band.Layout.Grid.TemplateItemsCreated)
 					return;
 
 				if (row.Cells == null || row.Cells.Count <= 0)
@@ -324,9 +323,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						TemplatedColumn tColumn = (TemplatedColumn)row.Cells[i].Column;
 						CellItem cItem = new CellItem(row.Cells[i]);
 						tColumn.CellTemplate.InstantiateIn(cItem);
-						row.Band.Layout.Grid.bCreateChildrenAllowed = false;
-						row.Band.Layout.Grid.Controls.Add(cItem);
-						row.Band.Layout.Grid.bCreateChildrenAllowed = true;
+						row.Band.Layout.Grid.AddCellItem(cItem);
 						cItem.DataBind();
 						row.Cells[i].CellItemIndex = tColumn.CellItems.Add(cItem);
 					}
@@ -520,7 +517,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 								}
 							}
                             ArrayList items = ((TemplatedColumn)c.Column).CellItems;
-							this.Band.Layout.Grid.Controls.Remove((System.Web.UI.Control)items[c.CellItemIndex]);
+							// A grid that rebinds has cleared its controls before its rows.
+							System.Web.UI.Control item = (System.Web.UI.Control)items[c.CellItemIndex];
+							if (item != null && item.Parent != null)
+								item.Parent.Controls.Remove(item);
 							items.RemoveAt(c.CellItemIndex);
 						}
 					}

@@ -221,7 +221,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public UltraGridDesigner gridDesigner = null;
 		internal bool bInitialized = false;
 		internal bool needPerformGroupRows = false;
-		internal bool bCreateChildrenAllowed = true;
 		internal int expandingRow = -1;
 
 		private int validatorNumber = -1;
@@ -2819,7 +2818,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		protected override void CreateChildControls() 
 		{
-			if( bCreateChildrenAllowed && ( Page == null || ( Page.Site != null && Page.Site.DesignMode ) || Page.IsPostBack == true || DataSource == null ) )
+			if( Page == null || ( Page.Site != null && Page.Site.DesignMode ) || Page.IsPostBack == true || DataSource == null )
 			{
 				Controls.Clear();
 				bool fillCellItemsCollection = false;
@@ -2874,7 +2873,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if( fillCellItemsCollection )
 				{
 					InstantiateCellItems(lo.Rows);
-					FillCellItemsControlsCollection(lo.Rows);
+					FillCellItemsControlsCollection();
 				}
 			}
 		}
@@ -2919,35 +2918,35 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 		}
 
-		// cycle through rows and add CellItems to Controls collection
-		private void FillCellItemsControlsCollection(RowsCollection rows)
+		// add the CellItems to Controls collection band by band in the order of their CellItemIndex,
+		// the order binding added them in (see AddCellItem), so each gets back its view state
+		// wherever sorting or grouping has moved its row since
+		private void FillCellItemsControlsCollection()
 		{
-			for (int i = 0; i < rows.Count; i++)
+			for( int i = 0; i < lo.Bands.Count; i++ )
 			{
-				if( rows[i].Rows.Count > 0 )
+				for( int k = 0, count = 1; k < count; k++ )
 				{
-					FillCellItemsControlsCollection(rows[i].Rows);
-				}
-
-				for (int j = 0; j < rows[i].Cells.Count; j++)
-				{
-					if( rows[i].Cells[j].Column is TemplatedColumn && ((TemplatedColumn)rows[i].Cells[j].Column).CellTemplate != null )
+					foreach( UltraGridColumn column in lo.Bands[i].Columns )
 					{
-						int bandIndex = rows[i].BandIndex;
-						TemplatedColumn column = (TemplatedColumn)rows[i].Cells[j].Column;
-
-						if( bandIndex >= 0 && bandIndex < column.CellItems.Count )
-						{
-							CellItem item = (CellItem)column.CellItems[bandIndex];
-
-							if( item != null )
-							{
-								Controls.Add(item);
-							}
-						}
+						TemplatedColumn templated = column as TemplatedColumn;
+						if( templated == null )
+							continue;
+						count = Math.Max( count, templated.CellItems.Count );
+						if( k < templated.CellItems.Count && templated.CellItems[k] != null )
+							Controls.Add( (CellItem)templated.CellItems[k] );
 					}
 				}
 			}
+		}
+
+		// add a CellItem after the items of its band and before those of deeper bands
+		internal void AddCellItem(CellItem item)
+		{
+			int at = Controls.Count;
+			while( at > 0 && Controls[at - 1] is CellItem && ((CellItem)Controls[at - 1]).Column.Band.Index > item.Column.Band.Index )
+				at--;
+			Controls.AddAt( at, item );
 		}
 		/// <summary>
         /// Get an object that enumerates all the invalid cells contained in a UltraWebGrid control.
@@ -2958,6 +2957,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return new InvalidCellsEnumerator(this);
 		}
 
+
+		/// <summary>
+		/// Whether the child controls, the template items among them, have been made.
+		/// </summary>
+		internal bool TemplateItemsCreated
+		{
+			get { return ChildControlsCreated; }
+		}
 
         internal void EnsureChildControls()
         {

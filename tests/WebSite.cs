@@ -137,6 +137,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		static readonly object sync = new object();
 		public string UserAgent = CurrentBrowser;
 		public string Html;
+		string page = "Grid.aspx";
 
 		public WebSite()
 		{
@@ -159,6 +160,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				"<%@ Page Language=\"C#\" Inherits=\"Infragistics.WebUI.UltraWebGrid.Tests.GridPage\" EnableEventValidation=\"false\" %>\n" +
 				"<%@ Register TagPrefix=\"igtbl\" Namespace=\"Infragistics.WebUI.UltraWebGrid\" Assembly=\"Infragistics.WebUI.UltraWebGrid\" %>\n" +
 				"<html><body><form id=\"form1\" runat=\"server\"><igtbl:UltraWebGrid id=\"Grid\" runat=\"server\" /></form></body></html>");
+			// The same page with a templated column declared in the grid's markup.
+			File.WriteAllText(Path.Combine(dir, "Templates.aspx"), File.ReadAllText(Path.Combine(dir, "Grid.aspx")).Replace(" /></form>",
+				"><Bands><igtbl:UltraGridBand><Columns><igtbl:TemplatedColumn Key=\"Card\" BaseColumnName=\"Name\">" +
+				"<HeaderTemplate><b>head</b></HeaderTemplate><CellTemplate><b>card:<%# Container.Text %></b></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand></Bands></igtbl:UltraWebGrid></form>"));
 			// The example site's page, from the repository, beside the test page.
 			string root = here;
 			while (root != null && !File.Exists(Path.Combine(root, "site", "Default.aspx")))
@@ -168,10 +173,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		/// <summary>Sets the scenario (a static method of the test class taking the GridPage) and requests the page.</summary>
-		public string Get(Type scenarioType, string scenario, bool bind = true)
+		public string Get(Type scenarioType, string scenario, bool bind = true, string page = "Grid.aspx")
 		{
 			host.Setup(scenarioType.AssemblyQualifiedName, scenario, bind);
-			return Html = host.Process("Grid.aspx", UserAgent, null);
+			return Html = host.Process(this.page = page, UserAgent, null);
 		}
 
 		/// <summary>Requests the example site's page, with the licence granted.</summary>
@@ -193,7 +198,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 					Append(form, m.Groups[1].Value, HttpUtility.HtmlDecode(m.Groups[2].Value));
 			for (int i = 0; i + 1 < fields.Length; i += 2)
 				Append(form, fields[i], fields[i + 1]);
-			return Html = host.Process("Grid.aspx", UserAgent, form.ToString());
+			return Html = host.Process(page, UserAgent, form.ToString());
 		}
 
 		/// <summary>Posts back a verb of the grid, the way its links call __doPostBack.</summary>
