@@ -838,8 +838,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				render.w("");
 			}
 
-			render.siw("");
-			render.swl("");
+			render.siw("</td>");
+			render.swl("</tr>");
 		}
 
 		/// <summary>

@@ -272,7 +272,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						this.wf("<img src='{0}' border='0' imgType='blank' style='visibility:hidden;'{1}>", new System.Object[]{this.lo.ImageUrls.BlankImageResolved, this.lo.Section508Complaint ? " alt=''" : ""});
 					}
-					swl("");
+					swl("</td>");
 				}
 			}
 			if( Infragistics.WebUI.UltraWebGrid.RowSelectors.No != row.Band.RowSelectorsResolved  ) 
@@ -294,7 +294,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.wf("<img src='{0}' border='0' imgType='blank' style='visibility:hidden;'{1}>", new System.Object[]{this.lo.ImageUrls.BlankImageResolved, this.lo.Section508Complaint ? " alt=''" : ""});
 				}
-				this.swl("");
+				this.swl("</td>");
 			}
 		}
 		
@@ -363,7 +363,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.w("'");
 			}
 			this.w(" groupRow='" + row.Column.Id + "'");			
-			swl("");
+			swl("><td>");
 			this.indent();
 			string bgColor = "";
 			if(row.Band.HasGroupByRowStyle &&
@@ -475,13 +475,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{ 
 					this.RenderRowExpAreaStyleClass();
 				}
-				swl("");
+				swl("></td>");
 			}
 			if( !(row is GroupByRow) && RowSelectors.No != row.Band.RowSelectorsResolved  ) 
 			{
 				this.siw("<td "); 
 				this.RenderRowLabelStyleClass( row );
-				swl("");
+				swl("></td>");
 			}
 			if( !(row is GroupByRow) ) 
 			{

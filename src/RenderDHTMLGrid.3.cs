@@ -29,7 +29,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.siwl ("<colgroup>");
 				this.indent();
         
-				if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Hierarchical )
+				if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Flat )
 				{
 					if (this.lo.Grid.Page.Site == null ||	!this.lo.Grid.Page.Site.DesignMode )
 					{
@@ -86,12 +86,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.w(" onmouseup='igtblro_headerClickUp(event,\"" + this.lo.Name + "\");'");
 					this.w(" onmousemove='igtblro_headerMouseMove(event);'");
 				}
-				this.swl("");
+				this.swl("><tr>");
 				this.indent();
 				{
 					bool cornerHandled = false;
 					{
-						if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Hierarchical )
+						if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Flat )
 						{
 							if (this.lo.Grid.Page.Site == null ||	!this.lo.Grid.Page.Site.DesignMode )
 							{
@@ -109,7 +109,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									this.w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "' border='0'" + (lo.Section508Complaint?" alt=''":"") + ">");
 								else
 									this.w("<img src='" + lo.ImageUrls.BlankImageResolved + "' border='0' imgType='blank' style='visibility:hidden;'" + (lo.Section508Complaint?" alt=''":"") + ">");
-								this.swl("");
+								this.swl("</th>");
 							}
 						}
 					
@@ -125,7 +125,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								this.w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0'" + (lo.ClientSideEvents.GridCornerImageClickHandler==null?"":" onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'") + ">");
 							else
 								this.w("<img src='" + lo.ImageUrls.BlankImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0' imgType='blank' style='visibility:hidden;'>");
-							this.swl("");
+							this.swl("</th>");
 						}
 					}
 
@@ -141,8 +141,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			else
 			{
 				this.siw("<thead style='display:none'><tr>");
-				this.w("");
-				this.swl("");
+				this.w("</tr>");
+				this.swl("</thead>");
 			}
 		}
 
@@ -209,10 +209,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.wf(" id='{0}_head'", this.lo.Name);
 				this.w(" stationary='true'");
 			}
-			this.swl("");
+			this.swl("><tr>");
 			this.indent();
 			bool cornerHandled = false;
-			if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Hierarchical )
+			if (this.lo.Bands.Count > 1 && this.lo.ViewType != ViewType.Flat )
 			{
 				if (this.lo.Grid.Page.Site == null || !this.lo.Grid.Page.Site.DesignMode)
 				{
@@ -228,7 +228,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						this.w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0'" + (lo.ClientSideEvents.GridCornerImageClickHandler==null?"":" onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'") + ">");
 					else
 						this.w("<img src='" + lo.ImageUrls.BlankImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0' imgType='blank' style='visibility:hidden;'>");
-					this.swl("");
+					this.swl("</th>");
 				}
 			}
 			if (this.lo.Bands[0].RowSelectorsResolved != RowSelectors.No)
@@ -244,7 +244,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.w("<img src='" + lo.ImageUrls.GridCornerImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0'" + (lo.ClientSideEvents.GridCornerImageClickHandler==null?"":" onclick='" + lo.ClientSideEvents.GridCornerImageClickHandler + "(\"" + lo.Name + "\");'") + ">");
 				else
 					this.w("<img src='" + lo.ImageUrls.BlankImageResolved + "'" + (lo.Section508Complaint?" alt=''":"") + " border='0' imgType='blank' style='visibility:hidden;'>");
-				this.swl("");
+				this.swl("</th>");
 			}
 			foreach(UltraGridColumn col in this.lo.Bands[0].Columns)
 			{
@@ -297,7 +297,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (!column.HeaderStyleMerged.Wrap)
 					this.w("</nobr>");
 			}
-			this.swl("");
+			this.swl("</th>");
 		}
 
 		/// <summary>
@@ -380,9 +380,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 						this.siw("<tfoot");
 						if (this.currentBand.FooterStyleMerged.Height != System.Web.UI.WebControls.Unit.Empty)
 							this.w(" style='height:" + this.currentBand.FooterStyleMerged.Height.ToString() + ";'");
-						this.swl("");
+						this.swl("><tr>");
 						this.indent();
-						if (this.lo.Bands.Count > 1 &&this.lo.ViewType != ViewType.Hierarchical )
+						if (this.lo.Bands.Count > 1 &&this.lo.ViewType != ViewType.Flat )
 						{
 							if (this.lo.Grid.Page.Site == null ||	!this.lo.Grid.Page.Site.DesignMode )
 							{
@@ -392,7 +392,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								else
 									this.RenderRowExpAreaStyleClass();
 								this.w(" height='" + ((currentBand.FooterStyleMerged.Height.IsEmpty)?currentBand.RowHeightResolved.ToString():currentBand.FooterStyleMerged.Height.ToString()) + "'>");
-								this.swl("");
+								this.swl("</th>");
 							}
 						}
 						if (rows.Band.RowSelectorsResolved != RowSelectors.No)

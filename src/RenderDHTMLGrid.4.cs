@@ -31,7 +31,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				wf(" id='{0}_foot'", new object[]{lo.Name});
 				w(" stationary='true'");
 			}
-			wl("");
+			wl("><tr>");
 			indent();
 			// indentation and rowSelection cells
 			if (lo.Bands.Count > 1 && lo.ViewType != ViewType.Flat)
@@ -134,7 +134,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			// render the content of the footer after the text
 			RenderColumnFooterAfterText(rows, column);
-			swl("");
+			swl("</th>");
 		}//RenderColumnFooter
 
 		// RENDER COLUMN FOOTER PRE-AREA (function immediately renders the footer driving attribs of <TD)

@@ -705,7 +705,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			RenderCellAfterText( cell );
 
-			swl( "" );
+			swl( "</td>" );
 		}
 
 		protected override void RenderCellText(UltraGridCell cell)
@@ -789,7 +789,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				else
 				{
-                    w("");
+                    w("&nbsp;");
 				}
 			}
 			// otherwise render the column's null text
@@ -798,7 +798,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if(cell.Column.NullTextResolved != null && cell.Column.NullTextResolved.Length != 0)
 					w(cell.Column.ConvertToBrowserFriendly(cell.Column.NullTextResolved));
 				else
-                    w("");
+                    w("&nbsp;");
 			}
 
 

@@ -277,9 +277,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 						else
 							w(">");
-						w("");
+						w("</td>");
 					}
-					this.swl("");
+					this.swl("</tr>");
 				}
 			}
 			else
@@ -293,7 +293,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					RenderAddNewBoxItemBand(band);
 					
-					w("");
+					w("</td>");
 
 					if ( col < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) - 1 )
 					{
@@ -310,18 +310,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 						else
 							w("");
 
-						w("");
+						w("</td>");
 					}
 				}
-				this.swl("");
+				this.swl("</tr>");
 			}
 			this.outdent();
 			siw("</table>");
 
-			swl("");
+			swl("</td></tr>");
 			this.outdent();
 			siw("</table>");
-			swl("");
+			swl("</td></tr>");
 
 			#endregion // RenderAddNewBox
 		}

@@ -137,7 +137,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if ( lo.NoDataMessage != null && lo.NoDataMessage.Length > 0 )
 				{
-					siw( "<div style='text-align:center;'" );
+					siw( "<div align='center'" );
 					RenderTableFrameStyle();
                     this.wl(">" + lo.NoDataMessage + "</div>");
 				}
@@ -202,13 +202,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			indent();
 
-			// render scrollLeft and scrollTop
-			StringBuilder sb = new StringBuilder();
-			if ( lo.scrollLeft > 0 )
-				sb.Append( ( sb.Length > 0 ? ";" : "" ) + "ScrollLeft=" + lo.scrollLeft.ToString() );
-			if ( lo.scrollTop > 0 )
-				sb.Append( ( sb.Length > 0 ? ";" : "" ) + "ScrollTop=" + lo.scrollTop.ToString() );
-            siwl("<input type='hidden' id='" + lo.Name + "' name='" + lo.Name + "' value=\"" + sb.ToString() + "\">" );
+			// The state field starts empty: LoadPostData reads any value as the client's XML, and the
+			// scroll position is restored by the startup script (RenderPostJavaScript).
+            siwl("<input type='hidden' id='" + lo.Name + "' name='" + lo.Name + "' value=\"\">" );
 
 			// render table
             siw("<table border='0' cellpadding='0' cellspacing='0' id='" + lo.Name + "_main'");
@@ -337,8 +333,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 
 			siw("</div>");
-			w("");
-			wl("");
+			w("</td>");
+			wl("</tr>");
 
 			// render StatusLine
 			RenderStatusLineArea();

@@ -204,7 +204,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 			
 //  ADD NEW BOX
-		if (this.lo.HasAddNewBox && addNewIncl)
+		if (addNewIncl)
 			this.RenderCSSClass(lo.AddNewBox.ButtonStyleMerged, addNewBoxButtonClassStr);
 
 //  SELECTED ROWS
