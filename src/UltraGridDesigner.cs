@@ -493,10 +493,8 @@ namespace Infragistics.WebUI.UltraWebGrid
                             // design-time row objects.
                             if (uWRow.Cells.Count < grid.Columns.Count)
                             {
-                                // The loop bound is re-evaluated after every Add. A row that is
-                                // short by 3 cells therefore gains only 2 here, because the
-                                // condition is checked against the shrinking gap.
-                                for (int z=0; z < (grid.Columns.Count - uWRow.Cells.Count); z++)
+                                // The gap is counted once, so a row short by 3 cells gains 3.
+                                for (int z=0, gap = grid.Columns.Count - uWRow.Cells.Count; z < gap; z++)
                                 {
                                     UltraGridCell uWCell = new UltraGridCell();
                                     uWRow.Cells.Add(uWCell);
@@ -614,7 +612,7 @@ string streamRead = sr.ReadToEnd();
             }
         }
         
-        protected void OnDataSourceChanged()
+        protected override void OnDataSourceChanged()
         {
             // The grid is bound to the resolved design-time data so that the preview shows columns
             // derived from the selected source.
@@ -887,9 +885,9 @@ string streamRead = sr.ReadToEnd();
             // Empty content leaves templ as null, so the matching template is cleared below.
             if (templateContent != null && templateContent.Length != 0)
             {
-                // For "RowTemplate", content that still equals the generated default text is
+                // For "RowEditTemplate", content that still equals the generated default text is
                 // treated the same as empty.
-                if (templateName == "RowTemplate")
+                if (templateName == "RowEditTemplate")
                 {
                     if (templateContent != defRowTemplContent)
                     {
