@@ -453,7 +453,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			layoutNode.Text = "Behavior";
 			layoutNode.TreeView.ImageList = this.imageList1;
 
-			layoutNode.ControlToDisplay = GetPropertyGrid ( new LayoutPropertiesWrapper(gridToDesign, "Behavior" ));
+			// The properties' categories are localised (LocalizedCategory), so the filter is the same
+			// localised text.
+			layoutNode.ControlToDisplay = GetPropertyGrid ( new LayoutPropertiesWrapper(gridToDesign, SR.GetString("LC_Behavior") ));
 
 			tempTabPage.ExplorerBar.Nodes[0].ImageIndex = tempTabPage.ExplorerBar.Nodes[0].SelectedImageIndex = 10;
 
