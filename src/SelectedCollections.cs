@@ -1,86 +1,149 @@
-using System;
 using System.Collections;
 using System.Web.UI;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
 	/// <summary>
-	/// The selected rows of a layout. The rows stay in their own collections: adding one here does
-	/// not change its parent.
+	/// Base of the selected rows, cells and columns of a layout. The items stay in their own
+	/// collections: adding one here does not change its parent.
 	/// </summary>
 	/// <remarks>
-	/// View state holds each row as its path of indexes ("_0_2": child row 2 of top-level row 0),
-	/// whether or not tracking has started; RestoreFromStrings turns the paths back into rows once
-	/// the rows have been rebuilt.
+	/// View state holds each item as a path string (PathOf), whether or not tracking has started;
+	/// RestoreFromStrings turns the paths back into items (FromPath) once the rows have been rebuilt.
+	/// Only this assembly derives from it.
 	/// </remarks>
-	public class SelectedRowsCollection : CollectionBase, IStateManager
+	public abstract class SelectedCollectionBase<T> : CollectionBase, IStateManager
+		where T : class
 	{
 		internal UltraGridLayout lo = null;
 		private bool isTrackingViewState = false;
 		private ArrayList serStrings = null;
 
+		internal SelectedCollectionBase(UltraGridLayout layout)
+		{
+			this.lo = layout;
+		}
+
+		/// <summary>
+		/// The item at the index, or null when the index is out of range.
+		/// </summary>
+		public T this[int index]
+		{
+			get { return (index >= 0 && index < this.Count) ? (T)this.InnerList[index] : null; }
+		}
+
+		/// <summary>
+		/// Adds the item unless it is already selected; returns its position, or -1 for a duplicate.
+		/// </summary>
+		public int Add(T item)
+		{
+			return this.InnerList.Contains(item) ? -1 : this.InnerList.Add(item);
+		}
+
+		/// <summary>
+		/// Takes the item out of the selection.
+		/// </summary>
+		public void Remove(T item)
+		{
+			this.InnerList.Remove(item);
+		}
+
+		/// <summary>
+		/// True when the item is selected.
+		/// </summary>
+		public bool Contains(T item)
+		{
+			return this.InnerList.Contains(item);
+		}
+
+		/// <summary>
+		/// The item's path for view state, or null when it cannot have one (it is then not saved).
+		/// </summary>
+		internal abstract string PathOf(T item);
+
+		/// <summary>
+		/// The item the path names in the layout, or null when it is not there.
+		/// </summary>
+		internal abstract T FromPath(string path);
+
+		/// <summary>
+		/// Adds the items whose paths were loaded from view state.
+		/// </summary>
+		internal void RestoreFromStrings()
+		{
+			if (this.serStrings == null || this.lo == null)
+				return;
+			foreach (string path in this.serStrings)
+			{
+				T item = this.FromPath(path);
+				if (item != null)
+					this.Add(item);
+			}
+			this.serStrings = null;
+		}
+
+		bool IStateManager.IsTrackingViewState
+		{
+			get { return this.isTrackingViewState; }
+		}
+
+		void IStateManager.TrackViewState()
+		{
+			this.isTrackingViewState = true;
+		}
+
+		object IStateManager.SaveViewState()
+		{
+			ArrayList paths = new ArrayList(this.Count);
+			foreach (T item in this.InnerList)
+			{
+				string path = this.PathOf(item);
+				if (path != null)
+					paths.Add(path);
+			}
+			return (paths.Count > 0) ? paths : null;
+		}
+
+		void IStateManager.LoadViewState(object savedState)
+		{
+			if (savedState == null)
+				return;
+			this.Clear();
+			this.serStrings = (ArrayList)savedState;
+		}
+	}
+
+	/// <summary>
+	/// The selected rows of a layout.
+	/// </summary>
+	/// <remarks>
+	/// View state holds each row as its path of indexes ("_0_2": child row 2 of top-level row 0).
+	/// </remarks>
+	public class SelectedRowsCollection : SelectedCollectionBase<UltraGridRow>
+	{
 		/// <summary>
 		/// Creates an empty selection.
 		/// </summary>
-		public SelectedRowsCollection()
+		public SelectedRowsCollection() : base(null)
 		{
 		}
 
 		/// <summary>
 		/// Creates an empty selection of the layout's rows.
 		/// </summary>
-		public SelectedRowsCollection(UltraGridLayout layout)
+		public SelectedRowsCollection(UltraGridLayout layout) : base(layout)
 		{
-			this.lo = layout;
 		}
 
-		/// <summary>
-		/// The row at the index, or null when the index is out of range.
-		/// </summary>
-		public UltraGridRow this[int index]
+		internal override string PathOf(UltraGridRow row)
 		{
-			get { return (index >= 0 && index < this.Count) ? (UltraGridRow)this.InnerList[index] : null; }
+			return RenderDHTMLGrid.GetRowLevel(row, true);
 		}
 
-		/// <summary>
-		/// Adds the row unless it is already selected; returns its position, or -1 for a duplicate.
-		/// </summary>
-		public int Add(UltraGridRow row)
+		internal override UltraGridRow FromPath(string path)
 		{
-			return this.InnerList.Contains(row) ? -1 : this.InnerList.Add(row);
-		}
-
-		/// <summary>
-		/// Takes the row out of the selection.
-		/// </summary>
-		public void Remove(UltraGridRow row)
-		{
-			this.InnerList.Remove(row);
-		}
-
-		/// <summary>
-		/// True when the row is selected.
-		/// </summary>
-		public bool Contains(UltraGridRow row)
-		{
-			return this.InnerList.Contains(row);
-		}
-
-		/// <summary>
-		/// Adds the rows whose paths were loaded from view state.
-		/// </summary>
-		internal void RestoreFromStrings()
-		{
-			if (this.serStrings == null)
-				return;
-			foreach (string path in this.serStrings)
-			{
-				string[] parts = path.Substring(1).Split('_');
-				UltraGridRow row = RowFromPath(this.lo, parts, parts.Length);
-				if (row != null)
-					this.Add(row);
-			}
-			this.serStrings = null;
+			string[] parts = path.Substring(1).Split('_');
+			return RowFromPath(this.lo, parts, parts.Length);
 		}
 
 		/// <summary>
@@ -105,96 +168,29 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			return row;
 		}
-
-		bool IStateManager.IsTrackingViewState
-		{
-			get { return this.isTrackingViewState; }
-		}
-
-		void IStateManager.TrackViewState()
-		{
-			this.isTrackingViewState = true;
-		}
-
-		object IStateManager.SaveViewState()
-		{
-			if (this.Count == 0)
-				return null;
-			ArrayList paths = new ArrayList(this.Count);
-			foreach (UltraGridRow row in this.InnerList)
-				paths.Add(RenderDHTMLGrid.GetRowLevel(row, true));
-			return paths;
-		}
-
-		void IStateManager.LoadViewState(object savedState)
-		{
-			if (savedState == null)
-				return;
-			this.Clear();
-			this.serStrings = (ArrayList)savedState;
-		}
 	}
 
 	/// <summary>
-	/// The selected cells of a layout. The cells stay in their rows: adding one here does not
-	/// change its parent.
+	/// The selected cells of a layout.
 	/// </summary>
 	/// <remarks>
 	/// View state holds each cell as its row's path followed by its position in the row
-	/// ("_0_2_3": cell 3 of that row), whether or not tracking has started.
+	/// ("_0_2_3": cell 3 of that row).
 	/// </remarks>
-	public class SelectedCellsCollection : CollectionBase, IStateManager
+	public class SelectedCellsCollection : SelectedCollectionBase<UltraGridCell>
 	{
-		internal UltraGridLayout lo = null;
-		private bool isTrackingViewState = false;
-		private ArrayList serStrings = null;
-
 		/// <summary>
 		/// Creates an empty selection.
 		/// </summary>
-		public SelectedCellsCollection()
+		public SelectedCellsCollection() : base(null)
 		{
 		}
 
 		/// <summary>
 		/// Creates an empty selection of the layout's cells.
 		/// </summary>
-		public SelectedCellsCollection(UltraGridLayout layout)
+		public SelectedCellsCollection(UltraGridLayout layout) : base(layout)
 		{
-			this.lo = layout;
-		}
-
-		/// <summary>
-		/// The cell at the index, or null when the index is out of range.
-		/// </summary>
-		public UltraGridCell this[int index]
-		{
-			get { return (index >= 0 && index < this.Count) ? (UltraGridCell)this.InnerList[index] : null; }
-		}
-
-		/// <summary>
-		/// Adds the cell unless it is already selected; returns its position, or -1 for a
-		/// duplicate.
-		/// </summary>
-		public int Add(UltraGridCell cell)
-		{
-			return this.InnerList.Contains(cell) ? -1 : this.InnerList.Add(cell);
-		}
-
-		/// <summary>
-		/// Takes the cell out of the selection.
-		/// </summary>
-		public void Remove(UltraGridCell cell)
-		{
-			this.InnerList.Remove(cell);
-		}
-
-		/// <summary>
-		/// True when the cell is selected.
-		/// </summary>
-		public bool Contains(UltraGridCell cell)
-		{
-			return this.InnerList.Contains(cell);
 		}
 
 		/// <summary>
@@ -206,164 +202,55 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return (cell.Row != null) ? cell.Row.Cells.index(cell) : -1;
 		}
 
-		/// <summary>
-		/// Adds the cells whose paths were loaded from view state.
-		/// </summary>
-		internal void RestoreFromStrings()
+		internal override string PathOf(UltraGridCell cell)
 		{
-			if (this.serStrings == null)
-				return;
-			foreach (string path in this.serStrings)
-			{
-				string[] parts = path.Substring(1).Split('_');
-				UltraGridRow row = SelectedRowsCollection.RowFromPath(this.lo, parts, parts.Length - 1);
-				int cellIndex;
-				if (row != null && int.TryParse(parts[parts.Length - 1], out cellIndex))
-				{
-					UltraGridCell cell = row.Cells[cellIndex];
-					if (cell != null)
-						this.Add(cell);
-				}
-			}
-			this.serStrings = null;
+			return (cell.Row != null) ? RenderDHTMLGrid.GetRowLevel(cell.Row, true) + "_" + this.index(cell).ToString() : null;
 		}
 
-		bool IStateManager.IsTrackingViewState
+		internal override UltraGridCell FromPath(string path)
 		{
-			get { return this.isTrackingViewState; }
-		}
-
-		void IStateManager.TrackViewState()
-		{
-			this.isTrackingViewState = true;
-		}
-
-		object IStateManager.SaveViewState()
-		{
-			ArrayList paths = new ArrayList(this.Count);
-			foreach (UltraGridCell cell in this.InnerList)
-			{
-				if (cell.Row != null)
-					paths.Add(RenderDHTMLGrid.GetRowLevel(cell.Row, true) + "_" + this.index(cell).ToString());
-			}
-			return (paths.Count > 0) ? paths : null;
-		}
-
-		void IStateManager.LoadViewState(object savedState)
-		{
-			if (savedState == null)
-				return;
-			this.Clear();
-			this.serStrings = (ArrayList)savedState;
+			string[] parts = path.Substring(1).Split('_');
+			UltraGridRow row = SelectedRowsCollection.RowFromPath(this.lo, parts, parts.Length - 1);
+			int cellIndex;
+			return (row != null && int.TryParse(parts[parts.Length - 1], out cellIndex)) ? row.Cells[cellIndex] : null;
 		}
 	}
 
 	/// <summary>
-	/// The selected columns of a layout. The columns stay in their bands: adding one here does not
-	/// change its parent.
+	/// The selected columns of a layout.
 	/// </summary>
 	/// <remarks>
-	/// View state holds each column as "band_column" indexes, whether or not tracking has started.
+	/// View state holds each column as "band_column" indexes.
 	/// </remarks>
-	public class SelectedColsCollection : CollectionBase, IStateManager
+	public class SelectedColsCollection : SelectedCollectionBase<UltraGridColumn>
 	{
-		internal UltraGridLayout lo = null;
-		private bool isTrackingViewState = false;
-		private ArrayList serStrings = null;
-
 		/// <summary>
 		/// Creates an empty selection.
 		/// </summary>
-		public SelectedColsCollection()
+		public SelectedColsCollection() : base(null)
 		{
 		}
 
 		/// <summary>
 		/// Creates an empty selection of the layout's columns.
 		/// </summary>
-		public SelectedColsCollection(UltraGridLayout layout)
+		public SelectedColsCollection(UltraGridLayout layout) : base(layout)
 		{
-			this.lo = layout;
 		}
 
-		/// <summary>
-		/// The column at the index, or null when the index is out of range.
-		/// </summary>
-		public UltraGridColumn this[int index]
+		internal override string PathOf(UltraGridColumn column)
 		{
-			get { return (index >= 0 && index < this.Count) ? (UltraGridColumn)this.InnerList[index] : null; }
+			return (column.Band != null) ? column.Band.Index.ToString() + "_" + column.Index.ToString() : null;
 		}
 
-		/// <summary>
-		/// Adds the column unless it is already selected; returns its position, or -1 for a
-		/// duplicate.
-		/// </summary>
-		public int Add(UltraGridColumn column)
+		internal override UltraGridColumn FromPath(string path)
 		{
-			return this.InnerList.Contains(column) ? -1 : this.InnerList.Add(column);
-		}
-
-		/// <summary>
-		/// Takes the column out of the selection.
-		/// </summary>
-		public void Remove(UltraGridColumn column)
-		{
-			this.InnerList.Remove(column);
-		}
-
-		/// <summary>
-		/// True when the column is selected.
-		/// </summary>
-		public bool Contains(UltraGridColumn column)
-		{
-			return this.InnerList.Contains(column);
-		}
-
-		/// <summary>
-		/// Adds the columns whose indexes were loaded from view state.
-		/// </summary>
-		internal void RestoreFromStrings()
-		{
-			if (this.serStrings == null || this.lo == null)
-				return;
-			foreach (string path in this.serStrings)
-			{
-				string[] parts = path.Split('_');
-				int bandIndex, columnIndex;
-				if (parts.Length == 2 && int.TryParse(parts[0], out bandIndex) && int.TryParse(parts[1], out columnIndex)
-					&& this.lo.Bands[bandIndex] != null && this.lo.Bands[bandIndex].Columns[columnIndex] != null)
-					this.Add(this.lo.Bands[bandIndex].Columns[columnIndex]);
-			}
-			this.serStrings = null;
-		}
-
-		bool IStateManager.IsTrackingViewState
-		{
-			get { return this.isTrackingViewState; }
-		}
-
-		void IStateManager.TrackViewState()
-		{
-			this.isTrackingViewState = true;
-		}
-
-		object IStateManager.SaveViewState()
-		{
-			ArrayList paths = new ArrayList(this.Count);
-			foreach (UltraGridColumn column in this.InnerList)
-			{
-				if (column.Band != null)
-					paths.Add(column.Band.Index.ToString() + "_" + column.Index.ToString());
-			}
-			return (paths.Count > 0) ? paths : null;
-		}
-
-		void IStateManager.LoadViewState(object savedState)
-		{
-			if (savedState == null)
-				return;
-			this.Clear();
-			this.serStrings = (ArrayList)savedState;
+			string[] parts = path.Split('_');
+			int bandIndex, columnIndex;
+			if (parts.Length == 2 && int.TryParse(parts[0], out bandIndex) && int.TryParse(parts[1], out columnIndex)
+				&& this.lo.Bands[bandIndex] != null)
+				return this.lo.Bands[bandIndex].Columns[columnIndex];
+			return null;
 		}
 	}
 }
