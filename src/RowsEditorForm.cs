@@ -16,6 +16,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private UltraWebGrid grid;
 		private DataTable source;
 		private DataTable table;
+		// Each row of the copy with the row of the source it was copied from.
+		private System.Collections.Hashtable origins = new System.Collections.Hashtable();
 		private DataGridView view = new DataGridView();
 
 		public RowsEditorForm(UltraWebGrid grid)
@@ -46,6 +48,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			this.source = table;
 			this.table = table.Copy();
+			for (int r = 0; r < table.Rows.Count; r++)
+				this.origins[this.table.Rows[r]] = table.Rows[r];
 			this.BuildForm();
 		}
 
@@ -82,16 +86,27 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			this.view.EndEdit();
 			this.BindingContext[this.table].EndCurrentEdit();
-			// Deleted rows leave the table here, so the remaining rows match by position.
-			this.table.AcceptChanges();
 			if (this.source != null)
 			{
-				this.source.Clear();
+				// The source's own rows are changed in place, so its relations keep their rows.
+				foreach (System.Collections.DictionaryEntry copied in this.origins)
+				{
+					DataRow row = (DataRow)copied.Key;
+					if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Detached)
+						((DataRow)copied.Value).Delete();
+					else if (row.RowState != DataRowState.Unchanged)
+						((DataRow)copied.Value).ItemArray = row.ItemArray;
+				}
 				foreach (DataRow row in this.table.Rows)
-					this.source.Rows.Add(row.ItemArray);
+					if (row.RowState != DataRowState.Deleted && !this.origins.ContainsKey(row))
+						this.source.Rows.Add(row.ItemArray);
 			}
 			else
+			{
+				// Deleted rows leave the table here, so the remaining rows match by position.
+				this.table.AcceptChanges();
 				this.WriteToGrid();
+			}
 			this.DialogResult = DialogResult.OK;
 			this.Close();
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -349,6 +350,29 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(1, grid.Rows[0].Cells[0].Value);
 			Assert.Equal("Zed", grid.Rows[0].Cells[1].Value);
 			Assert.Equal("Customer2", grid.Rows[1].Cells[1].Value);
+		}
+
+		[Fact]
+		public void TheRowsDialogEditsARelatedTableInPlace()
+		{
+			DataSet data = Data.Customers(3, 2);
+			DataTable customers = data.Tables["Customers"];
+			Sta(() =>
+			{
+				using (RowsEditorForm form = new RowsEditorForm(customers))
+				{
+					form.Show();
+					DataGridView view = Find<DataGridView>(form);
+					view.Rows[0].Cells[1].Value = "Zed";
+					view.ClearSelection();
+					view.Rows[1].Selected = true;
+					typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { System.Windows.Forms.Keys.Delete });
+					Find<Button>(form, "OK").PerformClick();
+				}
+			});
+			Assert.Equal(new[] { "Zed", "Customer3" }, customers.Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+			Assert.Equal(2, customers.Rows[0].GetChildRows("CustomerOrders").Length);
+			Assert.Equal(4, data.Tables["Orders"].Rows.Count);
 		}
 
 		[Fact]

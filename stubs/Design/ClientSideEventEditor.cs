@@ -59,13 +59,14 @@ namespace Infragistics.WebUI.Design
 			body.Controls.Add(name);
 			body.Controls.Add(caption);
 
+			string result;
 			using (EditorDialog dialog = new EditorDialog(eventName.Length > 0 ? eventName : "Client-side event", body, new Size(380, 180)))
 			{
 				if (edSvc.ShowDialog(dialog) != DialogResult.OK)
 					return value;
+				// Read before the dialog is disposed: Mono's combo box then falls back to its selected item.
+				result = name.Text.Trim();
 			}
-
-			string result = name.Text.Trim();
 			if (result.Length > 0 && result != current && (switchView == null || switchView.IsAllowed))
 			{
 				IMenuCommandService menu = provider.GetService(typeof(IMenuCommandService)) as IMenuCommandService;
