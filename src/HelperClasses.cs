@@ -64,7 +64,7 @@ namespace Infragistics.WebUI.UltraWebGrid{
 			UltraGridRow row;
 			foreach(UltraGridRow tempRow in rows){
 				if(this.band == rows.Band && !(tempRow is GroupByRow)){
-					// In changed-rows mode, rows whose DataChanged is None are skipped but still
+					// In changed-rows mode, rows whose DataChanged is Unchanged are skipped but still
 					// stand in the walk order.
 					if(this.mode == RowsEnumMode.ChangedRows){
 						if(tempRow.DataChanged != DataChanged.Unchanged){

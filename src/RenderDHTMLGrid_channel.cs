@@ -113,7 +113,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected override void RenderPostJavaScript()
 		{
             // Emits nothing when there is no first band, the first band has no columns, or
-            // ReadOnly is anything other than ReadOnly.Nothing, so none of the client state below
+            // ReadOnly is anything other than ReadOnly.NotSet, so none of the client state below
             // is restored in those cases.
             if (lo.Grid.Bands.Count == 0 || lo.Grid.Bands[0].Columns == null || lo.Grid.Bands[0].Columns.Count == 0 || lo.ReadOnly != ReadOnly.NotSet)
                 return; 

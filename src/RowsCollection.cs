@@ -1026,8 +1026,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (prmProcessRow.TerminateExport)
 					return false;
 
-				if (!prmProcessRow.SkipDescendants && row.HasChildRows && !row.Rows.InternalTraverseRowsHelper(exporter))
-					return false;
+				if (!prmProcessRow.SkipDescendants)
+					if (row.HasChildRows)
+						if (!row.Rows.InternalTraverseRowsHelper(exporter))
+							return false;
 
 				// The rows after this one in the same collection are skipped; the walk goes on
 				// with the parent's next sibling.

@@ -69,7 +69,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			//
 			if ( !webGridColumn.IsGroupByColumn && this.Band != null && base.Count > 0 )
 			{
-				// An explicit SortSingle on the band wins; Default falls back to the layout's
+				// An explicit SortSingle on the band wins; NotSet falls back to the layout's
 				// HeaderClickActionDefault.
 				if ( (this.Band.HeaderClickAction == HeaderClickAction.SortSingle) 
 					|| (this.Band.HeaderClickAction == HeaderClickAction.NotSet

@@ -1664,7 +1664,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set
 			{
-				// While the layout is not ReadOnly.No, enabling updates is silently ignored: Yes
+				// While the layout is not ReadOnly.NotSet, enabling updates is silently ignored: Yes
 				// and RowTemplateOnly are dropped without error, and the previous value stays.
 				// Other values are stored normally.
 				if (this.lo != null && this.lo.ReadOnly != ReadOnly.NotSet)

@@ -1358,6 +1358,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					validators = new ValidatorItemsCollection();
 					validators.column = this;
+					if (IsTrackingViewState)
+						((IStateManager)validators).TrackViewState();
 				}
 				return validators;
 			}

@@ -325,10 +325,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					if (value) 
 					{
-						// propagate SelectType.Default through the object chain
+						// propagate SelectType.NotSet through the object chain
 						SelectType select = this.Band.SelectTypeRow;
-						// SelectType.Default on the band defers to the layout-wide setting. If
-						// that is also Default, selection is ignored.
+						// SelectType.NotSet on the band defers to the layout-wide setting. If
+						// that is also NotSet, selection is ignored.
 						if (select == SelectType.NotSet)
 							select = this.Band.Layout.SelectTypeRowDefault;
 
@@ -1766,7 +1766,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns></returns>
 		public bool IsSelectable( )
 		{
-			// Band-level SelectTypeRow overrides the layout default unless it is Default. Only
+			// Band-level SelectTypeRow overrides the layout default unless it is NotSet. Only
 			// Single and Extended count as selectable.
 			if ( this.Band.SelectTypeRow != SelectType.NotSet )
 				return ( this.Band.SelectTypeRow == SelectType.Single || this.Band.SelectTypeRow == SelectType.Extended );

@@ -24,7 +24,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			// In OutlookGroupBy view groupByRowCount counts group-by columns plus band label
 			// lines; for example two bands where band 0 has two group-by columns and band 1 has
-			// none, with ShowBandLabels.Yes, gives 2 + 1 for band 0 and nothing for the last band,
+			// none, with ShowBandLabels.None, gives 2 + 1 for band 0 and nothing for the last band,
 			// so 3.
 			if (lo.ViewType == ViewType.OutlookGroupBy)
 			{

@@ -3554,7 +3554,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			foreach(UltraGridRow row in rows)
 			{
-				if(row.DataChanged == DataChanged.Modified)
+				if(row.DataChanged != DataChanged.Unchanged)
 				{
 					row.DataChanged = DataChanged.Unchanged;
 					for(int i=0; i< row.Cells.Count; i++)
@@ -4027,30 +4027,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Marks the rows and cells that an earlier postback changed unchanged again, so that each
-		/// postback's batch (GetBatchUpdates) holds only its own changes.
-		/// </summary>
-		private void clearDataChanged(RowsCollection rows)
-		{
-			foreach(UltraGridRow row in rows)
-			{
-				if(row.DataChanged != DataChanged.Unchanged)
-				{
-					row.DataChanged = DataChanged.Unchanged;
-					for(int i=0; i< row.Cells.Count; i++)
-						row.Cells[i].DataChanged = false;
-				}
-				if(row.Rows.Count != 0)
-					clearDataChanged(row.Rows);
-			}
-		}
-
-		/// <summary>
 		/// This method handles the Post back Events and processes the DOM.
 		/// </summary>
 		public virtual void RaisePostDataChangedEvent()
 		{
-			clearDataChanged(this.lo.Rows);
+			// Each postback's batch (GetBatchUpdates) holds only its own changes.
+			cancelEditRows(this.lo.Rows);
 			// Store some data types for later use
 			System.Collections.Hashtable dataTypes = new System.Collections.Hashtable(30, 0.5f);
 			bool selectedRowsChanged = false;

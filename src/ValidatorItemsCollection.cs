@@ -55,7 +55,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		private void Track(ValidatorItem item)
 		{
-			TrackWithColumn();
 			if (_isTrackingViewState)
 			{
 				((IStateManager)item).TrackViewState();
@@ -185,15 +184,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region Implementation of IStateManager Interface
 
 		/// <summary>
-		/// A collection made after its column began tracking state tracks too.
-		/// </summary>
-		private void TrackWithColumn()
-		{
-			if (!_isTrackingViewState && column != null && ((IStateManager)column).IsTrackingViewState)
-				TrackViewState();
-		}
-
-		/// <summary>
 		/// Notifies that the state should be tracked for the collection that implements <see cref="IStateManager"/>.
 		/// </summary>
 		protected virtual void TrackViewState()
@@ -244,7 +234,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (savedState == null)
 				return;
-			TrackWithColumn();
 
 			// Items are appended, not replaced, so loading into a non-empty collection keeps the
 			// old items in front.
