@@ -6,7 +6,7 @@ site=$(cd "$(dirname "$0")" && pwd)
 run="$site/../.run"
 port=${PORT:-8080}
 fcgi=${FCGI_PORT:-9000}
-dotnet build "$site/../src/Infragistics.WebUI.UltraWebGrid.csproj" -nologo -v q -o "$site/bin" > /dev/null
+dotnet build "$site/../src/Grid.csproj" -nologo -v q -o "$site/bin" > /dev/null
 mkdir -p "$run"
 cat > "$run/nginx.conf" <<CONF
 daemon off;
