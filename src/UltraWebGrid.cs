@@ -3134,13 +3134,30 @@ namespace Infragistics.WebUI.UltraWebGrid
                         {
                             edited.Value = posted.Length == 0 && edited.Column.AllowNull ? null : Convert.ChangeType(posted, Type.GetType(edited.Column.DataType), CultureInfo.CurrentCulture);
                         }
-                        catch(Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException || e is ArgumentException){ continue; }
+                        catch(FormatException){ continue; }
+                        catch(OverflowException){ continue; }
+                        catch(InvalidCastException){ continue; }
+                        catch(ArgumentException){ continue; }
+                        // Marked and raised as a ChangedCells post is; a handler that puts the old value back refuses the change.
+                        DataChanged rowDataChanged = row.DataChanged;
+                        edited.DataChanged = true;
+                        row.DataChanged = DataChanged.Modified;
                         OnUpdateCell(edited, oldValue);
                         OnUpdateCellBatch(edited, oldValue);
-                        updated = true;
+                        if(object.Equals(oldValue, edited.Value))
+                        {
+                            edited.DataChanged = false;
+                            row.DataChanged = rowDataChanged;
+                        }
+                        else
+                            updated = true;
                     }
                     if(updated)
                         this.OnUpdateGrid(this);
+                    // The row leaves edit mode.
+                    row.DataChanged = DataChanged.Unchanged;
+                    for(int i=0; i< row.Cells.Count; i++)
+                        row.Cells[i].DataChanged = false;
                     return;
                     
                     // Sorting

@@ -23,6 +23,15 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			lo.HeaderClickActionDefault = HeaderClickAction.SortSingle;
 			lo.AllowUpdateDefault = AllowUpdate.Yes;
 			page.TheGrid.UpdateCell += (s, e) => GridPage.Log.Add("UpdateCell " + e.Cell.Column.Key + "=" + e.Cell.Value);
+			// A handler refuses a change by putting the old value back.
+			page.TheGrid.UpdateCell += (s, e) => { if ("Refused".Equals(e.Cell.Value)) e.Cell.Value = e.OldValue; };
+			page.TheGrid.UpdateGrid += (s, e) =>
+			{
+				GridPage.Log.Add("UpdateGrid");
+				UltraGridRowsEnumerator rows = page.TheGrid.Bands[0].GetBatchUpdates();
+				while (rows.MoveNext())
+					GridPage.Log.Add("Batch " + ((UltraGridRow)rows.Current).Cells[1].Value + " " + ((UltraGridRow)rows.Current).DataChanged);
+			};
 		}
 
 		[Fact]
@@ -60,7 +69,17 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Contains("name='Grid_1' value=\"Customer1\"", site.PostEvent("Edit:_0"));
 			string html = site.PostEvent("Update:_0", "Grid_1", "Renamed");
 			Assert.Contains(">Renamed<", html);
-			Assert.Contains("UpdateCell Name=Renamed", site.Log);
+			Assert.DoesNotContain("name='Grid_1'", html);
+			Assert.Equal(new[] { "UpdateCell Name=Renamed", "UpdateGrid", "Batch Renamed Modified" }, site.Log);
+		}
+
+		[Fact]
+		public void UpdateRefusedByTheHandlerRaisesNoUpdateGrid()
+		{
+			site.Get(typeof(DownLevelTests), "Paged");
+			site.PostEvent("Edit:_1");
+			Assert.Contains(">Customer2<", site.PostEvent("Update:_1", "Grid_1", "Refused"));
+			Assert.Equal(new[] { "UpdateCell Name=Refused" }, site.Log);
 		}
 	}
 }
