@@ -64,6 +64,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					column = element.Name == "TemplatedColumn" ? new TemplatedColumn(track) : new UltraGridColumn(track);
 					band.Columns.Add(column);
 				}
+				if (element.HasAttribute("DataType"))
+					column.DataType = element.GetAttribute("DataType");
 				ReadObject(element, column, true, styles);
 				position++;
 			}

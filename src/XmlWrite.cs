@@ -56,6 +56,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					foreach (UltraGridColumn column in band.Columns)
 					{
 						writer.WriteStartElement(column is TemplatedColumn ? "TemplatedColumn" : "Column");
+						// The property grid shows DataType read only, so WriteProperties passes it over.
+						writer.WriteAttributeString("DataType", column.DataType);
 						WriteObject(writer, column, true, bWriteStyles);
 						writer.WriteEndElement();
 					}

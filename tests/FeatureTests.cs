@@ -293,7 +293,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				copy.DisplayLayout.LoadLayout(xml);
 				Log(copy.DisplayLayout.RowStyleDefault.BackColor.Name);
 				Log(copy.DisplayLayout.AllowSortingDefault.ToString());
-				Log(copy.Bands[1].Columns.Count + " " + copy.Bands[0].Columns.FromKey("Name").HeaderText);
+				Log(copy.Bands[1].Columns.Count + " " + copy.Bands[0].Columns.FromKey("Name").HeaderText + " " + copy.Bands[1].Columns.FromKey("Amount").DataType);
 				Log(copy.Rows.Count + " " + copy.Rows[2].Cells[1].Value + " " + copy.Rows[2].Rows[1].Cells[2].Value);
 			});
 		}
@@ -302,7 +302,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		public void ASavedLayoutLoadsIntoANewGrid()
 		{
 			site.Get(typeof(FeatureTests), "LayoutRoundTrip");
-			Assert.Equal(new[] { "Red", "Yes", "3 Customer name", "3 Customer3 32" }, site.Log);
+			Assert.Equal(new[] { "Red", "Yes", "3 Customer name System.Decimal", "3 Customer3 32" }, site.Log);
 		}
 
 		public static void LayoutParts(GridPage page)
