@@ -1,4 +1,5 @@
 using System.Web.UI;
+using Infragistics.WebUI.Shared;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -11,7 +12,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// which creates its run-time columns the same way. The layout loads the bands before the rows.
 	/// </remarks>
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class BandsCollection : TrackedCollectionBase<UltraGridBand>
+	public class BandsCollection : TrackedCollectionBase
 	{
 		/// <summary>
 		/// The layout the bands belong to; Add gives it to each band when set.
@@ -26,23 +27,57 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
+		/// The band at the index, or null when the index is out of range.
+		/// </summary>
+		public UltraGridBand this[int index]
+		{
+			get { return (UltraGridBand)this.GetItem(index); }
+		}
+
+		/// <summary>
+		/// Appends the band and attaches it. A band already in the collection is not added again
+		/// and -1 is returned.
+		/// </summary>
+		public virtual int Add(UltraGridBand band)
+		{
+			return this.AddItem(band);
+		}
+
+		/// <summary>
+		/// Inserts the band at the index, as Add does. A band already in the collection is ignored.
+		/// </summary>
+		public virtual void Insert(int index, UltraGridBand band)
+		{
+			this.InsertItem(index, band);
+		}
+
+		/// <summary>
+		/// Removes the band when it is in the collection.
+		/// </summary>
+		public virtual void Remove(UltraGridBand band)
+		{
+			this.RemoveItem(band);
+		}
+
+		/// <summary>
 		/// Makes this collection the band's primary collection and gives it the layout.
 		/// </summary>
-		internal override void Attach(UltraGridBand band)
+		internal override void Attach(KeyedObjectBase item)
 		{
+			UltraGridBand band = (UltraGridBand)item;
 			band.setPrimaryCollection(this);
 			if (this.lo != null)
 				band.Layout = this.lo;
 		}
 
-		internal override UltraGridBand CreateItem(ushort objectType)
+		internal override KeyedObjectBase CreateItem(ushort objectType)
 		{
 			return new UltraGridBand(this.IsTrackingViewState);
 		}
 
-		internal override void SetDirty(UltraGridBand band)
+		internal override void SetDirty(KeyedObjectBase item)
 		{
-			band.SetDirty();
+			((UltraGridBand)item).SetDirty();
 		}
 	}
 }

@@ -17,6 +17,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	public class ColumnControlIDEditor : UITypeEditor
 	{
 		private const string None = "(none)";
+		// The service of the drop-down open now; list_Click closes it.
+		private IWindowsFormsEditorService edSvc = null;
 
 		[ComVisible(false)]
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
@@ -39,13 +41,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string current = value as string;
 			list.SelectedItem = current != null && list.Items.Contains(current) ? current : None;
 			// Closing on click, not on selection change, so the preselection above does not close it.
-			list.Click += delegate { edSvc.CloseDropDown(); };
+			this.edSvc = edSvc;
+			list.Click += new EventHandler(this.list_Click);
 			edSvc.DropDownControl(list);
 
 			string chosen = list.SelectedItem as string;
 			if (chosen == null || chosen == current)
 				return value;
 			return chosen == None ? null : chosen;
+		}
+
+		private void list_Click(object sender, EventArgs e)
+		{
+			this.edSvc.CloseDropDown();
 		}
 
 		private static ArrayList FindControls(UltraGridColumn column, IServiceProvider provider)

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Web.UI;
+using Infragistics.WebUI.Shared;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -13,7 +14,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// 0 a plain column.
 	/// </remarks>
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class ColumnsCollection : TrackedCollectionBase<UltraGridColumn>
+	public class ColumnsCollection : TrackedCollectionBase
 	{
 		private UltraGridBand band = null;
 
@@ -36,6 +37,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal void setBand(UltraGridBand band)
 		{
 			this.band = band;
+		}
+
+		/// <summary>
+		/// The column at the index, or null when the index is out of range.
+		/// </summary>
+		public UltraGridColumn this[int index]
+		{
+			get { return (UltraGridColumn)this.GetItem(index); }
 		}
 
 		/// <summary>
@@ -65,6 +74,32 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public bool Contains(UltraGridColumn column)
 		{
 			return this.List.Contains(column);
+		}
+
+		/// <summary>
+		/// Appends the column and attaches it. A column already in the collection is not added
+		/// again and -1 is returned.
+		/// </summary>
+		public virtual int Add(UltraGridColumn column)
+		{
+			return this.AddItem(column);
+		}
+
+		/// <summary>
+		/// Inserts the column at the index, as Add does. A column already in the collection is
+		/// ignored.
+		/// </summary>
+		public virtual void Insert(int index, UltraGridColumn column)
+		{
+			this.InsertItem(index, column);
+		}
+
+		/// <summary>
+		/// Removes the column when it is in the collection.
+		/// </summary>
+		public virtual void Remove(UltraGridColumn column)
+		{
+			this.RemoveItem(column);
 		}
 
 		/// <summary>
@@ -100,7 +135,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.Clear();
 			for (int i = 0; i < source.Count; i++)
 			{
-				UltraGridColumn column = this.CreateItem(this.ObjectTypeOf(source[i]));
+				UltraGridColumn column = (UltraGridColumn)this.CreateItem(this.ObjectTypeOf(source[i]));
 				this.Add(column);
 				column.CopyFrom(source[i]);
 			}
@@ -113,45 +148,45 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.band.Layout.Grid.needPerformGroupRows = true;
 		}
 
-		internal override void Attach(UltraGridColumn column)
+		internal override void Attach(KeyedObjectBase item)
 		{
-			column.setPrimaryCollection(this);
+			((UltraGridColumn)item).setPrimaryCollection(this);
 		}
 
-		internal override UltraGridColumn CreateItem(ushort objectType)
+		internal override KeyedObjectBase CreateItem(ushort objectType)
 		{
 			return (objectType == 1) ? new TemplatedColumn(this.IsTrackingViewState) : new UltraGridColumn(this.IsTrackingViewState);
 		}
 
-		internal override ushort ObjectTypeOf(UltraGridColumn column)
+		internal override ushort ObjectTypeOf(KeyedObjectBase item)
 		{
-			return (ushort)((column is TemplatedColumn) ? 1 : 0);
+			return (ushort)((item is TemplatedColumn) ? 1 : 0);
 		}
 
-		internal override void SetDirty(UltraGridColumn column)
+		internal override void SetDirty(KeyedObjectBase item)
 		{
-			column.SetDirty();
+			((UltraGridColumn)item).SetDirty();
 		}
 
 		// A column has the rollback members but not the interface.
-		internal override bool ItemHasChanges(UltraGridColumn column)
+		internal override bool ItemHasChanges(KeyedObjectBase item)
 		{
-			return column.HasChanges;
+			return ((UltraGridColumn)item).HasChanges;
 		}
 
-		internal override void ItemCreateBackup(UltraGridColumn column)
+		internal override void ItemCreateBackup(KeyedObjectBase item)
 		{
-			column.CreateBackup();
+			((UltraGridColumn)item).CreateBackup();
 		}
 
-		internal override void ItemCommit(UltraGridColumn column)
+		internal override void ItemCommit(KeyedObjectBase item)
 		{
-			column.Commit();
+			((UltraGridColumn)item).Commit();
 		}
 
-		internal override void ItemRollback(UltraGridColumn column)
+		internal override void ItemRollback(KeyedObjectBase item)
 		{
-			column.Rollback();
+			((UltraGridColumn)item).Rollback();
 		}
 	}
 }

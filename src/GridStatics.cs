@@ -6,7 +6,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// Tables shared by every grid in the application domain.
 	/// </summary>
-	internal static class GridStatics
+	internal class GridStatics
 	{
 		/// <summary>
 		/// Maps a .NET type name to its position in the data type table. Built on first use by

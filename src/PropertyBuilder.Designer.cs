@@ -61,7 +61,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Places a control on its parent at (x, y) with the given width and text.
 		/// </summary>
-		private static T Place<T>(Control parent, T control, string text, int x, int y, int width) where T : Control
+		private static Control Place(Control parent, Control control, string text, int x, int y, int width)
 		{
 			control.Text = text;
 			control.Location = new Point(x, y);
@@ -72,7 +72,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		private static void Caption(Control parent, string text, int x, int y)
 		{
-			Place(parent, new Label(), text, x, y + 3, 0).AutoSize = true;
+			((Label)Place(parent, new Label(), text, x, y + 3, 0)).AutoSize = true;
 		}
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		private static ComboBox Combo(Control parent, int x, int y, params object[] items)
 		{
-			ComboBox combo = Place(parent, new ComboBox(), null, x, y, 160);
+			ComboBox combo = (ComboBox)Place(parent, new ComboBox(), null, x, y, 160);
 			combo.DropDownStyle = ComboBoxStyle.DropDownList;
 			combo.Items.AddRange(items);
 			return combo;
@@ -101,7 +101,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			// One tab per panel, in the order tabControl1_SelectedIndexChanged uses; the handler
 			// shows only the selected tab's panel.
-			tabControl1 = Place(this, new TabControl(), null, 8, 8, 524);
+			tabControl1 = (TabControl)Place(this, new TabControl(), null, 8, 8, 524);
 			tabControl1.Height = 368;
 			General = new Panel();
 			Format = new Panel();
@@ -123,93 +123,93 @@ namespace Infragistics.WebUI.UltraWebGrid
 			tabControl1.TabPages[4].Text = "Borders";
 
 			// General
-			chkHeader = Place(General, new CheckBox(), "Show header", 8, 8, 200);
-			chkFooter = Place(General, new CheckBox(), "Show footer", 8, 32, 200);
-			chkExpandable = Place(General, new CheckBox(), "Expandable rows", 8, 56, 200);
-			chkViewState = Place(General, new CheckBox(), "Enable view state", 8, 80, 200);
+			chkHeader = (CheckBox)Place(General, new CheckBox(), "Show header", 8, 8, 200);
+			chkFooter = (CheckBox)Place(General, new CheckBox(), "Show footer", 8, 32, 200);
+			chkExpandable = (CheckBox)Place(General, new CheckBox(), "Expandable rows", 8, 56, 200);
+			chkViewState = (CheckBox)Place(General, new CheckBox(), "Enable view state", 8, 80, 200);
 			Caption(General, "Allow update:", 8, 110);
 			// Indices as PropertyBuilder_Load sets them: 1 Yes, 2 RowTemplateOnly, 0 anything else.
 			allowUpdateComboBox = Combo(General, 140, 110, "No", "Yes", "RowTemplateOnly");
 			Caption(General, "View type:", 8, 138);
 			cmbViewType = Combo(General, 140, 138, Enum.GetNames(typeof(ViewType)));
 			Caption(General, "Column width:", 8, 166);
-			txtColWidth = Place(General, new TextBox(), null, 140, 166, 160);
+			txtColWidth = (TextBox)Place(General, new TextBox(), null, 140, 166, 160);
 			Caption(General, "Row height:", 8, 194);
-			txtRowHeight = Place(General, new TextBox(), null, 140, 194, 160);
+			txtRowHeight = (TextBox)Place(General, new TextBox(), null, 140, 194, 160);
 			Caption(General, "Indentation:", 8, 222);
-			txtIndent = Place(General, new TextBox(), null, 140, 222, 160);
+			txtIndent = (TextBox)Place(General, new TextBox(), null, 140, 222, 160);
 			Caption(General, "Image directory:", 8, 250);
-			txtImageDir = Place(General, new TextBox(), null, 140, 250, 340);
+			txtImageDir = (TextBox)Place(General, new TextBox(), null, 140, 250, 340);
 			Caption(General, "Script file name:", 8, 278);
-			txtJavaName = Place(General, new TextBox(), null, 140, 278, 340);
+			txtJavaName = (TextBox)Place(General, new TextBox(), null, 140, 278, 340);
 
 			// Format: the tree's nodes hold the styles (see PropertyBuilder_Load); the group box
 			// edits the selected one. Colours are set only through the dialogs and Reset buttons.
-			treeView1 = Place(Format, new TreeView(), null, 8, 8, 160);
+			treeView1 = (TreeView)Place(Format, new TreeView(), null, 8, 8, 160);
 			treeView1.Height = 320;
 			treeView1.HideSelection = false;
-			lblSelObj = Place(Format, new Label(), null, 180, 8, 320);
-			gbAppearance = Place(Format, new GroupBox(), "Appearance", 180, 32, 320);
+			lblSelObj = (Label)Place(Format, new Label(), null, 180, 8, 320);
+			gbAppearance = (GroupBox)Place(Format, new GroupBox(), "Appearance", 180, 32, 320);
 			gbAppearance.Height = 240;
 			gbAppearance.Visible = false;
 			Caption(gbAppearance, "Fore color:", 8, 20);
-			txtFColor = Place(gbAppearance, new TextBox(), null, 110, 20, 100);
+			txtFColor = (TextBox)Place(gbAppearance, new TextBox(), null, 110, 20, 100);
 			txtFColor.ReadOnly = true;
-			btnForecolor = Place(gbAppearance, new Button(), "...", 215, 19, 30);
-			btnResetForecolor = Place(gbAppearance, new Button(), "Reset", 250, 19, 60);
+			btnForecolor = (Button)Place(gbAppearance, new Button(), "...", 215, 19, 30);
+			btnResetForecolor = (Button)Place(gbAppearance, new Button(), "Reset", 250, 19, 60);
 			Caption(gbAppearance, "Back color:", 8, 48);
-			txtBColor = Place(gbAppearance, new TextBox(), null, 110, 48, 100);
+			txtBColor = (TextBox)Place(gbAppearance, new TextBox(), null, 110, 48, 100);
 			txtBColor.ReadOnly = true;
-			btnBackcolor = Place(gbAppearance, new Button(), "...", 215, 47, 30);
-			btnResetBackcolor = Place(gbAppearance, new Button(), "Reset", 250, 47, 60);
+			btnBackcolor = (Button)Place(gbAppearance, new Button(), "...", 215, 47, 30);
+			btnResetBackcolor = (Button)Place(gbAppearance, new Button(), "Reset", 250, 47, 60);
 			Caption(gbAppearance, "Font name:", 8, 76);
-			txtFont = Place(gbAppearance, new TextBox(), null, 110, 76, 100);
-			btnFont = Place(gbAppearance, new Button(), "...", 215, 75, 30);
+			txtFont = (TextBox)Place(gbAppearance, new TextBox(), null, 110, 76, 100);
+			btnFont = (Button)Place(gbAppearance, new Button(), "...", 215, 75, 30);
 			Caption(gbAppearance, "Font size:", 8, 104);
-			txtFontSize = Place(gbAppearance, new TextBox(), null, 110, 104, 60);
-			chkBold = Place(gbAppearance, new CheckBox(), "Bold", 8, 132, 100);
-			chkItalic = Place(gbAppearance, new CheckBox(), "Italic", 120, 132, 100);
-			chkStrike = Place(gbAppearance, new CheckBox(), "Strikeout", 8, 156, 100);
-			chkUnder = Place(gbAppearance, new CheckBox(), "Underline", 120, 156, 100);
+			txtFontSize = (TextBox)Place(gbAppearance, new TextBox(), null, 110, 104, 60);
+			chkBold = (CheckBox)Place(gbAppearance, new CheckBox(), "Bold", 8, 132, 100);
+			chkItalic = (CheckBox)Place(gbAppearance, new CheckBox(), "Italic", 120, 132, 100);
+			chkStrike = (CheckBox)Place(gbAppearance, new CheckBox(), "Strikeout", 8, 156, 100);
+			chkUnder = (CheckBox)Place(gbAppearance, new CheckBox(), "Underline", 120, 156, 100);
 			Caption(gbAppearance, "Horizontal align:", 8, 186);
 			// In HorizontalAlign order (NotSet, Left, Center, Right, Justify).
 			cbFormatAlign = Combo(gbAppearance, 110, 186, Enum.GetNames(typeof(System.Web.UI.WebControls.HorizontalAlign)));
 			cbFormatAlign.Enabled = false;
 
 			// Data
-			chkAllowSort = Place(Data, new CheckBox(), "Allow sorting", 8, 8, 200);
-			chkAllowAddNew = Place(Data, new CheckBox(), "Allow adding rows", 8, 32, 200);
-			chkAllowDel = Place(Data, new CheckBox(), "Allow deleting rows", 8, 56, 200);
+			chkAllowSort = (CheckBox)Place(Data, new CheckBox(), "Allow sorting", 8, 8, 200);
+			chkAllowAddNew = (CheckBox)Place(Data, new CheckBox(), "Allow adding rows", 8, 32, 200);
+			chkAllowDel = (CheckBox)Place(Data, new CheckBox(), "Allow deleting rows", 8, 56, 200);
 			Caption(Data, "Allow update:", 8, 82);
 			allowUpdateComboBoxData = Combo(Data, 140, 82, "No", "Yes", "RowTemplateOnly");
 			Caption(Data, "Available columns:", 8, 110);
-			lstAvailCols = Place(Data, new ListBox(), null, 8, 132, 120);
+			lstAvailCols = (ListBox)Place(Data, new ListBox(), null, 8, 132, 120);
 			lstAvailCols.Height = 180;
 			foreach (object type in Enum.GetValues(typeof(ColumnType)))
 				lstAvailCols.Items.Add(type);
 			lstAvailCols.SelectedIndex = 0;
-			btnPickCol = Place(Data, new Button(), ">", 134, 160, 30);
-			btnDelCol = Place(Data, new Button(), "<", 134, 190, 30);
+			btnPickCol = (Button)Place(Data, new Button(), ">", 134, 160, 30);
+			btnDelCol = (Button)Place(Data, new Button(), "<", 134, 190, 30);
 			Caption(Data, "Selected columns:", 170, 110);
-			lstSelCols = Place(Data, new ListBox(), null, 170, 132, 120);
+			lstSelCols = (ListBox)Place(Data, new ListBox(), null, 170, 132, 120);
 			lstSelCols.Height = 180;
-			btnMoveUp = Place(Data, new Button(), "Up", 296, 160, 50);
-			btnMoveDn = Place(Data, new Button(), "Down", 296, 190, 50);
-			gbColProp = Place(Data, new GroupBox(), "Column", 352, 110, 160);
+			btnMoveUp = (Button)Place(Data, new Button(), "Up", 296, 160, 50);
+			btnMoveDn = (Button)Place(Data, new Button(), "Down", 296, 190, 50);
+			gbColProp = (GroupBox)Place(Data, new GroupBox(), "Column", 352, 110, 160);
 			gbColProp.Height = 200;
 			gbColProp.Visible = false;
-			lblColType = Place(gbColProp, new Label(), null, 8, 20, 144);
+			lblColType = (Label)Place(gbColProp, new Label(), null, 8, 20, 144);
 			Place(gbColProp, new Label(), "Header text:", 8, 44, 144);
-			txtHeaderTxt = Place(gbColProp, new TextBox(), null, 8, 64, 144);
+			txtHeaderTxt = (TextBox)Place(gbColProp, new TextBox(), null, 8, 64, 144);
 			Place(gbColProp, new Label(), "Footer text:", 8, 92, 144);
-			txtFooterTxt = Place(gbColProp, new TextBox(), null, 8, 112, 144);
-			chkGroupBy = Place(gbColProp, new CheckBox(), "Group by", 8, 140, 144);
-			chkColVisible = Place(gbColProp, new CheckBox(), "Visible", 8, 164, 144);
+			txtFooterTxt = (TextBox)Place(gbColProp, new TextBox(), null, 8, 112, 144);
+			chkGroupBy = (CheckBox)Place(gbColProp, new CheckBox(), "Group by", 8, 140, 144);
+			chkColVisible = (CheckBox)Place(gbColProp, new CheckBox(), "Visible", 8, 164, 144);
 
 			// Paging
-			chkAllowPaging = Place(Paging, new CheckBox(), "Allow paging", 8, 8, 200);
+			chkAllowPaging = (CheckBox)Place(Paging, new CheckBox(), "Allow paging", 8, 8, 200);
 			Caption(Paging, "Page size:", 8, 36);
-			txtSize = Place(Paging, new TextBox(), null, 140, 36, 160);
+			txtSize = (TextBox)Place(Paging, new TextBox(), null, 140, 36, 160);
 			Caption(Paging, "Pager position:", 8, 64);
 			cbPagePos = Combo(Paging, 140, 64, Enum.GetNames(typeof(PagerAppearance)));
 			Caption(Paging, "Pager mode:", 8, 92);
@@ -217,32 +217,32 @@ namespace Infragistics.WebUI.UltraWebGrid
 			Caption(Paging, "Alignment:", 8, 120);
 			cbAlign = Combo(Paging, 140, 120, Enum.GetNames(typeof(PagerAlignment)));
 			Caption(Paging, "Next page text:", 8, 148);
-			txtNextPage = Place(Paging, new TextBox(), null, 140, 148, 160);
+			txtNextPage = (TextBox)Place(Paging, new TextBox(), null, 140, 148, 160);
 			Caption(Paging, "Previous page text:", 8, 176);
-			txtPrevPage = Place(Paging, new TextBox(), null, 140, 176, 160);
+			txtPrevPage = (TextBox)Place(Paging, new TextBox(), null, 140, 176, 160);
 
 			// Borders
 			Caption(Borders, "Cell padding:", 8, 8);
-			txtCellPad = Place(Borders, new TextBox(), null, 140, 8, 60);
+			txtCellPad = (TextBox)Place(Borders, new TextBox(), null, 140, 8, 60);
 			Caption(Borders, "Cell spacing:", 8, 36);
-			txtCellSpace = Place(Borders, new TextBox(), null, 140, 36, 60);
+			txtCellSpace = (TextBox)Place(Borders, new TextBox(), null, 140, 36, 60);
 			Caption(Borders, "Grid lines:", 8, 64);
 			cbGridLines = Combo(Borders, 140, 64, Enum.GetNames(typeof(UltraGridLines)));
 			Caption(Borders, "Border width:", 8, 92);
-			txtBorderWidth = Place(Borders, new TextBox(), null, 140, 92, 60);
+			txtBorderWidth = (TextBox)Place(Borders, new TextBox(), null, 140, 92, 60);
 			// Unit suffixes that Unit.Parse reads; PropertyBuilder_Load writes these texts.
 			cbWidthUnit = Combo(Borders, 206, 92, "px", "pt", "pc", "in", "mm", "cm", "em", "ex");
 			cbWidthUnit.Width = 60;
 			cbWidthUnit.SelectedIndex = 0;
 			Caption(Borders, "Border color:", 8, 120);
-			txtBordercolor = Place(Borders, new TextBox(), null, 140, 120, 100);
+			txtBordercolor = (TextBox)Place(Borders, new TextBox(), null, 140, 120, 100);
 			txtBordercolor.ReadOnly = true;
-			btnBordercolor = Place(Borders, new Button(), "...", 245, 119, 30);
-			resetBorderColor = Place(Borders, new Button(), "Reset", 280, 119, 60);
+			btnBordercolor = (Button)Place(Borders, new Button(), "...", 245, 119, 30);
+			resetBorderColor = (Button)Place(Borders, new Button(), "Reset", 280, 119, 60);
 
-			OK = Place(this, new Button(), "OK", 296, 384, 75);
-			Cancel = Place(this, new Button(), "Cancel", 376, 384, 75);
-			Apply = Place(this, new Button(), "Apply", 456, 384, 75);
+			OK = (Button)Place(this, new Button(), "OK", 296, 384, 75);
+			Cancel = (Button)Place(this, new Button(), "Cancel", 376, 384, 75);
+			Apply = (Button)Place(this, new Button(), "Apply", 456, 384, 75);
 			Apply.Enabled = false;
 
 			// Handlers

@@ -12,8 +12,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// RestoreFromStrings turns the paths back into items (FromPath) once the rows have been rebuilt.
 	/// Only this assembly derives from it.
 	/// </remarks>
-	public abstract class SelectedCollectionBase<T> : CollectionBase, IStateManager
-		where T : class
+	public abstract class SelectedCollectionBase : CollectionBase, IStateManager
 	{
 		internal UltraGridLayout lo = null;
 		private bool isTrackingViewState = false;
@@ -27,15 +26,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// The item at the index, or null when the index is out of range.
 		/// </summary>
-		public T this[int index]
+		internal object GetItem(int index)
 		{
-			get { return (index >= 0 && index < this.Count) ? (T)this.InnerList[index] : null; }
+			return (index >= 0 && index < this.Count) ? this.InnerList[index] : null;
 		}
 
 		/// <summary>
 		/// Adds the item unless it is already selected; returns its position, or -1 for a duplicate.
 		/// </summary>
-		public int Add(T item)
+		public int Add(object item)
 		{
 			return this.InnerList.Contains(item) ? -1 : this.InnerList.Add(item);
 		}
@@ -43,7 +42,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Takes the item out of the selection.
 		/// </summary>
-		public void Remove(T item)
+		public void Remove(object item)
 		{
 			this.InnerList.Remove(item);
 		}
@@ -51,7 +50,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// True when the item is selected.
 		/// </summary>
-		public bool Contains(T item)
+		public bool Contains(object item)
 		{
 			return this.InnerList.Contains(item);
 		}
@@ -59,12 +58,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// The item's path for view state, or null when it cannot have one (it is then not saved).
 		/// </summary>
-		internal abstract string PathOf(T item);
+		internal abstract string PathOf(object item);
 
 		/// <summary>
 		/// The item the path names in the layout, or null when it is not there.
 		/// </summary>
-		internal abstract T FromPath(string path);
+		internal abstract object FromPath(string path);
 
 		/// <summary>
 		/// Adds the items whose paths were loaded from view state.
@@ -75,7 +74,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
 			foreach (string path in this.serStrings)
 			{
-				T item = this.FromPath(path);
+				object item = this.FromPath(path);
 				if (item != null)
 					this.Add(item);
 			}
@@ -95,7 +94,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		object IStateManager.SaveViewState()
 		{
 			ArrayList paths = new ArrayList(this.Count);
-			foreach (T item in this.InnerList)
+			foreach (object item in this.InnerList)
 			{
 				string path = this.PathOf(item);
 				if (path != null)
@@ -119,7 +118,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <remarks>
 	/// View state holds each row as its path of indexes ("_0_2": child row 2 of top-level row 0).
 	/// </remarks>
-	public class SelectedRowsCollection : SelectedCollectionBase<UltraGridRow>
+	public class SelectedRowsCollection : SelectedCollectionBase
 	{
 		/// <summary>
 		/// Creates an empty selection.
@@ -135,12 +134,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
-		internal override string PathOf(UltraGridRow row)
+		/// <summary>
+		/// The row at the index, or null when the index is out of range.
+		/// </summary>
+		public UltraGridRow this[int index]
 		{
-			return RenderDHTMLGrid.GetRowLevel(row, true);
+			get { return (UltraGridRow)this.GetItem(index); }
 		}
 
-		internal override UltraGridRow FromPath(string path)
+		internal override string PathOf(object item)
+		{
+			return RenderDHTMLGrid.GetRowLevel((UltraGridRow)item, true);
+		}
+
+		internal override object FromPath(string path)
 		{
 			string[] parts = path.Substring(1).Split('_');
 			return RowFromPath(this.lo, parts, parts.Length);
@@ -177,7 +184,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// View state holds each cell as its row's path followed by its position in the row
 	/// ("_0_2_3": cell 3 of that row).
 	/// </remarks>
-	public class SelectedCellsCollection : SelectedCollectionBase<UltraGridCell>
+	public class SelectedCellsCollection : SelectedCollectionBase
 	{
 		/// <summary>
 		/// Creates an empty selection.
@@ -194,6 +201,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
+		/// The cell at the index, or null when the index is out of range.
+		/// </summary>
+		public UltraGridCell this[int index]
+		{
+			get { return (UltraGridCell)this.GetItem(index); }
+		}
+
+		/// <summary>
 		/// The position of the cell within its row (not within this selection), or -1 when it has
 		/// no row.
 		/// </summary>
@@ -202,12 +217,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return (cell.Row != null) ? cell.Row.Cells.index(cell) : -1;
 		}
 
-		internal override string PathOf(UltraGridCell cell)
+		internal override string PathOf(object item)
 		{
+			UltraGridCell cell = (UltraGridCell)item;
 			return (cell.Row != null) ? RenderDHTMLGrid.GetRowLevel(cell.Row, true) + "_" + this.index(cell).ToString() : null;
 		}
 
-		internal override UltraGridCell FromPath(string path)
+		internal override object FromPath(string path)
 		{
 			string[] parts = path.Substring(1).Split('_');
 			UltraGridRow row = SelectedRowsCollection.RowFromPath(this.lo, parts, parts.Length - 1);
@@ -222,7 +238,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <remarks>
 	/// View state holds each column as "band_column" indexes.
 	/// </remarks>
-	public class SelectedColsCollection : SelectedCollectionBase<UltraGridColumn>
+	public class SelectedColsCollection : SelectedCollectionBase
 	{
 		/// <summary>
 		/// Creates an empty selection.
@@ -238,12 +254,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 		}
 
-		internal override string PathOf(UltraGridColumn column)
+		/// <summary>
+		/// The column at the index, or null when the index is out of range.
+		/// </summary>
+		public UltraGridColumn this[int index]
 		{
+			get { return (UltraGridColumn)this.GetItem(index); }
+		}
+
+		internal override string PathOf(object item)
+		{
+			UltraGridColumn column = (UltraGridColumn)item;
 			return (column.Band != null) ? column.Band.Index.ToString() + "_" + column.Index.ToString() : null;
 		}
 
-		internal override UltraGridColumn FromPath(string path)
+		internal override object FromPath(string path)
 		{
 			string[] parts = path.Split('_');
 			int bandIndex, columnIndex;

@@ -13,8 +13,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// While tracking view state the collection logs every add and remove, so items added at run time
 	/// are created again from view state on postback, before their own state is loaded by position.
 	/// </remarks>
-	public abstract class TrackedCollectionBase<T> : KeyedObjectCollectionBase, IStateManager, ISupportRollback
-		where T : KeyedObjectBase, IStateManager
+	public abstract class TrackedCollectionBase : KeyedObjectCollectionBase, IStateManager, ISupportRollback
 	{
 		private bool isTrackingViewState = false;
 		// Triplets from UltraWebGrid.CreateCollectionChangeTriplet; the object type is ObjectTypeOf's.
@@ -35,21 +34,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// The item at the index, or null when the index is out of range.
 		/// </summary>
-		public T this[int index]
+		internal KeyedObjectBase GetItem(int index)
 		{
-			get
-			{
-				if (index < 0 || index >= this.Count)
-					return null;
-				return (T)this.List[index];
-			}
+			if (index < 0 || index >= this.Count)
+				return null;
+			return (KeyedObjectBase)this.List[index];
 		}
 
 		/// <summary>
 		/// Appends the item and attaches it (it takes this collection as its primary collection). An
 		/// item already in the collection is not added again and -1 is returned.
 		/// </summary>
-		public virtual int Add(T item)
+		internal int AddItem(KeyedObjectBase item)
 		{
 			if (this.List.IndexOf(item) != -1)
 				return -1;
@@ -60,9 +56,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Inserts the item at the index, as Add does. An item already in the collection is ignored.
+		/// Inserts the item at the index, as AddItem does. An item already in the collection is ignored.
 		/// </summary>
-		public virtual void Insert(int index, T item)
+		internal void InsertItem(int index, KeyedObjectBase item)
 		{
 			if (this.List.IndexOf(item) != -1)
 				return;
@@ -74,7 +70,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Removes the item when it is in the collection.
 		/// </summary>
-		public virtual void Remove(T item)
+		internal void RemoveItem(KeyedObjectBase item)
 		{
 			this.RemoveAt(this.List.IndexOf(item));
 		}
@@ -107,17 +103,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// Makes this collection the item's primary collection (and whatever more the kind needs),
 		/// when the item is added or put back by Rollback.
 		/// </summary>
-		internal abstract void Attach(T item);
+		internal abstract void Attach(KeyedObjectBase item);
 
 		/// <summary>
 		/// A new item of the kind the object type of a logged add names.
 		/// </summary>
-		internal abstract T CreateItem(ushort objectType);
+		internal abstract KeyedObjectBase CreateItem(ushort objectType);
 
 		/// <summary>
 		/// The object type logged with the item's add; CreateItem makes that kind again.
 		/// </summary>
-		internal virtual ushort ObjectTypeOf(T item)
+		internal virtual ushort ObjectTypeOf(KeyedObjectBase item)
 		{
 			return 0;
 		}
@@ -125,30 +121,30 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Marks all the item's values dirty.
 		/// </summary>
-		internal abstract void SetDirty(T item);
+		internal abstract void SetDirty(KeyedObjectBase item);
 
 		// The item's own rollback; these go through its ISupportRollback unless the kind overrides them.
-		internal virtual bool ItemHasChanges(T item)
+		internal virtual bool ItemHasChanges(KeyedObjectBase item)
 		{
 			return ((ISupportRollback)item).HasChanges;
 		}
 
-		internal virtual void ItemCreateBackup(T item)
+		internal virtual void ItemCreateBackup(KeyedObjectBase item)
 		{
 			((ISupportRollback)item).CreateBackup();
 		}
 
-		internal virtual void ItemCommit(T item)
+		internal virtual void ItemCommit(KeyedObjectBase item)
 		{
 			((ISupportRollback)item).Commit();
 		}
 
-		internal virtual void ItemRollback(T item)
+		internal virtual void ItemRollback(KeyedObjectBase item)
 		{
 			((ISupportRollback)item).Rollback();
 		}
 
-		private void LogAdd(int index, T item)
+		private void LogAdd(int index, KeyedObjectBase item)
 		{
 			if (!this.isTrackingViewState)
 				return;
@@ -171,7 +167,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (!this.isTrackingViewState)
 				this.changes.Clear();
 			this.isTrackingViewState = true;
-			foreach (T item in this.InnerList)
+			foreach (KeyedObjectBase item in this.InnerList)
 				((IStateManager)item).TrackViewState();
 		}
 
@@ -187,7 +183,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			ArrayList itemStates = new ArrayList(this.Count);
 			bool any = false;
-			foreach (T item in this.InnerList)
+			foreach (KeyedObjectBase item in this.InnerList)
 			{
 				object itemState = ((IStateManager)item).SaveViewState();
 				any |= itemState != null;
@@ -218,11 +214,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 					int index = (int)UltraWebGrid.GetIndexFromCollectionChangeTriplet(change);
 					if (UltraWebGrid.GetOperationTypeFromCollectionChangeTriplet(change) == (ushort)ViewStateOperationType.Add)
 					{
-						T item = this.CreateItem(UltraWebGrid.GetObjectTypeFromCollectionChangeTriplet(change));
+						KeyedObjectBase item = this.CreateItem(UltraWebGrid.GetObjectTypeFromCollectionChangeTriplet(change));
 						if (index >= this.Count)
-							this.Add(item);
+							this.AddItem(item);
 						else
-							this.Insert(index, item);
+							this.InsertItem(index, item);
 					}
 					else
 						this.RemoveAt(index);
@@ -235,7 +231,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				for (int i = 0; i < itemStates.Count && i < this.Count; i++)
 				{
 					if (itemStates[i] != null)
-						((IStateManager)this[i]).LoadViewState(itemStates[i]);
+						((IStateManager)this.GetItem(i)).LoadViewState(itemStates[i]);
 				}
 			}
 		}
@@ -253,7 +249,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (this.backupItems != null && !SameItems(this.backupItems, this.InnerList))
 					return true;
-				foreach (T item in this.InnerList)
+				foreach (KeyedObjectBase item in this.InnerList)
 					if (this.ItemHasChanges(item))
 						return true;
 				return false;
@@ -267,7 +263,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			this.backupItems = new ArrayList(this.InnerList);
 			this.backupChanges = new ArrayList(this.changes);
-			foreach (T item in this.backupItems)
+			foreach (KeyedObjectBase item in this.backupItems)
 				this.ItemCreateBackup(item);
 		}
 
@@ -275,7 +271,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this.backupItems == null)
 				return;
-			foreach (T item in this.backupItems)
+			foreach (KeyedObjectBase item in this.backupItems)
 				this.ItemCommit(item);
 			this.backupItems = null;
 			this.backupChanges = null;
@@ -290,7 +286,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (this.backupItems == null)
 				return;
 			this.InternalClear();
-			foreach (T item in this.backupItems)
+			foreach (KeyedObjectBase item in this.backupItems)
 			{
 				this.InternalAdd(item);
 				this.Attach(item);

@@ -109,7 +109,7 @@ namespace Infragistics.WebUI.Design
 		public void SetSelectedComponents(ICollection components) { SetSelectedComponents(components, SelectionTypes.Replace); }
 		public void SetSelectedComponents(ICollection components, SelectionTypes selectionType)
 		{
-			selection = components ?? new object[0];
+			selection = components != null ? components : new object[0];
 			if (SelectionChanged != null)
 				SelectionChanged(this, EventArgs.Empty);
 		}

@@ -17,6 +17,10 @@ namespace Infragistics.WebUI.Design
 	/// </summary>
 	public class ClientSideEventEditor : UITypeEditor
 	{
+		// The signature label and argument list of the dialog open now; name_TextChanged fills the label.
+		private Label signature = null;
+		private string argList = null;
+
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
 			IWindowsFormsEditorService edSvc = provider == null ? null : provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
@@ -46,10 +50,10 @@ namespace Infragistics.WebUI.Design
 			Label signature = new Label();
 			signature.Dock = DockStyle.Top;
 			signature.Height = 40;
-			string argList = args == null ? "" : args.Arguments;
-			EventHandler showSignature = delegate { signature.Text = "function " + name.Text + "(" + argList + ")"; };
-			name.TextChanged += showSignature;
-			showSignature(null, EventArgs.Empty);
+			this.signature = signature;
+			this.argList = args == null ? "" : args.Arguments;
+			name.TextChanged += new EventHandler(this.name_TextChanged);
+			this.name_TextChanged(name, EventArgs.Empty);
 			Label caption = new Label();
 			caption.Dock = DockStyle.Top;
 			caption.Text = "Client-side function name:";
@@ -74,6 +78,11 @@ namespace Infragistics.WebUI.Design
 					menu.GlobalInvoke(StandardCommands.ViewCode);
 			}
 			return result;
+		}
+
+		private void name_TextChanged(object sender, EventArgs e)
+		{
+			this.signature.Text = "function " + ((ComboBox)sender).Text + "(" + this.argList + ")";
 		}
 
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
