@@ -109,8 +109,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set
 			{
-				if (value < 0 || value > 100)
-					throw new ArgumentOutOfRangeException("value", value, "Opacity is a percentage from 0 to 100.");
 				this.ViewState["Opacity"] = value;
 			}
 		}

@@ -125,8 +125,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// While one posted value is being validated, the validator reads that value.
 				if (tempValidationProperty != null)
 					return tempValidationProperty;
-				if (this.Page == null)
-					return null;
 
 				// Each validator of this grid reads the property once, in page order, so the caller
 				// is the next one; past the last one a new round of validation begins.
@@ -191,30 +189,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return null;
 		}
 
-		/// <summary>
-		/// Whether the posted change of the cell failed a validator of its column. The first call of
-		/// a postback runs the page's validators of this grid over all the posted changes.
-		/// </summary>
-		internal bool IsInvalidChange(UltraGridCell cell)
-		{
-			if (!changesValidated && this.Page != null)
-			{
-				changesValidated = true;
-				validatorNumber = -1;
-				invalidChangedCellPairs.Clear();
-				for (int i = 0; i < this.Page.Validators.Count; i++)
-				{
-					BaseValidator validator = this.Page.Validators[i] as BaseValidator;
-					if (validator != null && validator.ControlToValidate == this.ID)
-						validator.Validate();
-				}
-			}
-			foreach (ChangedCellPair pair in invalidChangedCellPairs)
-				if (pair.Cell == cell)
-					return true;
-			return false;
-		}
-
 		internal UltraGridLayout designLayout = null;
 		internal RowsCollection tempRows = null;
 		internal BandsCollection tempBands = null;
@@ -226,7 +200,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private int validatorNumber = -1;
 
 		private object tempValidationProperty = null;
-		private bool changesValidated = false;
 
 		internal ArrayList invalidChangedCellPairs = new ArrayList();
 
@@ -4480,9 +4453,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 							UltraGridCell cell = (UltraGridCell)row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
 							if(cell == null)
 								break;
-							// A value that fails a validator of its column is not applied.
-							if(IsInvalidChange(cell))
-								continue;
 
 							while(true)
 							{

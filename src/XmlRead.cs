@@ -19,8 +19,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			XmlDocument document = new XmlDocument();
 			document.Load(reader);
 			XmlElement root = document.DocumentElement;
-			if (root == null || root.Name != "Layout")
-				throw new XmlException("The document is not a grid layout.");
 
 			ReadObject(root, layout, bReadBehaviors, bReadStyles);
 			if (bReadStyles || bReadBehaviors || bReadColumns)

@@ -20,12 +20,11 @@ namespace Infragistics.WebUI
 	}
 
 	/// <summary>
-	/// Base of the keyed items: a key, a free tag and the collection the item belongs to.
+	/// Base of the keyed items: a key and the collection the item belongs to.
 	/// </summary>
 	public abstract class KeyedObjectBase : IKeyedObject
 	{
 		private string key;
-		private object tag;
 		private KeyedObjectCollectionBase primaryCollection;
 
 		/// <summary>
@@ -35,16 +34,6 @@ namespace Infragistics.WebUI
 		{
 			get { return this.key; }
 			set { this.key = value; }
-		}
-
-		/// <summary>
-		/// Any object the application wants to keep with the item.
-		/// </summary>
-		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public object Tag
-		{
-			get { return this.tag; }
-			set { this.tag = value; }
 		}
 
 		/// <summary>

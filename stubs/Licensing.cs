@@ -21,18 +21,7 @@ namespace Infragistics.WebUI.Shared
 	{
 		protected UltraProductInfoBase( string name, Guid id, ProductType productType, int majorVersion, int minorVersion )
 		{
-			this.Name = name;
-			this.Id = id;
-			this.ProductType = productType;
-			this.MajorVersion = majorVersion;
-			this.MinorVersion = minorVersion;
 		}
-
-		public string Name { get; private set; }
-		public Guid Id { get; private set; }
-		public ProductType ProductType { get; private set; }
-		public int MajorVersion { get; private set; }
-		public int MinorVersion { get; private set; }
 	}
 
 	/// <summary>
@@ -43,14 +32,7 @@ namespace Infragistics.WebUI.Shared
 		public UltraProductInfo( string name, string registryName, string productCode, Guid id, bool isSuite, ProductType productType, int majorVersion, int minorVersion )
 			: base( name, id, productType, majorVersion, minorVersion )
 		{
-			this.RegistryName = registryName;
-			this.ProductCode = productCode;
-			this.IsSuite = isSuite;
 		}
-
-		public string RegistryName { get; private set; }
-		public string ProductCode { get; private set; }
-		public bool IsSuite { get; private set; }
 	}
 
 	/// <summary>
@@ -59,16 +41,8 @@ namespace Infragistics.WebUI.Shared
 	[AttributeUsage(AttributeTargets.Class)]
 	public abstract class UltraLicenseAttributeBase : Attribute
 	{
-		private readonly string componentName;
-
 		protected UltraLicenseAttributeBase( string componentName )
 		{
-			this.componentName = componentName;
-		}
-
-		public string ComponentName
-		{
-			get { return this.componentName; }
 		}
 
 		public abstract UltraProductInfoBase[] LicensedWithProducts { get; }
@@ -79,16 +53,8 @@ namespace Infragistics.WebUI.Shared
 	/// </summary>
 	public class UltraLicense : License
 	{
-		private readonly Type licensedType;
-
 		public UltraLicense( Type licensedType )
 		{
-			this.licensedType = licensedType;
-		}
-
-		public Type LicensedType
-		{
-			get { return this.licensedType; }
 		}
 
 		public override string LicenseKey

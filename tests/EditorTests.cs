@@ -178,12 +178,19 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			{
 				WhenOpen<RowsEditorForm>(f =>
 				{
-					Find<WinForms.DataGridView>(f).Rows[0].Cells[1].Value = "Changed";
+					WinForms.DataGridView view = Find<WinForms.DataGridView>(f);
+					view.Rows[0].Cells[1].Value = "Changed";
+					// The Delete key on the selected row.
+					view.ClearSelection();
+					view.Rows[1].Selected = true;
+					typeof(WinForms.DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { WinForms.Keys.Delete });
 					Find<WinForms.Button>(f, "OK").PerformClick();
 				});
 				// No property of the grid names this editor; a control holding a grid, or a table, does.
 				new RowsEditor().EditValue(host.Context(grid, "Rows"), host, grid.Rows);
 			});
+			Assert.Equal(1, grid.Rows.Count);
+			Assert.Equal(1, grid.Rows[0].Cells[0].Value);
 			Assert.Equal("Changed", grid.Rows[0].Cells[1].Value);
 		}
 

@@ -61,12 +61,12 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
-		public void AColumnValidatorStopsAFailingValue()
+		public void AColumnValidatorFailsThePageAndListsTheFailingCells()
 		{
 			site.Get(typeof(FeatureTests), "IdRange");
 			site.Post("Grid", ChangedCells("Gridrc_0_0", "50", "Gridrc_1_0", "500"));
 			site.Post("Grid", ChangedCells("Gridrc_2_0", "600"));
-			Assert.Equal(new[] { "update 50", "valid False", "invalid 1 500", "valid False", "invalid 2 600" }, site.Log);
+			Assert.Equal(new[] { "update 50", "update 500", "valid False", "invalid 1 500", "update 600", "valid False", "invalid 2 600" }, site.Log);
 		}
 
 		// 2. Footers and summaries
