@@ -25,7 +25,7 @@ namespace Infragistics.WebUI.Shared
 	}
 
 	/// <summary>
-	/// Product entry with its registry name, product code and whether it is a suite.
+	/// A product entry of the shared library, made by the grid's licence attribute.
 	/// </summary>
 	public class UltraProductInfo : UltraProductInfoBase
 	{
