@@ -16,7 +16,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private UltraWebGrid grid;
 		private DataTable source;
 		private DataTable table;
-		// Each row of the copy with the row of the source it was copied from.
+		// Each row of the copy with the row it was copied from: the source's, or the grid's.
 		private System.Collections.Hashtable origins = new System.Collections.Hashtable();
 		private DataGridView view = new DataGridView();
 
@@ -39,7 +39,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				object[] values = new object[this.table.Columns.Count];
 				for (int c = 0; c < values.Length; c++)
 					values[c] = c < row.Cells.Count && row.Cells[c].Value != null ? (object)System.Convert.ToString(row.Cells[c].Value, CultureInfo.CurrentCulture) : DBNull.Value;
-				this.table.Rows.Add(values);
+				this.origins[this.table.Rows.Add(values)] = row;
 			}
 			this.BuildForm();
 		}
@@ -103,7 +103,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else
 			{
-				// Deleted rows leave the table here, so the remaining rows match by position.
+				// Deleted rows take their own grid rows with them, so the remaining rows match by position.
+				foreach (System.Collections.DictionaryEntry copied in this.origins)
+				{
+					DataRow row = (DataRow)copied.Key;
+					if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Detached)
+						this.grid.Rows.Remove((UltraGridRow)copied.Value);
+				}
 				this.table.AcceptChanges();
 				this.WriteToGrid();
 			}

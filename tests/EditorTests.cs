@@ -174,24 +174,29 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		public void RowsEditorEditsTheGridsRows()
 		{
 			UltraWebGrid grid = BoundGrid();
+			grid.DataSource = Data.Customers(3, 2);
+			grid.DataBind();
 			OnSta(() =>
 			{
 				WhenOpen<RowsEditorForm>(f =>
 				{
 					WinForms.DataGridView view = Find<WinForms.DataGridView>(f);
-					view.Rows[0].Cells[1].Value = "Changed";
+					view.Rows[1].Cells[1].Value = "Changed";
 					// The Delete key on the selected row.
 					view.ClearSelection();
-					view.Rows[1].Selected = true;
+					view.Rows[0].Selected = true;
 					typeof(WinForms.DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { WinForms.Keys.Delete });
 					Find<WinForms.Button>(f, "OK").PerformClick();
 				});
 				// No property of the grid names this editor; a control holding a grid, or a table, does.
 				new RowsEditor().EditValue(host.Context(grid, "Rows"), host, grid.Rows);
 			});
-			Assert.Equal(1, grid.Rows.Count);
-			Assert.Equal(1, grid.Rows[0].Cells[0].Value);
+			Assert.Equal(2, grid.Rows.Count);
+			Assert.Equal(2, grid.Rows[0].Cells[0].Value);
 			Assert.Equal("Changed", grid.Rows[0].Cells[1].Value);
+			// The child rows stay under their own parent.
+			Assert.Equal(2, grid.Rows[0].Rows[1].Cells[1].Value);
+			Assert.Equal(3, grid.Rows[1].Rows[0].Cells[1].Value);
 		}
 
 		/// <summary>A page control that edits values of one type in the grid's cells.</summary>
