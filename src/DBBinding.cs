@@ -110,18 +110,37 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// Expanded rows and group-by rows are walked into; other rows with children lose them but
 		/// keep their expand button, so those children can be fetched when the row is expanded.
+		/// A row is named by its path as the Toggle links write it, counted from first, the first
+		/// row of the page the bind keeps: rows named in expanded are expanded, and the row named
+		/// by toggled keeps its children for the Toggle handled after the bind.
 		/// </summary>
-		private void ClearForLoadOnDemand( RowsCollection rows )
+		private void ClearForLoadOnDemand( RowsCollection rows, string path, int first, ArrayList expanded, string toggled )
 		{
 			for( int i=0; i < rows.Count; i++ )
 			{
-				if( rows[i].HasChildRows && ( rows[i].Expanded || rows[i] is GroupByRow) )
-					ClearForLoadOnDemand( rows[i].Rows );
+				string level = path + "_" + ( i - first ).ToString();
+				if( expanded.Contains( level ) )
+					rows[i].Expanded = true;
+				if( rows[i].HasChildRows && ( rows[i].Expanded || rows[i] is GroupByRow || level == toggled ) )
+					ClearForLoadOnDemand( rows[i].Rows, level, 0, expanded, toggled );
 				else if( rows[i].HasChildRows )
 				{
 					rows[i].ShowExpand = true;
 					rows[i].Rows.Clear();
 				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the paths of the expanded rows, as the Toggle links write them, to levels.
+		/// </summary>
+		private void AddExpandedRows( RowsCollection rows, ArrayList levels )
+		{
+			for( int i=0; i < rows.Count; i++ )
+			{
+				if( rows[i].Expanded )
+					levels.Add( RenderDHTMLGrid.GetRowLevel( rows[i], true ) );
+				this.AddExpandedRows( rows[i].Rows, levels );
 			}
 		}
 
@@ -134,6 +153,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private void BindList( IEnumerable datasource )
 		{
 			UltraWebGrid grid = this.grid;
+
+			// The down-level page posts no list of expanded rows; the rows it shows expanded are
+			// read from view state before the bind replaces them.
+			ArrayList expanded = new ArrayList();
+			if( grid.lo.LoadOnDemand == LoadOnDemand.Automatic && grid._valueXml == null )
+				this.AddExpandedRows( grid.Rows, expanded );
 
 			FillColumns( grid, currentBand, datasource );
 
@@ -184,13 +209,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 			FillRows( grid, grid.Rows, datasource );
 			grid.PerformGroupRows();
 
-			// Automatic load-on-demand needs the expanded and collapsed row lists posted back to
-			// know what to fetch.
+			// Automatic load-on-demand needs the expanded and collapsed row lists posted back, or
+			// the down-level page's expanded rows and Toggle, to know what to fetch.
 			if( grid.lo.LoadOnDemand == LoadOnDemand.Automatic )
 			{
 				grid.ApplyPostBackAttribute("ExpandedRows;CollapsedRows");
+				int first = 0;
+				if( !grid.lo.EnableInternalRowsManagement && grid.lo.Pager.AllowPaging && !grid.lo.Pager.AllowCustomPaging )
+					first = ( grid.lo.Pager.CurrentPageIndex - 1 ) * grid.lo.Pager.PageSize;
+				string toggled = null;
+				if( grid._eventArguments != null && grid._eventArguments.StartsWith( "Toggle:" ) )
+					toggled = grid._eventArguments.Substring( 7 );
 				//collapse the rows that have child rows
-				this.ClearForLoadOnDemand( grid.Rows );
+				this.ClearForLoadOnDemand( grid.Rows, "", first, expanded, toggled );
 			}
 
 

@@ -248,7 +248,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal string _value = "";
 		internal XmlDocument _valueXml = null;
-		private string _eventArguments = "";		
+		internal string _eventArguments = "";		
 
 
 		/// <summary>

@@ -53,6 +53,24 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Contains(">101<", site.PostEvent("Toggle:_0"));
 		}
 
+		/// <summary>Automatic load on demand, the grid bound on every request as that mode needs.</summary>
+		public static void Automatic(GridPage page)
+		{
+			page.TheGrid.DisplayLayout.ViewType = ViewType.Hierarchical;
+			page.TheGrid.DisplayLayout.LoadOnDemand = LoadOnDemand.Automatic;
+			page.Load += (s, e) => { page.TheGrid.DataSource = Data.Customers(3, 2); page.TheGrid.DataBind(); };
+		}
+
+		[Fact]
+		public void AutomaticLoadOnDemandToggleShowsChildRowsAndKeepsExpandedRowsOpen()
+		{
+			Assert.DoesNotContain(">201<", site.Get(typeof(DownLevelTests), "Automatic", bind: false));
+			Assert.Contains(">201<", site.PostEvent("Toggle:_1"));
+			string html = site.PostEvent("Toggle:_2");
+			Assert.Contains(">301<", html);
+			Assert.Contains(">201<", html);
+		}
+
 		[Fact]
 		public void EditThenUpdateChangesCellAndRaisesUpdateCell()
 		{
