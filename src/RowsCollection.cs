@@ -210,7 +210,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						TemplatedColumn tColumn = (TemplatedColumn)row.Cells[i].Column;
 						CellItem cItem = new CellItem(row.Cells[i]);
 						tColumn.CellTemplate.InstantiateIn(cItem);
-						row.Band.Layout.Grid.AddCellItem(cItem);
+						row.Band.Layout.Grid.Controls.Add(cItem);
 						cItem.DataBind();
 						// The cell keeps the item's position in the column's CellItems list;
 						// Remove, RemoveAt and Clear shift these positions down when an item is
@@ -323,7 +323,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						TemplatedColumn tColumn = (TemplatedColumn)row.Cells[i].Column;
 						CellItem cItem = new CellItem(row.Cells[i]);
 						tColumn.CellTemplate.InstantiateIn(cItem);
-						row.Band.Layout.Grid.AddCellItem(cItem);
+						row.Band.Layout.Grid.Controls.Add(cItem);
 						cItem.DataBind();
 						row.Cells[i].CellItemIndex = tColumn.CellItems.Add(cItem);
 					}

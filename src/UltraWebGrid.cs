@@ -2918,35 +2918,50 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 		}
 
-		// add the CellItems to Controls collection band by band in the order of their CellItemIndex,
-		// the order binding added them in (see AddCellItem), so each gets back its view state
-		// wherever sorting or grouping has moved its row since
+		// add the CellItems to Controls collection in the order binding added them in, a row's items
+		// and then those of its child rows, so each gets back its name and view state; rows are
+		// taken in the order of their CellItemIndex, which sorting and grouping leave as it was,
+		// and the items of rows added since come last
 		private void FillCellItemsControlsCollection()
 		{
+			int[] next = new int[lo.Bands.Count];
 			for( int i = 0; i < lo.Bands.Count; i++ )
-			{
-				for( int k = 0, count = 1; k < count; k++ )
-				{
-					foreach( UltraGridColumn column in lo.Bands[i].Columns )
-					{
-						TemplatedColumn templated = column as TemplatedColumn;
-						if( templated == null )
-							continue;
-						count = Math.Max( count, templated.CellItems.Count );
-						if( k < templated.CellItems.Count && templated.CellItems[k] != null )
-							Controls.Add( (CellItem)templated.CellItems[k] );
-					}
-				}
-			}
+				FillCellItemsControlsCollection( null, i, next );
 		}
 
-		// add a CellItem after the items of its band and before those of deeper bands
-		internal void AddCellItem(CellItem item)
+		// add the items of the rows under parent in band and deeper; next holds the CellItemIndex
+		// each band goes on from
+		private void FillCellItemsControlsCollection(UltraGridRow parent, int band, int[] next)
 		{
-			int at = Controls.Count;
-			while( at > 0 && Controls[at - 1] is CellItem && ((CellItem)Controls[at - 1]).Column.Band.Index > item.Column.Band.Index )
-				at--;
-			Controls.AddAt( at, item );
+			if( band >= lo.Bands.Count )
+				return;
+			TemplatedColumn first = null;
+			foreach( UltraGridColumn column in lo.Bands[band].Columns )
+				if( first == null && column is TemplatedColumn && ((TemplatedColumn)column).CellTemplate != null )
+					first = (TemplatedColumn)column;
+			if( first == null )
+			{
+				FillCellItemsControlsCollection( parent, band + 1, next );
+				return;
+			}
+			for( ; next[band] < first.CellItems.Count; next[band]++ )
+			{
+				CellItem item = (CellItem)first.CellItems[next[band]];
+				if( item == null )
+					continue;
+				UltraGridRow row = item.Row.ParentRow;
+				while( row != null && row != parent )
+					row = row.ParentRow;
+				if( row != parent )
+					return;
+				foreach( UltraGridColumn column in lo.Bands[band].Columns )
+				{
+					TemplatedColumn templated = column as TemplatedColumn;
+					if( templated != null && next[band] < templated.CellItems.Count && templated.CellItems[next[band]] != null )
+						Controls.Add( (CellItem)templated.CellItems[next[band]] );
+				}
+				FillCellItemsControlsCollection( item.Row, band + 1, next );
+			}
 		}
 		/// <summary>
         /// Get an object that enumerates all the invalid cells contained in a UltraWebGrid control.

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
@@ -20,6 +22,17 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				".*id='Gridrc_1_0'[^>]*><b>card:Customer2</b>.*id='Gridrc_2_0'[^>]*><b>card:Customer3</b>";
 			Assert.Matches(cards, site.Get(typeof(TemplateTests), null, page: "Templates.aspx"));
 			Assert.Matches(cards, site.Post());
+		}
+
+		[Fact]
+		public void ButtonInBandZeroRaisesItsClickOnTheFirstPostbackWhenBandOneHasTemplatesToo()
+		{
+			// Buttons.aspx: a button in band 0's cell template, a templated column in band 1 as well; the
+			// last customer's button is named after the items of the other customers' orders.
+			string html = site.Get(typeof(TemplateTests), null, page: "Buttons.aspx");
+			string last = Regex.Matches(html, "<input type=\"submit\" name=\"([^\"]*)\" value=\"go\"").Cast<Match>().Last().Groups[1].Value;
+			site.Post(last, "go");
+			Assert.Equal(new[] { "Customer3" }, site.Log);
 		}
 	}
 }

@@ -164,6 +164,12 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			File.WriteAllText(Path.Combine(dir, "Templates.aspx"), File.ReadAllText(Path.Combine(dir, "Grid.aspx")).Replace(" /></form>",
 				"><Bands><igtbl:UltraGridBand><Columns><igtbl:TemplatedColumn Key=\"Card\" BaseColumnName=\"Name\">" +
 				"<HeaderTemplate><b>head</b></HeaderTemplate><CellTemplate><b>card:<%# Container.Text %></b></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand></Bands></igtbl:UltraWebGrid></form>"));
+			// Templated columns in both bands; band 0's holds a button that logs its row's customer.
+			File.WriteAllText(Path.Combine(dir, "Buttons.aspx"), File.ReadAllText(Path.Combine(dir, "Grid.aspx")).Replace(" /></form>",
+				"><Bands><igtbl:UltraGridBand><Columns><igtbl:TemplatedColumn Key=\"Go\" BaseColumnName=\"Name\"><CellTemplate><asp:Button runat=\"server\" Text=\"go\" " +
+				"CommandArgument='<%# Container.Text %>' OnClick=\"Go\" /></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand><igtbl:UltraGridBand><Columns>" +
+				"<igtbl:TemplatedColumn Key=\"Card\" BaseColumnName=\"Amount\"><CellTemplate><b><%# Container.Text %></b></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand></Bands></igtbl:UltraWebGrid></form>" +
+				"<script runat=\"server\">void Go(object sender, EventArgs e) { Log.Add(((Button)sender).CommandArgument); }</script>"));
 			// The example site's page, from the repository, beside the test page.
 			string root = here;
 			while (root != null && !File.Exists(Path.Combine(root, "site", "Default.aspx")))
