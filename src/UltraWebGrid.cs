@@ -122,71 +122,86 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
-				// While one posted value is being validated, the validator reads that value.
 				if (tempValidationProperty != null)
 					return tempValidationProperty;
 
-				// Each validator of this grid reads the property once, in page order, so the caller
-				// is the next one; past the last one a new round of validation begins.
-				BaseValidator validator = NextGridValidator();
-				if (validator == null)
+				if (this.Page.Validators.Count > 0)
 				{
-					validatorNumber = -1;
-					invalidChangedCellPairs.Clear();
-					validator = NextGridValidator();
-					if (validator == null)
-						return null;
-				}
+					validatorNumber++;
 
-				// Every posted change of a column that lists the validator is validated on its own.
-				// The failures are kept for GetInvalidCellsEnumerator and the first is handed back,
-				// so that the validator fails as well.
-				ChangedCellPair firstInvalidPair = null;
-				for (int i = 0; i < this.Bands.Count; i++)
-				{
-					for (int j = 0; j < this.Bands[i].Columns.Count; j++)
+					if (validatorNumber >= this.Page.Validators.Count)
 					{
-						UltraGridColumn column = this.Bands[i].Columns[j];
-						bool listed = false;
-						for (int k = 0; column.HasValidators && k < column.Validators.Count; k++)
-							listed |= ((ValidatorItem)column.Validators[k]).Value == validator.ID;
-						if (!listed)
-							continue;
-
-						for (ChangedCellPair pair = this.GetChangedPostBackValue(column, null); pair != null; pair = this.GetChangedPostBackValue(column, pair.Cell))
-						{
-							tempValidationProperty = pair.ChangedValue;
-							validator.Validate();
-							tempValidationProperty = null;
-							if (!validator.IsValid)
-							{
-								invalidChangedCellPairs.Add(pair);
-								if (firstInvalidPair == null)
-									firstInvalidPair = pair;
-							}
-						}
+						validatorNumber = 0;
+						invalidChangedCellPairs.Clear();
 					}
+
+					while (validatorNumber < this.Page.Validators.Count && (!(this.Page.Validators[validatorNumber] is BaseValidator)?true:((BaseValidator)this.Page.Validators[validatorNumber]).ControlToValidate != this.ID))
+						validatorNumber++;
+
+					if (validatorNumber < this.Page.Validators.Count)
+					{
+						ChangedCellPair lastInvalidPair = null;
+
+						for (int i=0; i < this.Bands.Count;i++)
+						{
+							for (int j=0; j < this.Bands[i].Columns.Count;j++)
+							{
+								UltraGridCell currentCell = null;
+
+								// If no Validators defined for the column then might be data was changed using e.g. keyboard
+								for (int k = 0; this.Bands[i].Columns[j].HasValidators && k < this.Bands[i].Columns[j].Validators.Count; k++)
+								{
+									// looking for validator that attached to this column
+									if (((ValidatorItem)this.Bands[i].Columns[j].Validators[k]).Value == ((BaseValidator)this.Page.Validators[validatorNumber]).ID)
+									{
+										ChangedCellPair changedCellPair = null;
+
+										while ((changedCellPair = this.GetChangedPostBackValue(this.Bands[i].Columns[j],currentCell)) != null)
+										{
+											tempValidationProperty = changedCellPair.ChangedValue;
+
+											((BaseValidator)this.Page.Validators[validatorNumber]).Validate();
+
+											if (!this.Page.Validators[validatorNumber].IsValid)
+											{
+												invalidChangedCellPairs.Add(changedCellPair);
+												lastInvalidPair = changedCellPair;
+											}
+											// if it's required field validator that not valid don't erase it from pending changes control colection
+											else if (this.Page.Validators[validatorNumber] is RequiredFieldValidator)
+												// keep it in LAP control collection
+												lastInvalidPair = changedCellPair;
+
+											currentCell = changedCellPair.Cell;
+
+										}
+										
+										
+						
+									}
+
+								}
+
+							}
+
+							tempValidationProperty = null;
+							// if some invalid pairs keep for server side control
+							if (lastInvalidPair != null)
+								return lastInvalidPair.ChangedValue;
+							
+						}
+
+					}
+		
+					// Retrun neither Invalid Value nor null, if last validator is required field validator
+					//
+					if (this.Page.Validators != null && this.Page.Validators.Count > 0 && this.Page.Validators[this.validatorNumber] != null && this.Page.Validators[this.validatorNumber] is RequiredFieldValidator)
+						return true;
+
 				}
 
-				if (firstInvalidPair != null)
-					return firstInvalidPair.ChangedValue;
-				// Nothing failed: a required field validator passes on a value, the others on none.
-				return validator is RequiredFieldValidator ? (object)true : null;
+				return null;
 			}
-		}
-
-		/// <summary>
-		/// The next validator of the page after validatorNumber that validates this grid and runs.
-		/// </summary>
-		private BaseValidator NextGridValidator()
-		{
-			while (++validatorNumber < this.Page.Validators.Count)
-			{
-				BaseValidator validator = this.Page.Validators[validatorNumber] as BaseValidator;
-				if (validator != null && validator.ControlToValidate == this.ID && validator.Enabled && validator.Visible)
-					return validator;
-			}
-			return null;
 		}
 
 		internal UltraGridLayout designLayout = null;
