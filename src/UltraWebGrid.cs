@@ -129,13 +129,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					validatorNumber++;
 
+					while (validatorNumber < this.Page.Validators.Count && (!(this.Page.Validators[validatorNumber] is BaseValidator)?true:((BaseValidator)this.Page.Validators[validatorNumber]).ControlToValidate != this.ID || !((BaseValidator)this.Page.Validators[validatorNumber]).Enabled || !((BaseValidator)this.Page.Validators[validatorNumber]).Visible))
+						validatorNumber++;
+
 					if (validatorNumber >= this.Page.Validators.Count)
 					{
 						validatorNumber = 0;
 						invalidChangedCellPairs.Clear();
 					}
 
-					while (validatorNumber < this.Page.Validators.Count && (!(this.Page.Validators[validatorNumber] is BaseValidator)?true:((BaseValidator)this.Page.Validators[validatorNumber]).ControlToValidate != this.ID))
+					while (validatorNumber < this.Page.Validators.Count && (!(this.Page.Validators[validatorNumber] is BaseValidator)?true:((BaseValidator)this.Page.Validators[validatorNumber]).ControlToValidate != this.ID || !((BaseValidator)this.Page.Validators[validatorNumber]).Enabled || !((BaseValidator)this.Page.Validators[validatorNumber]).Visible))
 						validatorNumber++;
 
 					if (validatorNumber < this.Page.Validators.Count)
@@ -168,7 +171,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 												lastInvalidPair = changedCellPair;
 											}
 											// if it's required field validator that not valid don't erase it from pending changes control colection
-											else if (this.Page.Validators[validatorNumber] is RequiredFieldValidator)
+											else if (lastInvalidPair == null && this.Page.Validators[validatorNumber] is RequiredFieldValidator)
 												// keep it in LAP control collection
 												lastInvalidPair = changedCellPair;
 

@@ -47,12 +47,20 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			range.MinimumValue = "1";
 			range.MaximumValue = "99";
 			page.TheGrid.Parent.Controls.Add(range);
+			// After the grid's validator, a validator of another control.
+			TextBox note = new TextBox();
+			note.ID = "Note";
+			page.TheGrid.Parent.Controls.Add(note);
+			RequiredFieldValidator noteRequired = new RequiredFieldValidator();
+			noteRequired.ControlToValidate = "Note";
+			page.TheGrid.Parent.Controls.Add(noteRequired);
 			page.TheGrid.InitializeLayout += delegate(object s, LayoutEventArgs e) { e.Layout.Bands[0].Columns.FromKey("Id").Validators.Add(range); };
 			page.TheGrid.UpdateCell += delegate(object s, CellEventArgs e) { Log("update " + e.Cell.Value); };
 			page.PreRender += delegate
 			{
 				if (!page.IsPostBack)
 					return;
+				page.Validate();
 				Log("valid " + page.IsValid);
 				InvalidCellsEnumerator invalid = page.TheGrid.GetInvalidCellsEnumerator();
 				while (invalid.MoveNext())
@@ -67,6 +75,33 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			site.Post("Grid", ChangedCells("Gridrc_0_0", "50", "Gridrc_1_0", "500"));
 			site.Post("Grid", ChangedCells("Gridrc_2_0", "600"));
 			Assert.Equal(new[] { "update 50", "update 500", "valid False", "invalid 1 500", "update 600", "valid False", "invalid 2 600" }, site.Log);
+		}
+
+		public static void NameRequired(GridPage page)
+		{
+			RequiredFieldValidator disabled = new RequiredFieldValidator();
+			disabled.ControlToValidate = "Grid";
+			disabled.Enabled = false;
+			page.TheGrid.Parent.Controls.Add(disabled);
+			RequiredFieldValidator required = new RequiredFieldValidator();
+			required.ID = "NameRequired";
+			required.ControlToValidate = "Grid";
+			page.TheGrid.Parent.Controls.Add(required);
+			page.TheGrid.InitializeLayout += delegate(object s, LayoutEventArgs e) { e.Layout.Bands[0].Columns.FromKey("Name").Validators.Add(required); };
+			page.PreRender += delegate
+			{
+				if (page.IsPostBack)
+					Log("valid " + page.IsValid);
+			};
+		}
+
+		[Fact]
+		public void ARequiredValidatorAfterADisabledOneFailsOnAnEmptyCellBeforeAFilledOne()
+		{
+			site.Get(typeof(FeatureTests), "NameRequired");
+			site.Post("Grid", ChangedCells("Gridrc_0_1", "", "Gridrc_1_1", "Ann"));
+			site.Post("Grid", ChangedCells("Gridrc_0_1", "Bob"));
+			Assert.Equal(new[] { "valid False", "valid True" }, site.Log);
 		}
 
 		// 2. Footers and summaries
