@@ -677,6 +677,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private void PropertyGrid_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
 		{
 			this.Apply.Enabled = true;
+			if (this.ListView.FocusedItem == null)
+				return;
 			UltraGridColumn oColumn = (UltraGridColumn) this.ListView.FocusedItem.Tag;
 
 			// These property labels are matched as strings, so renaming HeaderText, Key or IsBound
@@ -885,6 +887,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private void chkBoxTemplated_CheckedChanged(object sender, System.EventArgs e)
 		{
 			ListViewItem currentItem = this.ListView.FocusedItem;
+			if (currentItem == null)
+				return;
 			int index = currentItem.Index;
 			if (index == -1) 
 				return;
@@ -900,6 +904,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				TemplatedColumn tempCol = new TemplatedColumn();
 				tempCol.CopyFrom(oColumn);
 				currentItem.Tag = tempCol;
+				this.PropertyGrid.SelectedObject = tempCol;
 				currentItem.ImageIndex = 1;
 			}
 			else
@@ -907,6 +912,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				UltraGridColumn column = new UltraGridColumn();
 				column.CopyFrom(oColumn);
 				currentItem.Tag = column;
+				this.PropertyGrid.SelectedObject = column;
 				if (column.IsBound)
 					currentItem.ImageIndex = 0;
 				else

@@ -159,6 +159,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 					Pick(list, 0);
 					Get<Button>(form, "MoveDownButton").PerformClick();
 					Get<CheckBox>(form, "chkBoxTemplated").Checked = true;
+					// The property grid edits the column that the check box made.
+					Edit(Get<PropertyGrid>(form, "PropertyGrid"), "HeaderText", "Card");
 					Assert.Equal("Id Name", ColumnKeys(grid.Bands[0]));
 					Get<Button>(form, "OK").PerformClick();
 					form.Close();
@@ -167,6 +169,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(2, grid.Columns.Count);
 			Assert.False(grid.Columns[0].IsBound);
 			Assert.IsType<TemplatedColumn>(grid.Columns[1]);
+			Assert.Equal("Card", grid.Columns[1].HeaderText);
 			Assert.Equal("Id", grid.Columns[1].Key);
 			Assert.Same(grid.Bands[0], grid.Columns[1].Band);
 		}
