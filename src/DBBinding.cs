@@ -239,6 +239,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				start = 0;
 			}
+			if( start > grid.DisplayLayout.Rows.Count )
+				start = grid.DisplayLayout.Rows.Count;
 			int end = start + grid.DisplayLayout.Pager.PageSize;
 
 			if (end > grid.DisplayLayout.Rows.Count || grid.DisplayLayout.Pager.AllowCustomPaging )

@@ -118,7 +118,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		{
 			Assert.Equal("1,2", Order(site.Get(typeof(PostbackTests), "PagedByAuthor")));
 			Assert.Equal("3", Order(site.PostEvent("Page:2")));
-			Assert.Equal(new[] { "Page 1>2" }, site.Log);
+			// A page past the last one shows no rows, and the pager leads back.
+			Assert.Equal("", Order(site.PostEvent("Page:3")));
+			Assert.Contains("__doPostBack('Grid','Page:2')", site.Html);
+			Assert.Equal(new[] { "Page 1>2", "Page 2>3" }, site.Log);
 		}
 
 		/// <summary>Logs each SortColumn, and the band's sorted columns as the page renders.</summary>
