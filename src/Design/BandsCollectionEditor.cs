@@ -332,9 +332,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 				// The column is captured before its node is removed, because CurrentColumn is
 				// derived from the selected node.
 				UltraGridColumn ugc = this.CurrentColumn;
+				UltraGridBand ugb = this.CurrentBand;
 				this.CurrentNode.Parent.Nodes.Remove( (TreeNode)this.CurrentNode );
-				this.CurrentBand.Columns.Remove ( ugc );
-				if ( this.CurrentBand.Columns.Count == 0 )
+				ugb.Columns.Remove ( ugc );
+				if ( ugb.Columns.Count == 0 )
 					return;
 			} 
 			else if ( this.IsCurrentNodeBand )
@@ -467,8 +468,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 		{
 			get
 			{
-				// CurrentNode is dereferenced without a null check, so this needs a selected node.
-				return ((ExplorerBarNode)this.CurrentNode).Parent != null && ((ExplorerBarNode)this.CurrentNode).Parent.Parent == this.CollectionNode;
+				// False when no node is selected.
+				return this.CurrentNode != null && ((ExplorerBarNode)this.CurrentNode).Parent != null && ((ExplorerBarNode)this.CurrentNode).Parent.Parent == this.CollectionNode;
 			}
 		}
 
