@@ -196,6 +196,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			Prompt = root.Prompt;
 			Location = root.Location;
 			this.ShowBandLabels = root.ShowBandLabels;
+			Hidden = root.Hidden;
 			return this;
 		}
 		public override String ToString()
