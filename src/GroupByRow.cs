@@ -801,6 +801,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.NewRowImage = passin.NewRowImage;
 			
 			this.CurrentRowImage	= passin.CurrentRowImage;
+			this.CurrentEditRowImage = passin.CurrentEditRowImage;
 
 			this.GroupByImage		= passin.GroupByImage;
 			this.UnGroupByImage		= passin.UnGroupByImage;

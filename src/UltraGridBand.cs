@@ -2871,6 +2871,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.ColFootersVisible = source.ColFootersVisible;
 			this.ColHeadersVisible = source.ColHeadersVisible;
 			this.CurrentRowImage = source.CurrentRowImage;
+			this.CurrentEditRowImage = source.CurrentEditRowImage;
 			this.CollapseImage = source.CollapseImage;
 			this.ExpandImage = source.ExpandImage;
 			this.SelectTypeCell = source.SelectTypeCell;
