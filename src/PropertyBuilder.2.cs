@@ -230,7 +230,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private void txtFontSize_TextChanged(object sender, System.EventArgs e)
 		{
 			GridItemStyle gridStyle = (GridItemStyle) treeView1.SelectedNode.Tag; 
-			gridStyle.Font.Size = new FontUnit(txtFontSize.Text);
+			try
+			{
+				gridStyle.Font.Size = new FontUnit(txtFontSize.Text);
+			}
+			catch (System.FormatException)
+			{
+				return;
+			}
+			catch (System.ArgumentException)
+			{
+				return;
+			}
 			ValueChanged(sender, e); 
 		}
 
