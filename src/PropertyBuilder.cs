@@ -185,7 +185,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				grid.lo.Pager.PrevText = txtPrevPage.Text;
 
 				grid.lo.GridLinesDefault = (UltraGridLines)cbGridLines.SelectedIndex;
-				((Style)grid.lo.RowStyleDefault).BorderWidth = Unit.Parse(txtBorderWidth.Text + cbWidthUnit.Text);
+				if (txtBorderWidth.Text == null || txtBorderWidth.Text.Length == 0)
+					((Style)grid.lo.RowStyleDefault).BorderWidth = Unit.Empty;
+				else
+					((Style)grid.lo.RowStyleDefault).BorderWidth = Unit.Parse(txtBorderWidth.Text + cbWidthUnit.Text);
 
 				int red;
 				int green;
@@ -381,6 +384,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		private void btnPickCol_Click(object sender, System.EventArgs e)
 		{
+			if (lstAvailCols.SelectedItem == null)
+				return;
 			UltraGridColumn newCol = new UltraGridColumn();
 			newCol.Type = (ColumnType)lstAvailCols.SelectedItem;
 			lstSelCols.Items.Add(newCol);
@@ -409,8 +414,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		private void lstSelCols_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// This assumes a column is selected. The property panel is shown only then.
+			// The property panel is shown only while a column is selected.
 			UltraGridColumn selCol = (UltraGridColumn)lstSelCols.SelectedItem;
+			if (selCol == null)
+			{
+				gbColProp.Visible = false;
+				return;
+			}
 			lblColType.Text = selCol.Type.ToString();
 			txtHeaderTxt.Text = selCol.HeaderText;
 			txtFooterTxt.Text = selCol.FooterText;
