@@ -157,9 +157,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			base.Reset();
 
 			this.AllowActivation = true;
-			// Reset writes Dotted, while the getter's fallback and DefaultValue say Solid, so the
-			// two differ after a Reset.
-			this.BorderStyle = BorderStyle.Dotted;
+			// Reset writes Solid, matching the getter's fallback and DefaultValue, so the
+			// two agree after a Reset.
+			this.BorderStyle = BorderStyle.Solid;
 			this.BorderColor = Color.Black;
 			this.BorderWidth = new Unit("1px");
 		}
