@@ -96,8 +96,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 
 						// With DisplayStyle DataValue the display text is skipped and the data
-						// value is written in both positions.
-						if (column.ValueList.ValueListItems[v].DisplayText != null && column.ValueList.ValueListItems[v].DisplayText.Length != 0 && column.ValueList.DisplayStyle != ValueListDisplayStyle.DataValue)
+						// value is written in both positions, unless the data value is empty.
+						if (column.ValueList.ValueListItems[v].DisplayText != null && column.ValueList.ValueListItems[v].DisplayText.Length != 0 && (column.ValueList.DisplayStyle != ValueListDisplayStyle.DataValue || column.ValueList.ValueListItems[v].DataValue == null || column.ValueList.ValueListItems[v].DataValue.ToString().Length == 0))
 						{
 							// The last item takes no trailing comma, so the inner array holds no
 							// empty element.
