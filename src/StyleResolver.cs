@@ -91,9 +91,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					style = _lo.SelectedHeaderStyleMerged;
 					
-					if ( column.HasSelectedCellStyle )
+					if ( column.HasSelectedHeaderStyle )
 					{
-						// A column with a selected-cell style uses its selected-header style.
 						style = column.SelectedHeaderStyleMerged;
 					}
 					else if ( column.Band.HasSelectedHeaderStyle )
