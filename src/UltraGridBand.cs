@@ -2492,7 +2492,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public UltraGridRow AddNew()
 		{
 			// Operation allowed only of AllowAdd set to Yes
-			if ( this.AllowAdd != AllowAddNew.Yes && this.Layout.AllowAddNewDefault != AllowAddNew.Yes)
+			if ( (this.AllowAdd == AllowAddNew.NotSet ? this.Layout.AllowAddNewDefault : this.AllowAdd) != AllowAddNew.Yes)
 				return null;
 
 			// Obtain currently active UltraGridRow
