@@ -2688,6 +2688,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if(passin.HasRowStyleDefault)
 				this.RowStyleDefault.CopyFrom(passin.RowStyleDefault);			
 
+			if(passin.HasRowExpAreaStyleDefault)
+				this.RowExpAreaStyleDefault.CopyFrom(passin.RowExpAreaStyleDefault);
+
 			if(this.HasSelectedGroupByRowStyleDefault)
 				this.SelectedGroupByRowStyleDefault.Reset();
 			if(passin.HasSelectedGroupByRowStyleDefault)
@@ -2748,7 +2751,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// The root rows are bound to the first band. Rows are copied one-to-one by position,
 			// so indexes taken from the source rows stay valid in the copy.
 			this.rows = new RowsCollection(isTrackingViewState);
-			this.rows.Band = this.Bands[0];
+			if(this.Bands.Count > 0)
+				this.rows.Band = this.Bands[0];
 			for(int i=0; i < passin.Rows.Count;i++)
 			{
 				this.Rows.Add(new UltraGridRow(isTrackingViewState), true, false);
@@ -3092,16 +3096,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// as the column. For example, a row part that becomes "0_2" plus "_3" means row 0,
 			// child row 2, column 3.
 			if(this.ActiveCell != null && this.ActiveCell.Row != null && this.ActiveCell.Column != null)
-				_viewState["serActiveCellString"] = Infragistics.WebUI.UltraWebGrid.RenderDHTMLGrid.GetRowLevel(this.ActiveCell.Row,true) + "_" + this.ActiveCell.Column.Index.ToString();
+				this.ViewState["serActiveCellString"] = Infragistics.WebUI.UltraWebGrid.RenderDHTMLGrid.GetRowLevel(this.ActiveCell.Row,true) + "_" + this.ActiveCell.Column.Index.ToString();
 			else
-				_viewState["serActiveCellString"] = null;
+				this.ViewState["serActiveCellString"] = null;
 			
 			// When an active cell is set, ActiveRow returns that cell's row, so both paths are
 			// saved. A null clears any path left in the bag from an earlier request.
 			if(this.ActiveRow != null)
-				_viewState["serActiveRowString"] = Infragistics.WebUI.UltraWebGrid.RenderDHTMLGrid.GetRowLevel(this.ActiveRow,true);
+				this.ViewState["serActiveRowString"] = Infragistics.WebUI.UltraWebGrid.RenderDHTMLGrid.GetRowLevel(this.ActiveRow,true);
 			else
-				_viewState["serActiveRowString"] = null;
+				this.ViewState["serActiveRowString"] = null;
 
 			if(_viewState != null)
 				myState[0] = ((IStateManager)_viewState).SaveViewState();
