@@ -240,13 +240,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Each entry is the saved state of one item, in order.
 			int count = state.Count;
 
-			// the state is loaded all at once so clear the items if there are any
-			if ( count > 0 )
-				this.Clear();
-
+			// existing items keep their data and load their saved state by position
 			for (int i = 0; i < count; i++)
 			{
-				ValueListItem valueListItem = new ValueListItem();
+				ValueListItem valueListItem = this[i];
+				if ( valueListItem != null )
+				{
+					((IStateManager)valueListItem).LoadViewState(state[i]);
+					continue;
+				}
+
+				valueListItem = new ValueListItem();
 				
 				// A new item must track before it loads, or the values it loads would not be saved
 				// again on the next postback.
@@ -259,6 +263,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				
 				((IStateManager)valueListItem).LoadViewState(state[i]);
 			}
+
+			// the state holds an entry for every item there was, so items past them go
+			while ( this.Count > count )
+				this.RemoveAt( this.Count - 1 );
 		}
 
 

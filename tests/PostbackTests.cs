@@ -79,6 +79,23 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Matches("(?s)\"Orders\".*Changed1.*>101<.*>102<.*Customer2.*Customer3", html);
 		}
 
+		/// <summary>Renames the second of the declared value list's items on the first request.</summary>
+		public static void DeclaredValueList(GridPage page)
+		{
+			page.Load += (s, e) =>
+			{
+				if (!page.IsPostBack)
+					page.TheGrid.Columns.FromKey("Id").ValueList.ValueListItems[1].DisplayText = "Second";
+			};
+		}
+
+		[Fact]
+		public void PostbackKeepsTheDeclaredValueListItemsBesideAChangedOne()
+		{
+			Assert.Contains("[[\"1\",\"One\"],[\"2\",\"Second\"]]", site.Get(typeof(PostbackTests), "DeclaredValueList", page: "ValueList.aspx"));
+			Assert.Contains("[[\"1\",\"One\"],[\"2\",\"Second\"]]", site.Post());
+		}
+
 		public static void Paged(GridPage page)
 		{
 			page.TheGrid.DisplayLayout.Pager.AllowPaging = true;

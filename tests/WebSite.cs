@@ -170,6 +170,11 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				"CommandArgument='<%# Container.Text %>' OnClick=\"Go\" /></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand><igtbl:UltraGridBand><Columns>" +
 				"<igtbl:TemplatedColumn Key=\"Card\" BaseColumnName=\"Amount\"><CellTemplate><b><%# Container.Text %></b></CellTemplate></igtbl:TemplatedColumn></Columns></igtbl:UltraGridBand></Bands></igtbl:UltraWebGrid></form>" +
 				"<script runat=\"server\">void Go(object sender, EventArgs e) { Log.Add(((Button)sender).CommandArgument); }</script>"));
+			// A column declared with the items of its value list.
+			File.WriteAllText(Path.Combine(dir, "ValueList.aspx"), File.ReadAllText(Path.Combine(dir, "Grid.aspx")).Replace(" /></form>",
+				"><Bands><igtbl:UltraGridBand><Columns><igtbl:UltraGridColumn Key=\"Id\" BaseColumnName=\"Id\" Type=\"DropDownList\"><ValueList><ValueListItems>" +
+				"<igtbl:ValueListItem DataValue=\"1\" DisplayText=\"One\" /><igtbl:ValueListItem DataValue=\"2\" DisplayText=\"Two\" /></ValueListItems></ValueList>" +
+				"</igtbl:UltraGridColumn></Columns></igtbl:UltraGridBand></Bands></igtbl:UltraWebGrid></form>"));
 			// The example site's page, from the repository, beside the test page.
 			string root = here;
 			while (root != null && !File.Exists(Path.Combine(root, "site", "Default.aspx")))
