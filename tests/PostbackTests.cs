@@ -79,6 +79,23 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Matches("(?s)\"Orders\".*Changed1.*>101<.*>102<.*Customer2.*Customer3", html);
 		}
 
+		/// <summary>Renames the second of the declared value list's items on the first request.</summary>
+		public static void DeclaredValueList(GridPage page)
+		{
+			page.Load += (s, e) =>
+			{
+				if (!page.IsPostBack)
+					page.TheGrid.Columns.FromKey("Id").ValueList.ValueListItems[1].DisplayText = "Second";
+			};
+		}
+
+		[Fact]
+		public void PostbackKeepsTheDeclaredValueListItemsBesideAChangedOne()
+		{
+			Assert.Contains("[[\"1\",\"One\"],[\"2\",\"Second\"]]", site.Get(typeof(PostbackTests), "DeclaredValueList", page: "ValueList.aspx"));
+			Assert.Contains("[[\"1\",\"One\"],[\"2\",\"Second\"]]", site.Post());
+		}
+
 		public static void Paged(GridPage page)
 		{
 			page.TheGrid.DisplayLayout.Pager.AllowPaging = true;
@@ -118,7 +135,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		{
 			Assert.Equal("1,2", Order(site.Get(typeof(PostbackTests), "PagedByAuthor")));
 			Assert.Equal("3", Order(site.PostEvent("Page:2")));
-			Assert.Equal(new[] { "Page 1>2" }, site.Log);
+			// A page past the last one shows no rows, and the pager leads back.
+			Assert.Equal("", Order(site.PostEvent("Page:3")));
+			Assert.Contains("__doPostBack('Grid','Page:2')", site.Html);
+			Assert.Equal(new[] { "Page 1>2", "Page 2>3" }, site.Log);
 		}
 
 		/// <summary>Logs each SortColumn, and the band's sorted columns as the page renders.</summary>
