@@ -206,7 +206,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// The band's own style is copied first, so its settings take priority.
 					// MergeWith then fills in from the layout only what is still empty.
 					if (HasRowStyle)
-						((System.Web.UI.WebControls.Style)rowStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.RowStyle));
+						rowStyleMerged.CopyFrom(this.RowStyle);
 
 					if (Layout.MergeStyles)
 					{
@@ -263,7 +263,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					rowExpAreaStyleMerged = new GridItemStyle();
 					
 					if (HasRowExpAreaStyle)
-						((System.Web.UI.WebControls.Style)rowExpAreaStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.RowExpAreaStyle));
+						rowExpAreaStyleMerged.CopyFrom(this.RowExpAreaStyle);
 					if (Layout.MergeStyles)
 					{
 						// The expansion area takes only the background from the merged header
@@ -324,7 +324,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					selectedRowStyleMerged = new GridItemStyle();
 					
 					if (HasSelectedRowStyle)
-						((System.Web.UI.WebControls.Style)selectedRowStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.SelectedRowStyle));
+						selectedRowStyleMerged.CopyFrom(this.SelectedRowStyle);
 
 					// This uses the lo field rather than the Layout property. Both refer to the
 					// same layout object.
@@ -380,7 +380,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					editCellStyleMerged = new GridItemStyle();
 					
 					if (HasEditCellStyle)
-						((System.Web.UI.WebControls.Style)editCellStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.EditCellStyle));
+						editCellStyleMerged.CopyFrom(this.EditCellStyle);
 
 					if (Layout.MergeStyles)
 					{
@@ -456,7 +456,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					groupByRowStyleMerged = new GridItemStyle();
 					
 					if (HasGroupByRowStyle)
-						((System.Web.UI.WebControls.Style)groupByRowStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.GroupByRowStyle));
+						groupByRowStyleMerged.CopyFrom(this.GroupByRowStyle);
 					if (Layout.MergeStyles)
 					{
 						groupByRowStyleMerged.MergeWith(Layout.GroupByRowStyleMerged);
@@ -509,7 +509,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					selectedGroupByRowStyleMerged = new GridItemStyle();
 					
 					if (HasSelectedGroupByRowStyle)
-						((System.Web.UI.WebControls.Style)selectedGroupByRowStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.SelectedGroupByRowStyle));
+						selectedGroupByRowStyleMerged.CopyFrom(this.SelectedGroupByRowStyle);
 
 					if (lo.MergeStyles)
 					{
@@ -611,7 +611,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					rowSelectorStyleMerged = new GridItemStyle();
 					
 					if (HasRowSelectorStyle)
-						((System.Web.UI.WebControls.Style)rowSelectorStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.RowSelectorStyle));
+						rowSelectorStyleMerged.CopyFrom(this.RowSelectorStyle);
 					if (Layout.MergeStyles)
 					{
 						// The row selector takes its defaults from the layout, its width from the
@@ -693,7 +693,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					rowAlternateStyleMerged = new GridItemStyle();
 					if (HasRowAlternateStyle)
-						((System.Web.UI.WebControls.Style)rowAlternateStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.RowAlternateStyle));
+						rowAlternateStyleMerged.CopyFrom(this.RowAlternateStyle);
 					if (Layout.MergeStyles)
 					{
 						rowAlternateStyleMerged.MergeWith(Layout.RowAlternateStyleMerged);
@@ -860,8 +860,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (this.PrimaryCollection == null)
 					return -1;				
 				BandsCollection collection = (BandsCollection)this.PrimaryCollection;
-				int iIndex = collection.IndexOf(this);
-				return iIndex;
+				return collection.IndexOf(this);
 			}
 		}
 		internal void setPrimaryCollection(BandsCollection bands)
@@ -1066,7 +1065,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					headerStyleMerged = new GridItemStyle();
 					
 					if (HasHeaderStyle)
-						((System.Web.UI.WebControls.Style)headerStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.HeaderStyle));
+						headerStyleMerged.CopyFrom(this.HeaderStyle);
 					if (Layout.MergeStyles)
 					{
 						headerStyleMerged.MergeWith(Layout.HeaderStyleMerged);
@@ -1120,7 +1119,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					selectedHeaderStyleMerged = new GridItemStyle();
 					
 					if (HasSelectedHeaderStyle)
-						((System.Web.UI.WebControls.Style)selectedHeaderStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.SelectedHeaderStyle));
+						selectedHeaderStyleMerged.CopyFrom(this.SelectedHeaderStyle);
 
 					if (lo.MergeStyles)
 					{
@@ -1580,7 +1579,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				Object o = this.ViewState["CellPadding"];
 				if (o != null)
 					return (int)o;
-				return (int)0;
+				return 0;
 			}
 			set
 			{
@@ -1621,7 +1620,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				Object o = this.ViewState["CellSpacing"];
 				if (o != null)
 					return (int)o;
-				return (int)0;
+				return 0;
 			}
 			set
 			{
@@ -1847,7 +1846,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					footerStyleMerged = new GridItemStyle();
 					if (HasFooterStyle)
-						((System.Web.UI.WebControls.Style)footerStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.FooterStyle));
+						footerStyleMerged.CopyFrom(this.FooterStyle);
 					if (Layout.MergeStyles)
 					{
 						// The footer style is layered: the band footer first, then the merged band
@@ -2362,7 +2361,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					rowTemplateStyleMerged = new GridItemStyle();
 					
 					if (HasRowTemplateStyle)
-						((System.Web.UI.WebControls.Style)rowTemplateStyleMerged).CopyFrom((System.Web.UI.WebControls.Style)(this.RowTemplateStyle));
+						rowTemplateStyleMerged.CopyFrom(this.RowTemplateStyle);
 					if (Layout.MergeStyles)
 					{
 						// The row template style inherits from the band's merged row style, which
@@ -2638,13 +2637,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if(indEnd < 0)
 							indEnd = str.Length;
 						// takes specific column key if set like "[sum:Score]"
-						UltraGridColumn colKey = rows.Band.
+						UltraGridColumn keyColumn = rows.Band.
 							Columns.FromKey(str.Substring(indStart, indEnd-indStart));
 						// An unknown column key leaves the token in the text unchanged.
-						if(colKey != null)
+						if(keyColumn != null)
 							str = str.Replace(str.Substring(indStart-"[sum:".Length, 
 								indEnd - indStart+6), RenderDHTMLGrid.ColumnFooterSummary(rows, 
-								colKey, SummaryInfo.Sum));
+								keyColumn, SummaryInfo.Sum));
 					}
 				}
 				// Average, minimum and maximum follow the same rules as sum, each with its own
@@ -2663,12 +2662,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if(indEnd < 0)
 							indEnd = str.Length;
 						// takes specific column key if set like "[avg:Score]"
-						UltraGridColumn colKey = rows.Band.
+						UltraGridColumn keyColumn = rows.Band.
 							Columns.FromKey(str.Substring(indStart, indEnd-indStart));
-						if(colKey != null)
+						if(keyColumn != null)
 							str = str.Replace(str.Substring(indStart-
 								"[avg:".Length, indEnd-indStart+6), RenderDHTMLGrid.ColumnFooterSummary(rows, 
-								colKey, SummaryInfo.Avg));
+								keyColumn, SummaryInfo.Avg));
 					}
 				}
 				if( str.IndexOf("[min]") >= 0 )
@@ -2685,12 +2684,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if(indEnd < 0)
 							indEnd = str.Length;
 						// takes specific column key if set like "[min:Score]"
-						UltraGridColumn colKey = rows.Band.
+						UltraGridColumn keyColumn = rows.Band.
 							Columns.FromKey(str.Substring(indStart, indEnd-indStart));
-						if(colKey != null)
+						if(keyColumn != null)
 							str = str.Replace(str.Substring(indStart-"[min:".Length, 
 								indEnd-indStart+6), RenderDHTMLGrid.ColumnFooterSummary(rows, 
-								colKey, SummaryInfo.Min));
+								keyColumn, SummaryInfo.Min));
 					}
 				}
 				if( str.IndexOf("[max]") >= 0 )
@@ -2707,12 +2706,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if(indEnd < 0)
 							indEnd = str.Length;
 						// takes specific column key if set like "[max:Score]"
-						UltraGridColumn colKey = rows.Band.
+						UltraGridColumn keyColumn = rows.Band.
 							Columns.FromKey(str.Substring(indStart, indEnd-indStart));
-						if(colKey != null)
+						if(keyColumn != null)
 							str = str.Replace(str.Substring(indStart-"[max:".Length, 
 								indEnd-indStart+6), RenderDHTMLGrid.ColumnFooterSummary(rows, 
-								colKey, SummaryInfo.Max));
+								keyColumn, SummaryInfo.Max));
 					}
 				}
 			}
@@ -2725,28 +2724,28 @@ namespace Infragistics.WebUI.UltraWebGrid
 			int countStart = indCount;
 			if (indCount>=0)
 			{
-				string str2="";
+				string option="";
 				indCount = str.IndexOf(",",indCount);
-				int ind2,i;
+				int optionEnd,i;
 				// Each pass moves indCount to the next separator and takes the text up to the
 				// following comma or closing bracket. The loop stops after count+1 passes, or when
 				// no separator is left.
-				for (i=0; i<=count && indCount>0; indCount = ind2,i++)
+				for (i=0; i<=count && indCount>0; indCount = optionEnd,i++)
 				{
-					ind2 = str.IndexOf(",", indCount + 1);
-					if (ind2 == -1)
-						ind2 = str.IndexOf("]", indCount+1);
-					if (ind2 != -1)
-						str2 = str.Substring(indCount+1,ind2-indCount-1);
+					optionEnd = str.IndexOf(",", indCount + 1);
+					if (optionEnd == -1)
+						optionEnd = str.IndexOf("]", indCount+1);
+					if (optionEnd != -1)
+						option = str.Substring(indCount+1,optionEnd-indCount-1);
 					else
-						str2 = "";
+						option = "";
 				}
 				// Everything from "[count" to the first "]" after it is replaced by the chosen
 				// option, or by the number when the pick is empty.
 				indCount = str.IndexOf("]",countStart);
-				string str1 = str.Substring(0,countStart);
-				string str3 = str.Substring(indCount+1,str.Length-indCount-1);
-				str = str1 + ((str2.Length==0)?count.ToString():str2) + str3;
+				string head = str.Substring(0,countStart);
+				string tail = str.Substring(indCount+1,str.Length-indCount-1);
+				str = head + ((option.Length==0)?count.ToString():option) + tail;
 			}
 			return str;
 		}
@@ -2984,22 +2983,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				UltraGridRowsEnumerator enumerator = this.GetRowsEnumerator();
 				enumerator.MoveNext();
-				row = (UltraGridRow)enumerator.Current;
+				row = enumerator.Current;
 				// Rows are scanned in enumeration order. Hidden rows are skipped, and the first
 				// row whose own Find returns a hit stops the loop. The row records the hit in
 				// grid.lastSearchedCell, which is returned below.
 				while(row != null && (row.Hidden || (row.Find() == null)))
 				{
 					enumerator.MoveNext();
-					row = (UltraGridRow)enumerator.Current;
+					row = enumerator.Current;
 				}
 			}
 			else // if backwards
 			{
-				UltraGridRowsEnumerator enumerator = this.GetRowsEnumerator();
 				// A backward search recurses to the end of the enumeration and tests rows while
 				// unwinding, so the last matching row is found first.
-				FindRowsBck(enumerator);
+				FindRowsBck(this.GetRowsEnumerator());
 			}
 
 			return grid.lastSearchedCell;
@@ -3061,24 +3059,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				UltraGridRowsEnumerator enumerator = this.GetRowsEnumerator();
 				enumerator.MoveNext();
-				row = (UltraGridRow)enumerator.Current;
+				row = enumerator.Current;
 				// The enumerator is advanced to the row of the previous hit, so the search resumes
 				// inside that row rather than at its start.
 				while(row != grid.lastSearchedCell.Row)
 				{
 					enumerator.MoveNext();
-					row = (UltraGridRow)enumerator.Current;
+					row = enumerator.Current;
 				}
 				while(row != null && (row.Hidden || (row.FindNext() == null)))
 				{
 					enumerator.MoveNext();
-					row = (UltraGridRow)enumerator.Current;
+					row = enumerator.Current;
 				}
 			}
 			else // if backwards
 			{
-				UltraGridRowsEnumerator enumerator = this.GetRowsEnumerator();
-				FindRowsBck(enumerator);
+				FindRowsBck(this.GetRowsEnumerator());
 			}
 
 			return grid.lastSearchedCell;
@@ -3121,7 +3118,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private bool FindRowsBck(UltraGridRowsEnumerator rowsEnum)
 		{
 			UltraGridRow row = null;
-			bool nowRow = false;
+			bool foundPrev = false;
 
 			// With no previous hit in this band, the whole enumeration is walked. When it runs
 			// out, the hit is cleared and false is returned.
@@ -3133,23 +3130,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 					Layout.Grid.lastSearchedCell = null;
 					return false;
 				}
-				row = (UltraGridRow)rowsEnum.Current;
-				nowRow = FindRowsBck(rowsEnum);
+				row = rowsEnum.Current;
+				foundPrev = FindRowsBck(rowsEnum);
 			}
 			// For finding next it is easy to define
 			// first row in the band: start finding form this row
 			else if(rowsEnum.Current != Layout.Grid.lastSearchedCell.Row)
 			{
 				rowsEnum.MoveNext();
-				row = (UltraGridRow)rowsEnum.Current;
+				row = rowsEnum.Current;
 				if(rowsEnum.Current != Layout.Grid.lastSearchedCell.Row)
-					nowRow = FindRowsBck(rowsEnum);
+					foundPrev = FindRowsBck(rowsEnum);
 			}
 
 			// A row is tested only if no later row in the recursion has already matched.
-			if(!nowRow)
+			if(!foundPrev)
 				return row != null && row.FindNext() != null;
-			return nowRow;
+			return foundPrev;
 		}
 		#endregion FindRowsBck
 
@@ -3373,9 +3370,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// Every existing entry is marked dirty, so the whole bag is saved on the next
 				// SaveViewState, whether or not values actually changed. Entries never written are
 				// not affected.
-				ICollection keys = _viewState.Keys;
-
-				foreach(string key in keys)
+				foreach(string key in _viewState.Keys)
 					_viewState.SetItemDirty(key, true);
 			}
 		}

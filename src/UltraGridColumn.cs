@@ -778,8 +778,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					return -1;
 				}
 				ColumnsCollection cols = (ColumnsCollection)PrimaryCollection;
-				int res = cols.IndexOf(this);
-				return res;
+				return cols.IndexOf(this);
 			}
 		}
 
@@ -2064,8 +2063,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else
 			{
-				UltraGridRowsEnumerator en = Band.GetRowsEnumerator();
-				FindRowsBck(en);
+				FindRowsBck(Band.GetRowsEnumerator());
 			}
 
 			return grid.lastSearchedCell;
@@ -2167,8 +2165,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else
 			{
-				UltraGridRowsEnumerator en = Band.GetRowsEnumerator();
-				FindRowsBck(en);			
+				FindRowsBck(Band.GetRowsEnumerator());			
 			}
 			return grid.lastSearchedCell;
 		}
@@ -2330,9 +2327,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			// The two bags are then swapped. From now on ViewState is the copy that edits go to,
 			// and backupCopy keeps the untouched original for Commit or Rollback.
-			StateBag tempVS = this.ViewState;
+			StateBag savedViewState = this.ViewState;
 			this._viewState = this.backupCopy;
-			this.backupCopy = tempVS;
+			this.backupCopy = savedViewState;
 			// Each existing style object takes its own backup as well. Styles created after this
 			// point have no backup to commit or roll back.
 			if (this.HasCellButtonStyle)
@@ -2373,9 +2370,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Commit puts the original bag back and then replays the working copy's saved state
 			// onto it. A tracked StateBag saves only dirty entries, so only the changes made since
 			// CreateBackup are applied.
-			StateBag tempViewState = this.ViewState;
+			StateBag changedViewState = this.ViewState;
 			this._viewState = this.backupCopy;
-			((IStateManager)this.ViewState).LoadViewState(((IStateManager)tempViewState).SaveViewState());
+			((IStateManager)this.ViewState).LoadViewState(((IStateManager)changedViewState).SaveViewState());
 			if (this.HasCellButtonStyle)
 			{
 				((ISupportRollback)this.CellButtonStyle).Commit();
@@ -2540,7 +2537,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected virtual object SaveViewState() 
 		{
 	      object baseState = null;
-		  object buttonStyle = null;
+		  object cellButtonStyleState = null;
 	      object cellStyleState = null;
 		  object footerStyleState = null;
 	      object headerStyleState = null;
@@ -2555,7 +2552,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		  }
 		  if (this.HasCellButtonStyle)
 		  {
-  			buttonStyle = ((IStateManager)this.CellButtonStyle).SaveViewState();
+  			cellButtonStyleState = ((IStateManager)this.CellButtonStyle).SaveViewState();
 		  }
 		  if (this.HasCellStyle)
 		  {
@@ -2589,7 +2586,7 @@ namespace Infragistics.WebUI.UltraWebGrid
           
 		  // When no part has anything to persist, null is returned and no array is written.
 		  // LoadViewState treats a null saved state as nothing to load.
-		  if ((baseState != null) || (buttonStyle != null) || 
+		  if ((baseState != null) || (cellButtonStyleState != null) || 
 			(cellStyleState != null) || (footerStyleState != null) 
 			|| (headerStyleState != null) || (selectedCellStyleState != null) 
 			|| (selectedHeaderStyleState != null) || (valueListState != null) 
@@ -2601,7 +2598,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             // here and the length check there together.
             object[] state = new object[9];
             state[0] = baseState;
-            state[1] = buttonStyle;
+            state[1] = cellButtonStyleState;
             state[2] = cellStyleState;
             state[3] = footerStyleState;
             state[4] = headerStyleState;
@@ -2623,8 +2620,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// just the entries changed since tracking began.
 			if (this._viewState != null)
 			{
-				ICollection css = _viewState.Keys;
-				foreach (string key in css)
+				foreach (string key in _viewState.Keys)
 				{
 					this._viewState.SetItemDirty(key, true);
 				}

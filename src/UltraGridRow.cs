@@ -931,9 +931,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						i++;
 
-						UltraGridRow row = rowEnum.Current;
-
-						if (row == this)
+						if (rowEnum.Current == this)
 							break;
 					}
 
@@ -2137,8 +2135,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// cycle's changes.
 			if (_viewState != null)
 			{
-				ICollection keys = _viewState.Keys;
-				foreach (string skey in keys)
+				foreach (string skey in _viewState.Keys)
 				{
 					_viewState.SetItemDirty(skey, true);
 				}
