@@ -146,16 +146,16 @@ using Infragistics.WebUI.UltraWebGrid;
 			// settings. It is then put back on both branches, so the style is left as it was.
 			if (ignoreWC)
 			{
-				string _wc = this.CssClass;
+				string savedCssClass = this.CssClass;
 				this.CssClass = string.Empty;
 				if (this.IsEmpty())
 				{
-					this.CssClass = _wc;
+					this.CssClass = savedCssClass;
 					return true;
 				}
 				else
 				{
-					this.CssClass = _wc;
+					this.CssClass = savedCssClass;
 					return false;
 				}
 			}

@@ -339,9 +339,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		protected string writeIslandLevelClass( UltraGridRow row )
 		{
-			string returnValue = "";
-			
-			return returnValue;
+			return "";
 		}
 
 		/// <summary>
@@ -585,13 +583,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			int shifter=15;
 			string hexValue = "";
 
-			char[] tohex= { '0','1','2','3','4','5','6','7','8','9','A','B','C','D','E','F'};
+			char[] hexDigits= { '0','1','2','3','4','5','6','7','8','9','A','B','C','D','E','F'};
 
 			for (int i=0; i<6; i++) 
 			{
 				// Every mask stays within 24 bits, so the sign bit of a negative ARGB value never
 				// reaches the result and the index is always 0 to 15.
-				hexValue = tohex[((val & shifter) >> (4*i))] + hexValue;
+				hexValue = hexDigits[((val & shifter) >> (4*i))] + hexValue;
 				shifter = shifter << 4;
 			}
 			
@@ -666,8 +664,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// fore colours, which go through writeColor.
 					if ( style.BackColor != Color.Empty && style.BackColor != Color.Transparent )
 					{
-						string color = tohex(style.BackColor.ToArgb());
-						return concat( "background:#", color, ";" );
+						return concat( "background:#", tohex(style.BackColor.ToArgb()), ";" );
 					}
 					break;
 
@@ -677,8 +674,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// its inherited value.
 					if ( style.BorderColor != Color.Empty && style.BorderColor != Color.Transparent )
 					{
-						string color = writeColor( style.BorderColor );
-						return concat( "border-color:", color, ";" );
+						return concat( "border-color:", writeColor( style.BorderColor ), ";" );
 					}
 					break;
 
@@ -688,8 +684,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// written and the shared border-color applies.
 					if ( style.HasBorderDetails && !style.BorderDetails.ColorLeft.IsEmpty && ! style.BorderDetails.ColorLeft.Equals(Color.Transparent ) )
 					{
-						string color = this.writeColor( style.BorderDetails.ColorLeft );
-						return concat( "border-left-color:", color, ";" );
+						return concat( "border-left-color:", this.writeColor( style.BorderDetails.ColorLeft ), ";" );
 					}
 					break;
 
@@ -697,8 +692,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( style.HasBorderDetails && !style.BorderDetails.ColorTop.IsEmpty && !style.BorderDetails.ColorTop.Equals(Color.Transparent ) )
 					{
-						string color = this.writeColor( style.BorderDetails.ColorTop );
-						return concat( "border-top-color:", color, ";" );
+						return concat( "border-top-color:", this.writeColor( style.BorderDetails.ColorTop ), ";" );
 					}
 					break;
 
@@ -706,8 +700,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( style.HasBorderDetails && !style.BorderDetails.ColorRight.IsEmpty && !style.BorderDetails.ColorRight.Equals(Color.Transparent) )
 					{
-						string color = this.writeColor( style.BorderDetails.ColorRight );
-						return concat( "border-right-color:", color, ";" );
+						return concat( "border-right-color:", this.writeColor( style.BorderDetails.ColorRight ), ";" );
 					}
 					break;
 
@@ -715,8 +708,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( style.HasBorderDetails && !style.BorderDetails.ColorBottom.IsEmpty && !style.BorderDetails.ColorBottom.Equals(Color.Transparent) )
 					{
-						string color = this.writeColor( style.BorderDetails.ColorBottom );
-						return concat( "border-bottom-color:", color, ";" );
+						return concat( "border-bottom-color:", this.writeColor( style.BorderDetails.ColorBottom ), ";" );
 					}
 					break;
 
@@ -724,8 +716,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( style.ForeColor != Color.Empty && style.ForeColor != Color.Transparent )
 					{
-						string color = this.writeColor( style.ForeColor );
-						return concat( "color:", color, ";" );
+						return concat( "color:", this.writeColor( style.ForeColor ), ";" );
 					}
 					break;
 
@@ -733,8 +724,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( style.BorderStyle != BorderStyle.NotSet )
 					{
-						string borderStyle = borderStyleToString(style.BorderStyle);
-						return concat( "border-style:", borderStyle, ";" );
+						return concat( "border-style:", borderStyleToString(style.BorderStyle), ";" );
 					}
 					break;
 
@@ -813,8 +803,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( style.Cursor != Cursors.NotSet )
 					{
 						// The enum name is written as it stands, without lower-casing.
-						string cursorStyle = style.Cursor.ToString();
-						return concat( "cursor:", cursorStyle, ";" );
+						return concat( "cursor:", style.Cursor.ToString(), ";" );
 					}
 					break;
 				

@@ -20,22 +20,22 @@ namespace Infragistics.WebUI.UltraWebGrid
         /// </summary>
         protected virtual string RenderCellButton(UltraGridCell cell)
         {
-            string title;
+            string styleAttribute;
             // On IE5, when the button style sets a width or height, no inline style is written, so
             // the class sizing alone applies.
             if ((lo.Browser == BrowserTarget.IE5) && (cell.Column.HasCellButtonStyle && ((!cell.Column.CellButtonStyle.Width.IsEmpty) || (!cell.Column.CellButtonStyle.Height.IsEmpty))))
             {
-                title = "";
+                styleAttribute = "";
             }
             else
             {
                 // Stretches to the cell only in the dimensions the button style leaves empty. With
                 // both set, this writes " style=''".
-                title = concat(new string[] { " style='", (cell.Column.CellButtonStyle.Width.IsEmpty) ? "width:100%;" : "", (cell.Column.CellButtonStyle.Height.IsEmpty) ? "height:100%;" : "", "'" });
+                styleAttribute = concat(new string[] { " style='", (cell.Column.CellButtonStyle.Width.IsEmpty) ? "width:100%;" : "", (cell.Column.CellButtonStyle.Height.IsEmpty) ? "height:100%;" : "", "'" });
             }
             // The cell text goes through ConvertToBrowserFriendly before it is placed inside the
             // single-quoted value attribute. tabindex=-1 keeps the button out of the tab order.
-            return concat(new string[] { "<input type=button", title, " value='", cell.Column.ConvertToBrowserFriendly(cell.GetText()), "' onclick=\"igtbl_colButtonClick(event,'", lo.Name, "');\"", !cell.Column.HasCellButtonStyle ? "" : concat(new string[] { " class='", (cell.Column.CellButtonStyle.CssClass.Length > 0) ? concat(new string[] { cell.Column.CellButtonStyle.CssClass, " " }) : "", lo.Name, DASH, cell.Column.Band.Index.ToString(), DASH, cell.Column.Index.ToString(), DASH, cellButtonClassStr, "'" }), " tabindex=-1>" });
+            return concat(new string[] { "<input type=button", styleAttribute, " value='", cell.Column.ConvertToBrowserFriendly(cell.GetText()), "' onclick=\"igtbl_colButtonClick(event,'", lo.Name, "');\"", !cell.Column.HasCellButtonStyle ? "" : concat(new string[] { " class='", (cell.Column.CellButtonStyle.CssClass.Length > 0) ? concat(new string[] { cell.Column.CellButtonStyle.CssClass, " " }) : "", lo.Name, DASH, cell.Column.Band.Index.ToString(), DASH, cell.Column.Index.ToString(), DASH, cellButtonClassStr, "'" }), " tabindex=-1>" });
         }
 
         /// <summary>
@@ -58,18 +58,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string str;
 			if (row.Band.HasGroupByRowStyle)
 			{
-				GridItemStyle groupByRowStyle = row.Band.GroupByRowStyleMerged;
 				// The band class name carries the band index, for example "G1-2-grc" for grid
 				// "G1", band 2.
-				str = GetStyleName(groupByRowStyle, concat(new string[] {lo.Name, DASH, row.Band.Index.ToString(), DASH, groupByRowClassStr}));
+				str = GetStyleName(row.Band.GroupByRowStyleMerged, concat(new string[] {lo.Name, DASH, row.Band.Index.ToString(), DASH, groupByRowClassStr}));
 				// A class attribute is written only when GetStyleName returns a non-empty name.
 				if (str.Length > 0)
 					wf(" class='{0}'", new object[] {str});
 			}
 			else
 			{
-				GridItemStyle groupByRowStyle = lo.GroupByRowStyleMerged;
-				str = GetStyleName(groupByRowStyle, concat(new string[] {lo.Name, DASH, groupByRowClassStr}));
+				str = GetStyleName(lo.GroupByRowStyleMerged, concat(new string[] {lo.Name, DASH, groupByRowClassStr}));
 				if (str.Length > 0)
 					wf(" class='{0}'", new object[] {str});
 			}
@@ -87,8 +85,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         /// </summary>
         protected override void RenderGroupByBoxBandLabelStyleClass()
 		{
-			GridItemStyle groupByBoxBandLabelStyle = lo.GroupByBox.BandLabelStyleMerged;
-			string str = GetStyleName(groupByBoxBandLabelStyle, concat(new string[] {lo.Name, DASH, groupByBoxBandLabelClassStr}));
+			string str = GetStyleName(lo.GroupByBox.BandLabelStyleMerged, concat(new string[] {lo.Name, DASH, groupByBoxBandLabelClassStr}));
 			if (str.Length > 0)
 				wf(" class='{0}'", new object[] {str});
 		}
@@ -367,17 +364,17 @@ namespace Infragistics.WebUI.UltraWebGrid
                     includeScript = concat(new string[] {@"<script Language=""javascript"" src=""", lo.JavaScriptFileName.Substring(0, lastDot), "_ie6", lo.JavaScriptFileName.Substring(lastDot),@"""></script>"});
                     page.RegisterClientScriptBlock("IGUltraWebGridJS_ie6", includeScript);
 
-                    bool isStyle = false;
+                    bool serverColumnMove = false;
                     // The flat view checks only band 0.
-                    for (int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !isStyle; i++)
+                    for (int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !serverColumnMove; i++)
                     {
                         if (lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnServer)
                         {
-                            isStyle = true;
+                            serverColumnMove = true;
                         }
                     }
 
-                    if (lo.ViewType == ViewType.OutlookGroupBy || isStyle)
+                    if (lo.ViewType == ViewType.OutlookGroupBy || serverColumnMove)
                     {
                         includeScript = concat(new string[] {@"<script Language=""javascript"" src=""", lo.JavaScriptFileName.Substring(0, lastDot), "_gb", lo.JavaScriptFileName.Substring(lastDot),@"""></script>"});
                         page.RegisterClientScriptBlock("IGUltraWebGridJS_gb", includeScript);
@@ -414,16 +411,16 @@ namespace Infragistics.WebUI.UltraWebGrid
                     includeScript = concat(new string[] {@"<script Language=""javascript"" src=""", lo.JavaScriptFileName.Substring(0, lastDot), "_ie6", lo.JavaScriptFileName.Substring(lastDot),@"""></script>"});
                     page.RegisterClientScriptBlock("IGUltraWebGridJS_ie6", includeScript);
 
-                    bool isStyle = false;
-                    for (int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !isStyle; i++)
+                    bool serverColumnMove = false;
+                    for (int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !serverColumnMove; i++)
                     {
                         if (lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnServer)
                         {
-                            isStyle = true;
+                            serverColumnMove = true;
                         }
                     }
 
-                    if (lo.ViewType == ViewType.OutlookGroupBy || isStyle)
+                    if (lo.ViewType == ViewType.OutlookGroupBy || serverColumnMove)
                     {
                         includeScript = concat(new string[] {@"<script Language=""javascript"" src=""", lo.JavaScriptFileName.Substring(0, lastDot), "_gb", lo.JavaScriptFileName.Substring(lastDot),@"""></script>"});
                         page.RegisterClientScriptBlock("IGUltraWebGridJS_gb", includeScript);

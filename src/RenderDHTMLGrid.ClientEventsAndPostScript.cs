@@ -331,7 +331,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (this.lo.scrollTop > 0)
 				this.iwl(jsCode, "o" + lo.Name + ".Element.parentNode.scrollTop=" + lo.scrollTop + ";");
 
-			StringBuilder	jsColLevels = new StringBuilder();
+			StringBuilder	jsSortedColumnIds = new StringBuilder();
 			
 			for (int i=0;i<lo.Bands.Count;i++)
 			{	// go by all bands
@@ -342,13 +342,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					int   colIndex = lo.Bands[i].Columns.IndexOf(lo.Bands[i].SortedColumns[j]);
 
 					if (colIndex != -1)
-						jsColLevels.Append(lo.Name + "c_" + i.ToString()  + "_" + colIndex.ToString() + ";");
+						jsSortedColumnIds.Append(lo.Name + "c_" + i.ToString()  + "_" + colIndex.ToString() + ";");
 				}
 			}
 			
-			if (jsColLevels.Length > 0)
+			if (jsSortedColumnIds.Length > 0)
 			{	// add sorted columns to SortedColumns array of the client grid
-				this.iwl(jsCode, "o" + lo.Name + ".addSortColumn('" + jsColLevels.ToString() + "');");
+				this.iwl(jsCode, "o" + lo.Name + ".addSortColumn('" + jsSortedColumnIds.ToString() + "');");
 			}
 
 			if (this.enableClientSideSorting && !allowClientSort)

@@ -64,13 +64,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					+ column.Selected.ToString().ToLower(CultureInfo.CurrentCulture) + COMMA
 					+ ((int)column.SortIndicator) + COMMA
 					+ QUOTE + column.NullText + QUOTE + COMMA
-					+ QUOTE + (!column.HasCellButtonStyle ? "" : (((Style)column.CellButtonStyle).CssClass != null && ((Style)column.CellButtonStyle).CssClass.Length != 0 ? ((Style)column.CellButtonStyle).CssClass + " " : "")  
+					+ QUOTE + (!column.HasCellButtonStyle ? "" : (column.CellButtonStyle.CssClass != null && column.CellButtonStyle.CssClass.Length != 0 ? column.CellButtonStyle.CssClass + " " : "")  
 						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + cellButtonClassStr) + QUOTE + COMMA
 					+ QUOTE
-					+ (!column.HasSelectedCellStyle ? "" : (((Style)column.SelectedCellStyleMerged).CssClass != null && ((Style)column.SelectedCellStyleMerged).CssClass.Length != 0 ? ((Style)column.SelectedCellStyleMerged).CssClass + " " : "") 
+					+ (!column.HasSelectedCellStyle ? "" : (column.SelectedCellStyleMerged.CssClass != null && column.SelectedCellStyleMerged.CssClass.Length != 0 ? column.SelectedCellStyleMerged.CssClass + " " : "") 
 						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnItemClassStr)
 					+ QUOTE + COMMA + QUOTE
-					+ (!column.HasSelectedHeaderStyle ? "" : (((Style)column.SelectedHeaderStyleMerged).CssClass != null && ((Style)column.SelectedHeaderStyleMerged).CssClass.Length != 0 ? ((Style)column.SelectedHeaderStyleMerged).CssClass + " " : "") 
+					+ (!column.HasSelectedHeaderStyle ? "" : (column.SelectedHeaderStyleMerged.CssClass != null && column.SelectedHeaderStyleMerged.CssClass.Length != 0 ? column.SelectedHeaderStyleMerged.CssClass + " " : "") 
 						+ lo.Name + DASH + column.Band.Index + DASH + column.Index + DASH + selectedColumnHeaderClassStr)
 					+ QUOTE + COMMA 
 					+ ((int)column.Type) + COMMA
@@ -110,13 +110,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 				}
 				
-				string wcBuilderID = "";
+				string webComboClientID = "";
 				if (column.ValueList.WebCombo != null)
 				{
 					// The client id is the WebCombo's UniqueID with colons removed and underscores
 					// turned into x, so "a_b:c" becomes "axbc".
-					wcBuilderID = column.ValueList.WebCombo.UniqueID.Replace(":", "");
-					wcBuilderID = wcBuilderID.Replace("_", "x");
+					webComboClientID = column.ValueList.WebCombo.UniqueID.Replace(":", "");
+					webComboClientID = webComboClientID.Replace("_", "x");
 				}
 				
 				// EditorClientID is taken only from a control that provides an embeddable editor
@@ -144,7 +144,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					+ QUOTE 
 					+ COMMA
 					+ QUOTE 
-					+ ((column.Type == ColumnType.Custom) && column.EditorClientID != null && column.EditorClientID.Length > 0 ? column.EditorClientID : wcBuilderID ) 
+					+ ((column.Type == ColumnType.Custom) && column.EditorClientID != null && column.EditorClientID.Length > 0 ? column.EditorClientID : webComboClientID ) 
 					+ QUOTE + COMMA
 					+ QUOTE 
 					+ (column.DefaultValue == null ? column.NullTextResolved : (column.DefaultValue is DateTime ? ((DateTime)column.DefaultValue).ToString(CultureInfo.CreateSpecificCulture("en-US")) : column.DefaultValue.ToString())) 
@@ -184,7 +184,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// The border constraint is appended only when the column has a cell style, hiding
 				// the border sides the band's grid lines leave out.
 				w("]" + COMMA 
-					+ QUOTE + (column.HasCellStyle ? ((Style)column.CellStyle).CssClass : "") + QUOTE + COMMA
+					+ QUOTE + (column.HasCellStyle ? column.CellStyle.CssClass : "") + QUOTE + COMMA
 					+ QUOTE
 					+ (!column.HasCellStyle ? "" : writeStyles(column.CellStyle, "") + borderConstraint) 
 					+ QUOTE + COMMA

@@ -154,8 +154,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (lo.HeaderStyleMerged.IsEmpty())
 				return;
             
-			GridItemStyle style = this.lo.HeaderStyleMerged;
-			string style_name = this.GetStyleName(style, lo.Name + GridRendererBase.DASH + headerClassStr);
+			string style_name = this.GetStyleName(this.lo.HeaderStyleMerged, lo.Name + GridRendererBase.DASH + headerClassStr);
             
 			if (style_name.Length > 0)
 				this.w(" class='" + style_name + "'");
@@ -170,8 +169,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (band.HeaderStyleMerged.IsEmpty())
 				return;
 
-			GridItemStyle style = band.HeaderStyleMerged;
-			string style_name = this.GetStyleName(style, lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH + headerClassStr);
+			string style_name = this.GetStyleName(band.HeaderStyleMerged, lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH + headerClassStr);
 
 
 			if (style_name.Length > 0)
@@ -342,8 +340,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (lo.FooterStyleMerged.IsEmpty())
 				return;
             
-			GridItemStyle style = this.lo.FooterStyleMerged;
-			string style_name = this.GetStyleName(style, lo.Name + GridRendererBase.DASH + footerClassStr);
+			string style_name = this.GetStyleName(this.lo.FooterStyleMerged, lo.Name + GridRendererBase.DASH + footerClassStr);
             
 			if (style_name.Length > 0)
 				this.w(" class='" + style_name + "'");
@@ -358,8 +355,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (band.FooterStyleMerged.IsEmpty())
 				return;
             
-			GridItemStyle style = band.FooterStyleMerged;
-			string style_name = this.GetStyleName(style, lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH +  footerClassStr);
+			string style_name = this.GetStyleName(band.FooterStyleMerged, lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH +  footerClassStr);
             
 			if (style_name.Length > 0)
 				this.w(" class='" + style_name + "'");

@@ -118,23 +118,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// Leading and trailing spaces become &amp;nbsp; so HTML does not collapse them; "  ab "
 		/// gives "&amp;nbsp;&amp;nbsp;ab&amp;nbsp;".
 		/// </summary>
-		private string ReplaceLeadTrialSpaces(string s) {
+		private string ReplaceLeadTrailSpaces(string s) {
 			if (null == s) return null;
 
-			int i1 = 0;
-			for (; i1 < s.Length && s[i1] == ' '; i1++);
-			int i2 = 0;
-			// The i1 < s.Length test stops an all-space string from being counted twice, so "   "
+			int leadCount = 0;
+			for (; leadCount < s.Length && s[leadCount] == ' '; leadCount++);
+			int trailCount = 0;
+			// The leadCount < s.Length test stops an all-space string from being counted twice, so "   "
 			// gives three &nbsp; rather than six.
-			for (; i1 < s.Length && i2 < s.Length && s[s.Length - 1 - i2] == ' '; i2++) ;
+			for (; leadCount < s.Length && trailCount < s.Length && s[s.Length - 1 - trailCount] == ' '; trailCount++) ;
 
-			if (0 == i1 && 0 == i2)
+			if (0 == leadCount && 0 == trailCount)
 				return s;
 
 			sb.Remove(0, sb.Length);
-			for (int i = 0; i < i1; i++) sb.Append("&nbsp;");
-			sb.Append(s.Substring(i1, s.Length - i1 - i2));
-			for (int i = 0; i < i2; i++) sb.Append("&nbsp;");
+			for (int i = 0; i < leadCount; i++) sb.Append("&nbsp;");
+			sb.Append(s.Substring(leadCount, s.Length - leadCount - trailCount));
+			for (int i = 0; i < trailCount; i++) sb.Append("&nbsp;");
 
 			return sb.ToString();
 		}

@@ -305,8 +305,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				return;
 			}
-			GridItemStyle itemStyle = this.lo.RowExpAreaStyleMerged;
-			string styleName = GetStyleName(itemStyle, this.lo.Name + GridRendererBase.DASH + expAreaClassStr);
+			string styleName = GetStyleName(this.lo.RowExpAreaStyleMerged, this.lo.Name + GridRendererBase.DASH + expAreaClassStr);
 			if(styleName.Length > 0)
 			{
 				this.wf(" class='{0}'", new System.Object[]{styleName});
@@ -320,8 +319,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				return;
 			}
-			GridItemStyle itemStyle = band.RowExpAreaStyleMerged;
-			string styleName = GetStyleName(itemStyle, this.lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH + expAreaClassStr);
+			string styleName = GetStyleName(band.RowExpAreaStyleMerged, this.lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH + expAreaClassStr);
 			if(styleName.Length > 0)
 			{
 				this.wf(" class='{0}'", new System.Object[]{styleName});
@@ -347,7 +345,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected override void RenderRowGroupBy( GroupByRow row ) 
 		{
 			siw("<tr");
-			string levelStr = GetRowLevel((UltraGridRow)row, true);
+			string levelStr = GetRowLevel(row, true);
 			this.w(" id='" + this.lo.Name + "gr" + levelStr + "'");
 			if( row.HeightResolved != Unit.Empty || row.Hidden )
 			{

@@ -361,8 +361,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected override void RenderAddNewBoxItemBandStyleClass()
 		{
 			#region RenderAddNewBoxItemBandStyleClass
-			GridItemStyle style = this.lo.AddNewBox.ButtonStyleMerged;
-			string styleName = GetStyleName(style, lo.Name + GridRendererBase.DASH + addNewBoxButtonClassStr);
+			string styleName = GetStyleName(this.lo.AddNewBox.ButtonStyleMerged, lo.Name + GridRendererBase.DASH + addNewBoxButtonClassStr);
 			if ( styleName.Length > 0  )
 				this.w(" class='" + styleName + "'");
 

@@ -35,7 +35,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "System.UInt32":
 					case "System.Int64":
 					case "System.UInt64":
-						long m_0 = 0;
+						long longSum = 0;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -50,17 +50,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								m_0 += v;
+								longSum += v;
 							}
 						}
 
 						if (column.Format != null && column.Format.Length > 0)
-							s = string.Format(concat(sb, "{0:", column.Format , "}") , m_0 );
+							s = string.Format(concat(sb, "{0:", column.Format , "}") , longSum );
 						else
-							s = m_0.ToString();
+							s = longSum.ToString();
 						break;
 					case "System.Decimal":
-						decimal m_1 = 0;
+						decimal decimalSum = 0;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -75,17 +75,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								m_1 += v;
+								decimalSum += v;
 							}
 						}
 
 						if (column.Format != null && column.Format.Length > 0)
-							s = string.Format(concat(sb, "{0:", column.Format , "}") , m_1 );
+							s = string.Format(concat(sb, "{0:", column.Format , "}") , decimalSum );
 						else
-							s = m_1.ToString();
+							s = decimalSum.ToString();
 						break;
 					case "System.Single":
-						float m_2 = 0;
+						float floatSum = 0;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -100,18 +100,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								m_2 += v;
+								floatSum += v;
 							}
 						}
 
 						if (column.Format != null && column.Format.Length > 0)
-							s = string.Format(concat(sb, "{0:", column.Format , "}") , m_2 );
+							s = string.Format(concat(sb, "{0:", column.Format , "}") , floatSum );
 						else
-							s = m_2.ToString();
+							s = floatSum.ToString();
 						break;
 					case "System.Double":
 					case "System.String":
-						double m_3 = 0;
+						double doubleSum = 0;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -126,30 +126,30 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								m_3 += v;
+								doubleSum += v;
 							}
 						}
 
 						if (column.Format != null && column.Format.Length > 0)
-							s = string.Format(concat(sb, "{0:", column.Format , "}") , m_3 );
+							s = string.Format(concat(sb, "{0:", column.Format , "}") , doubleSum );
 						else
-							s = m_3.ToString();
+							s = doubleSum.ToString();
 						break;
 					case "System.Boolean":
-						int m_4 = 0;
+						int trueCount = 0;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
 								if (GetNGRow(rows, j).GetCellText(column).ToString().ToLower().Equals("true"))
-									m_4++;
+									trueCount++;
 							}
 						}
 
 						if (column.Format != null && column.Format.Length > 0)
-							s = string.Format(concat(sb, "{0:", column.Format , "}") , m_4 );
+							s = string.Format(concat(sb, "{0:", column.Format , "}") , trueCount );
 						else
-							s = m_4.ToString();
+							s = trueCount.ToString();
 						break;
 					}
 					break;
@@ -167,7 +167,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						case "System.UInt32":
 						case "System.Int64":
 						case "System.UInt64":
-							long m_0 = 0;
+							long longAvg = 0;
 							for (int j = 0; j < GetNGRowsCount(rows); j++)
 							{
 								if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -182,18 +182,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 									catch(FormatException){}					
 									catch(OverflowException){}
 
-									m_0 += v;
+									longAvg += v;
 								}
 							}
 
-							m_0 = m_0 / rowsCount;
+							longAvg = longAvg / rowsCount;
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_0 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , longAvg );
 							else
-								s = m_0.ToString();
+								s = longAvg.ToString();
 							break;
 						case "System.Decimal":
-							decimal m_1 = 0;
+							decimal decimalAvg = 0;
 							for (int j = 0; j < GetNGRowsCount(rows); j++)
 							{
 								if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -208,18 +208,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 									catch(FormatException){}					
 									catch(OverflowException){}
 
-									m_1 += v;
+									decimalAvg += v;
 								}
 							}
 
-							m_1 = m_1 / rowsCount;
+							decimalAvg = decimalAvg / rowsCount;
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_1 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , decimalAvg );
 							else
-								s = m_1.ToString();
+								s = decimalAvg.ToString();
 							break;
 						case "System.Single":
-							float m_2 = 0;
+							float floatAvg = 0;
 							for (int j = 0; j < GetNGRowsCount(rows); j++)
 							{
 								if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -234,19 +234,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 									catch(FormatException){}					
 									catch(OverflowException){}
 
-									m_2 += v;
+									floatAvg += v;
 								}
 							}
 
-							m_2 = m_2 / rowsCount;
+							floatAvg = floatAvg / rowsCount;
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_2 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , floatAvg );
 							else
-								s = m_2.ToString();
+								s = floatAvg.ToString();
 							break;
 						case "System.String":
 						case "System.Double":
-							double m_3 = 0;
+							double doubleAvg = 0;
 							for (int j = 0; j < GetNGRowsCount(rows); j++)
 							{
 								if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -261,15 +261,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 									catch(FormatException){}					
 									catch(OverflowException){}
 
-									m_3 += v;
+									doubleAvg += v;
 								}
 							}
 
-							m_3 = m_3 / rowsCount;
+							doubleAvg = doubleAvg / rowsCount;
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_3 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , doubleAvg );
 							else
-								s = m_3.ToString();
+								s = doubleAvg.ToString();
 							break;
 						}
 					}
@@ -285,7 +285,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "System.UInt32":
 					case "System.Int64":
 					case "System.UInt64":
-						long m_0 = long.MaxValue;
+						long longMin = long.MaxValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -300,21 +300,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v < m_0)
-									m_0 = v;
+								if (v < longMin)
+									longMin = v;
 							}
 						}
 
-						if (m_0 != long.MaxValue)
+						if (longMin != long.MaxValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_0 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , longMin );
 							else
-								s = m_0.ToString();
+								s = longMin.ToString();
 						}
 						break;
 					case "System.Decimal":
-						decimal m_1 = new Decimal(-1, -1, -1, false, 0);
+						decimal decimalMin = new Decimal(-1, -1, -1, false, 0);
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -329,21 +329,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v < m_1)
-									m_1 = v;
+								if (v < decimalMin)
+									decimalMin = v;
 							}
 						}
 
-						if (m_1 != new Decimal(-1, -1, -1, false, 0))
+						if (decimalMin != new Decimal(-1, -1, -1, false, 0))
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_1 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , decimalMin );
 							else
-								s = m_1.ToString();
+								s = decimalMin.ToString();
 						}
 						break;
 					case "System.Single":
-						float m_2 = float.MaxValue;
+						float floatMin = float.MaxValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -358,22 +358,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v < m_2)
-									m_2 = v;
+								if (v < floatMin)
+									floatMin = v;
 							}
 						}
 
-						if (m_2 != float.MaxValue)
+						if (floatMin != float.MaxValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_2 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , floatMin );
 							else
-								s = m_2.ToString();
+								s = floatMin.ToString();
 						}
 						break;
 					case "System.String":
 					case "System.Double":
-						double m_3 = double.MaxValue;
+						double doubleMin = double.MaxValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -388,21 +388,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v < m_3)
-									m_3 = v;
+								if (v < doubleMin)
+									doubleMin = v;
 							}
 						}
 
-						if (m_3 != double.MaxValue)
+						if (doubleMin != double.MaxValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_3 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , doubleMin );
 							else
-								s = m_3.ToString();
+								s = doubleMin.ToString();
 						}
 						break;
 					case "System.DateTime":
-						DateTime m_4 = DateTime.MaxValue;
+						DateTime dateMin = DateTime.MaxValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -417,17 +417,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v < m_4)
-									m_4 = v;
+								if (v < dateMin)
+									dateMin = v;
 							}
 						}
 
-						if (m_4 != DateTime.MaxValue)
+						if (dateMin != DateTime.MaxValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_4 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , dateMin );
 							else
-								s = m_4.ToString();
+								s = dateMin.ToString();
 						}
 						break;
 					}
@@ -443,7 +443,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case "System.UInt32":
 					case "System.Int64":
 					case "System.UInt64":
-						long m_0 = long.MinValue;
+						long longMax = long.MinValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -458,21 +458,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v > m_0)
-									m_0 = v;
+								if (v > longMax)
+									longMax = v;
 							}
 						}
 
-						if (m_0 != long.MinValue)
+						if (longMax != long.MinValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_0 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , longMax );
 							else
-								s = m_0.ToString();
+								s = longMax.ToString();
 						}
 						break;
 					case "System.Decimal":
-						decimal m_1 = new Decimal(-1, -1, -1, true, 0);
+						decimal decimalMax = new Decimal(-1, -1, -1, true, 0);
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -487,21 +487,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v > m_1)
-									m_1 = v;
+								if (v > decimalMax)
+									decimalMax = v;
 							}
 						}
 
-						if (m_1 != new Decimal(-1, -1, -1, true, 0))
+						if (decimalMax != new Decimal(-1, -1, -1, true, 0))
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_1 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , decimalMax );
 							else
-								s = m_1.ToString();
+								s = decimalMax.ToString();
 						}
 						break;
 					case "System.Single":
-						float m_2 = float.MinValue;
+						float floatMax = float.MinValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -516,22 +516,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v > m_2)
-									m_2 = v;
+								if (v > floatMax)
+									floatMax = v;
 							}
 						}
 
-						if (m_2 != float.MinValue)
+						if (floatMax != float.MinValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_2 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , floatMax );
 							else
-								s = m_2.ToString();
+								s = floatMax.ToString();
 						}
 						break;
 					case "System.String":
 					case "System.Double":
-						double m_3 = double.MinValue;
+						double doubleMax = double.MinValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -546,21 +546,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v > m_3)
-									m_3 = v;
+								if (v > doubleMax)
+									doubleMax = v;
 							}
 						}
 
-						if (m_3 != double.MinValue)
+						if (doubleMax != double.MinValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_3 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , doubleMax );
 							else
-								s = m_3.ToString();
+								s = doubleMax.ToString();
 						}
 						break;
 					case "System.DateTime":
-						DateTime m_4 = DateTime.MinValue;
+						DateTime dateMax = DateTime.MinValue;
 						for (int j = 0; j < GetNGRowsCount(rows); j++)
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
@@ -575,17 +575,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 								catch(FormatException){}					
 								catch(OverflowException){}
 
-								if (v > m_4)
-									m_4 = v;
+								if (v > dateMax)
+									dateMax = v;
 							}
 						}
 
-						if (m_4 != DateTime.MinValue)
+						if (dateMax != DateTime.MinValue)
 						{
 							if (column.Format != null && column.Format.Length > 0)
-								s = string.Format(concat(sb, "{0:", column.Format , "}") , m_4 );
+								s = string.Format(concat(sb, "{0:", column.Format , "}") , dateMax );
 							else
-								s = m_4.ToString();
+								s = dateMax.ToString();
 						}
 						break;
 					}
@@ -648,18 +648,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 			int si = 0;
 			while(si < mergedCells.Count)
 			{
-				UltraGridCell cellsp = ((UltraGridCell)mergedCells[si]);
-				if (cell.Band == cellsp.Band &&
-					cell.Column.Index >= cellsp.Column.Index && cell.Column.Index < cellsp.Column.Index + cellsp.ColSpan &&
-					cell.Row.Index >= cellsp.Row.Index && cell.Row.Index < cellsp.Row.Index + cellsp.RowSpan &&
-					cell.Row.ParentCollection == cellsp.Row.ParentCollection)
+				UltraGridCell mergedCell = ((UltraGridCell)mergedCells[si]);
+				if (cell.Band == mergedCell.Band &&
+					cell.Column.Index >= mergedCell.Column.Index && cell.Column.Index < mergedCell.Column.Index + mergedCell.ColSpan &&
+					cell.Row.Index >= mergedCell.Row.Index && cell.Row.Index < mergedCell.Row.Index + mergedCell.RowSpan &&
+					cell.Row.ParentCollection == mergedCell.Row.ParentCollection)
 				{
 					// hide it
 					return;
 				}
-				else if (cell.Band != cellsp.Band || cell.Row.Index >= cellsp.Row.Index + cellsp.RowSpan)
+				else if (cell.Band != mergedCell.Band || cell.Row.Index >= mergedCell.Row.Index + mergedCell.RowSpan)
 				{
-					mergedCells.Remove(cellsp);
+					mergedCells.Remove(mergedCell);
 				}
 				else
 					si++;
@@ -741,7 +741,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							}
 							else
 							{
-								t = ReplaceLeadTrialSpaces(cell.Column.ConvertToBrowserFriendly(text));
+								t = ReplaceLeadTrailSpaces(cell.Column.ConvertToBrowserFriendly(text));
 							}
 							
 							break;
@@ -751,7 +751,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						string style = "";
 						if (cell.Column.ChangeLinksColor) 
 						{
-							style = concat(" style='color:#" , tohex(((System.Web.UI.WebControls.Style)ResolveStyle(cell)).ForeColor.ToArgb() ) ,";'" );
+							style = concat(" style='color:#" , tohex(ResolveStyle(cell).ForeColor.ToArgb() ) ,";'" );
 						}
 
 						if(text != null)
@@ -761,7 +761,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						break;
 					}
 					default:
-						t = ReplaceLeadTrialSpaces( cell.Column.ConvertToBrowserFriendly( text ) );
+						t = ReplaceLeadTrailSpaces( cell.Column.ConvertToBrowserFriendly( text ) );
 						break;
 				}
 

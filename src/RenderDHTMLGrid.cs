@@ -356,15 +356,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 			RenderRowEditTemplates();
 
 			// Allow column moving on the server so we can preserve changes to the layout
-			bool bClientMove = false;
-			for ( int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !bClientMove; i++ )
+			bool serverColumnMove = false;
+			for ( int i = 0; i < (lo.ViewType == ViewType.Flat ? 1 : lo.Bands.Count) && !serverColumnMove; i++ )
 			{
 				if ( lo.Bands[i].AllowColumnMovingResolved == Infragistics.WebUI.UltraWebGrid.AllowColumnMoving.OnServer )
-					bClientMove = true;
+					serverColumnMove = true;
 			}
 
 			if ( lo.ViewType == ViewType.OutlookGroupBy 
-				|| bClientMove == true)
+				|| serverColumnMove == true)
 			{
                 // added alt attribute for accessibility
                 // 
@@ -386,9 +386,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			w("overflow:hidden;"); 
 			w( "table-layout:fixed;" );
 
-			if( ((WebControl)lo.Grid).Attributes.CssStyle["Z-INDEX"] != null ) 
+			if( lo.Grid.Attributes.CssStyle["Z-INDEX"] != null ) 
 			{
-				w("z-index:" + ((WebControl)lo.Grid).Attributes.CssStyle["Z-INDEX"] + ";");
+				w("z-index:" + lo.Grid.Attributes.CssStyle["Z-INDEX"] + ";");
 			}
 
 			if ( lo.Position != null && lo.Position.Equals( "absolute" ) )
@@ -653,7 +653,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			else
 			{
 				if ( lo.IsMiddleLevelBrowser() )
-					w( "<a href=\"javascript:igtbl_doPostBack('" + ((Control)lo.Grid).UniqueID + "','GroupByDrop:ungroup:" + band.Index.ToString() + ":" + band.Columns.IndexOf( column ).ToString() + "');\"><img src=\"" + lo.ImageUrls.UnGroupByImageResolved + "\" border='0'" + (lo.Section508Complaint ? " alt=''" : "") + " onmouseup=\"return igtbl_cancelEvent(event);\"></a>" );
+					w( "<a href=\"javascript:igtbl_doPostBack('" + lo.Grid.UniqueID + "','GroupByDrop:ungroup:" + band.Index.ToString() + ":" + band.Columns.IndexOf( column ).ToString() + "');\"><img src=\"" + lo.ImageUrls.UnGroupByImageResolved + "\" border='0'" + (lo.Section508Complaint ? " alt=''" : "") + " onmouseup=\"return igtbl_cancelEvent(event);\"></a>" );
 
                 w("&nbsp;" + column.HeaderText + "&nbsp;" +
                     "<img src='" + ( column.SortIndicator == SortIndicator.Ascending ? lo.ImageUrls.SortAscendingResolved : lo.ImageUrls.SortDescendingResolved ) + "' border='0' width='12' height='12' imgType='sort'" + ( lo.Section508Complaint ? " alt=''" : "" ) + ">" );
@@ -668,9 +668,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( lo.HeaderStyleMerged.IsEmpty() ) return;
 
-			GridItemStyle style = lo.HeaderStyleMerged;
-
-			string styleClass = GetStyleName( style, lo.Name + GridRendererBase.DASH + headerClassStr );
+			string styleClass = GetStyleName( lo.HeaderStyleMerged, lo.Name + GridRendererBase.DASH + headerClassStr );
 			if ( styleClass.Length > 0 ) w(" class='"+ styleClass + "'");
 		}
 

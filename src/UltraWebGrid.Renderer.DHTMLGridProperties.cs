@@ -20,7 +20,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			int i, j;
 
 			int cnt;
-			int minCnt;
+			int bandCount;
 
 			// In OutlookGroupBy view groupByRowCount counts group-by columns plus band label
 			// lines; for example two bands where band 0 has two group-by columns and band 1 has
@@ -47,7 +47,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					}
 
-					//fix for issue 5647: Toolbar did not display the content in Bands with no columns
+					//Toolbar did not display the content in Bands with no columns
 					if (lo.GroupByBox.ShowBandLabels == ShowBandLabels.IntermediateBandsOnly || lo.GroupByBox.ShowBandLabels == ShowBandLabels.None)
 					{
 						// A band that added group-by columns gets one more line for its label.
@@ -61,7 +61,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								groupByRowCount++;
 						}
 					}
-						// Fix for issue 5757: The Toolbar didn't show the entire content in Outlook GroupBy view.
+						// The Toolbar didn't show the entire content in Outlook GroupBy view.
 					else
 						if (lo.GroupByBox.ShowBandLabels == ShowBandLabels.AllWithGroupByColumnsOnly)
 					{
@@ -70,17 +70,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if (cnt != groupByRowCount)
 							groupByRowCount++;
 					}
-						// Fix for the issue 8164: Text renders in GroupByBox when ShowBandLabels is set to All.
+						// Text renders in GroupByBox when ShowBandLabels is set to All.
 					else groupByRowCount++;
 				}
 			}
 			else
 			{
 				//allow client sort if no col merge in any cell
-				minCnt = this.lo.Bands.Count;
+				bandCount = this.lo.Bands.Count;
 				// Outside group-by view the loops stop at the first merged column because the
 				// count is not needed.
-				for (i = 0; i < minCnt && this.allowClientSort; i++) 
+				for (i = 0; i < bandCount && this.allowClientSort; i++) 
 				{
 					for (j = 0; j < lo.Bands[i].Columns.Count && this.allowClientSort; j++) 
 					{
@@ -159,8 +159,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator +
 				QUOTE + COMMA +
 				(int) lo.RowSelectorsDefault + COMMA +	// then add RowSelectorsDefault
-				QUOTE + ((Control)lo.Grid).UniqueID + QUOTE + COMMA + // add UniqueID to grid props on rendered output
-				((this.lo.Browser == BrowserTarget.IE6 || this.lo.Browser == BrowserTarget.IE5 ) ? (int)lo.StationaryMargins : 0) + COMMA +   // configuration setting
+				QUOTE + lo.Grid.UniqueID + QUOTE + COMMA + // add UniqueID to grid props on rendered output
+				((this.lo.Browser == BrowserTarget.IE6 || this.lo.Browser == BrowserTarget.IE5 ) ? (int)lo.StationaryMargins : (int)StationaryMargins.No) + COMMA +   // configuration setting
 				(int)lo.LoadOnDemand + COMMA +
 				QUOTE + (lo.ImageUrls.RowLabelBlankImage == "ig_tblBlank.gif" ? "" : lo.ImageUrls.RowLabelBlankImageResolved) + QUOTE + COMMA +
 				lo.EnableInternalRowsManagement.ToString().ToLower(CultureInfo.CurrentCulture) + COMMA + // added in 4.3 for render=false
@@ -210,10 +210,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 //  SELECTED ROWS
 		this.RenderSelectedItemCSSClass();
 //	Get CSS styles for headers
-		bool headerStyle = lo.AllowUpdateDefault == AllowUpdate.Yes;
+		bool editCellStyle = lo.AllowUpdateDefault == AllowUpdate.Yes;
 		// These flags start from grid defaults and any band or column can switch them on; the
 		// shared classes are written once after the band loop.
-		bool headerStyle2 = (lo.ColHeadersVisibleDefault != ShowMarginInfo.No);
+		bool headerStyle = (lo.ColHeadersVisibleDefault != ShowMarginInfo.No);
 		bool footerStyle = (lo.ColFootersVisibleDefault == ShowMarginInfo.Yes);
 		bool rowLabelStyle = (lo.RowSelectorsDefault == RowSelectors.Yes);
 
@@ -276,7 +276,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (lo.Bands[bandIndex].HasHeaderStyle)
 				this.RenderCSSClass(lo.Bands[bandIndex].HeaderStyleMerged, bandIndex + DASH + headerClassStr);
 			else if (lo.Bands[bandIndex].ColHeadersVisible != ShowMarginInfo.No)
-				headerStyle2 = true;
+				headerStyle = true;
 
 			// A band header style also forces the band footer and row selector classes, so they
 			// are written from the band's merged styles.
@@ -293,7 +293,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (lo.Bands[bandIndex].HasEditCellStyle)
 				this.RenderCSSClass(lo.Bands[bandIndex].EditCellStyleMerged, bandIndex + DASH + editCellClassStr);
 			else if (lo.Bands[bandIndex].AllowUpdate == AllowUpdate.Yes)
-				headerStyle = true;
+				editCellStyle = true;
 
 			if (lo.Bands[bandIndex].HasSelectedRowStyle)
 				this.RenderCSSClass(lo.Bands[bandIndex].SelectedRowStyle, bandIndex + DASH + selectedItemClassStr);
@@ -317,7 +317,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// Any updatable column needs the shared edit cell class, even when band and grid
 				// do not allow updates.
 				if (lo.Bands[bandIndex].Columns[colIndex].AllowUpdate == AllowUpdate.Yes)
-					headerStyle = true;
+					editCellStyle = true;
 
 				if (lo.Bands[bandIndex].Columns[colIndex].HasValueList)
 				{
@@ -352,11 +352,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}	// end for colIndex
 		}	// end for bandIndex
 
-		// Despite the name, this flag decides the edit cell class, not a header class.
-		if (headerStyle)
+		if (editCellStyle)
 			this.RenderCSSClass(lo.EditCellStyleDefault, editCellClassStr);
 
-		if (headerStyle2)
+		if (headerStyle)
 		{
 			this.RenderCSSClass(lo.HeaderStyleMerged, headerClassStr);
 			this.RenderCSSClass(lo.SelectedHeaderStyleMerged, selectedHeaderClassStr);
