@@ -197,7 +197,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// The explicit default style is copied first. Merging afterwards only brings
 					// in values from the parent style.
 					if(this.HasRowAlternateStyleDefault)
-						((System.Web.UI.WebControls.Style)this.rowAlternateStyleMerged).CopyFrom(this.RowAlternateStyleDefault);
+						this.rowAlternateStyleMerged.CopyFrom(this.RowAlternateStyleDefault);
 					if(this.MergeStyles)
 					{
 						// Alternate rows merge from the merged row style, and then again with only
@@ -491,7 +491,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Footers inherit from the merged header style, which in turn inherits from
 					// the merged row style.
 					if(this.HasFooterStyleDefault)
-						((System.Web.UI.WebControls.Style)this.footerStyleMerged).CopyFrom(this.FooterStyleDefault);
+						this.footerStyleMerged.CopyFrom(this.FooterStyleDefault);
 					if(this.MergeStyles)
 						this.footerStyleMerged.MergeWith(this.HeaderStyleMerged);
 				}
@@ -577,7 +577,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Headers inherit from the merged row style. Values set on the header default
 					// are copied first.
 					if(this.HasHeaderStyleDefault)
-						((System.Web.UI.WebControls.Style)this.headerStyleMerged).CopyFrom(this.HeaderStyleDefault);
+						this.headerStyleMerged.CopyFrom(this.HeaderStyleDefault);
 					if(this.MergeStyles)
 						this.headerStyleMerged.MergeWith(this.RowStyleMerged);
 				}
@@ -633,7 +633,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.rowSelectorStyleMerged = new GridItemStyle();
 					if(this.HasRowSelectorStyleDefault)
-						((System.Web.UI.WebControls.Style)this.rowSelectorStyleMerged).CopyFrom(this.RowSelectorStyleDefault);
+						this.rowSelectorStyleMerged.CopyFrom(this.RowSelectorStyleDefault);
 					if(this.MergeStyles)
 					{
 						// The row selector takes only the listed visual properties from the
@@ -709,7 +709,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.selectedHeaderStyleMerged = new GridItemStyle();
 					if(this.HasSelectedHeaderStyleDefault)
-						((System.Web.UI.WebControls.Style)this.selectedHeaderStyleMerged).CopyFrom(this.SelectedHeaderStyleDefault);
+						this.selectedHeaderStyleMerged.CopyFrom(this.SelectedHeaderStyleDefault);
 					if(this.MergeStyles)
 					{
 						// Merge order sets precedence: the selected row style is merged before the
@@ -778,7 +778,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Row style is the root of the merge chain. It takes only the listed
 					// properties from FrameStyle.
 					if(this.HasRowStyleDefault)
-						((System.Web.UI.WebControls.Style)this.rowStyleMerged).CopyFrom(this.RowStyleDefault);
+						this.rowStyleMerged.CopyFrom(this.RowStyleDefault);
 					if(this.MergeStyles)
 						this.rowStyleMerged.MergeWith(this.FrameStyle, "background;font;color;cursor;text-align;vertical-align;white-space;text-overflow");
 				}
@@ -832,7 +832,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.groupByRowStyleMerged = new GridItemStyle();
 					if(this.HasGroupByRowStyleDefault)
-						((System.Web.UI.WebControls.Style)this.groupByRowStyleMerged).CopyFrom(this.GroupByRowStyleDefault);
+						this.groupByRowStyleMerged.CopyFrom(this.GroupByRowStyleDefault);
 					if(this.MergeStyles)
 					{
 						this.groupByRowStyleMerged.MergeWith(this.HeaderStyleMerged);
@@ -897,7 +897,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.selectedGroupByRowStyleMerged = new GridItemStyle();
 					if(this.HasSelectedGroupByRowStyleDefault)
-						((System.Web.UI.WebControls.Style)this.selectedGroupByRowStyleMerged).CopyFrom(this.SelectedGroupByRowStyleDefault);
+						this.selectedGroupByRowStyleMerged.CopyFrom(this.SelectedGroupByRowStyleDefault);
 					if(this.MergeStyles)
 					{
 						// The selected row style is merged before the group-by row style.
@@ -961,7 +961,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.selectedRowStyleMerged = new GridItemStyle();
 					if(this.HasSelectedRowStyleDefault)
-						((System.Web.UI.WebControls.Style)this.selectedRowStyleMerged).CopyFrom(this.SelectedRowStyleDefault);
+						this.selectedRowStyleMerged.CopyFrom(this.SelectedRowStyleDefault);
 					// Selected rows inherit from the merged row style. MergeStyles false leaves
 					// only the explicit selected style.
 					if(this.MergeStyles)
@@ -2114,7 +2114,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.rowExpAreaStyleMerged = new GridItemStyle();
 					if(this.HasRowExpAreaStyleDefault)
-						((System.Web.UI.WebControls.Style)this.rowExpAreaStyleMerged).CopyFrom(this.RowExpAreaStyleDefault);
+						this.rowExpAreaStyleMerged.CopyFrom(this.RowExpAreaStyleDefault);
 					// The expansion area takes only the background from the header style.
 					if(this.MergeStyles)
 						this.rowExpAreaStyleMerged.MergeWith(this.HeaderStyleMerged, "background");
@@ -2413,8 +2413,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// The XML parsing is handed to XmlRead. The four flags choose which sections of the
 			// document are applied.
-			XmlRead reader = new XmlRead();
-			reader.LoadLayout(this, xmlReader, bReadStyles, bReadBehaviors, bReadColumns, bReadData);
+			new XmlRead().LoadLayout(this, xmlReader, bReadStyles, bReadBehaviors, bReadColumns, bReadData);
 		}
 		/// <summary>
 		/// Saves the layout to a file.
@@ -2497,8 +2496,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// The XML output is handed to XmlWrite. The four flags choose which sections are
 			// written.
-			XmlWrite writer = new XmlWrite();
-			writer.SaveLayout(this, xmlWriter, bWriteStyles, bWriteBehaviors, bWriteColumns, bWriteData);
+			new XmlWrite().SaveLayout(this, xmlWriter, bWriteStyles, bWriteBehaviors, bWriteColumns, bWriteData);
 		}
 		/// <summary>
 		/// Returns the layout in an XML string.
@@ -2817,8 +2815,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			for(int i = 0; i < passin.SelectedRows.Count; i++)
 			{
 				int levels = 1;
-				UltraGridRow sc = passin.SelectedRows[i];
-				UltraGridRow r = sc;
+				UltraGridRow r = passin.SelectedRows[i];
 				while(r.ParentRow != null) 
 				{
 					r = r.ParentRow;

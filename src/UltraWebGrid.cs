@@ -1156,7 +1156,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				i = j - 1;
 
-				groups.Add((UltraGridRow)groupByRow, false, false);
+				groups.Add(groupByRow, false, false);
 
 				if ( rows.Band.SortedColumns.IndexOf( column ) >= rows.Band.SortedColumns.Count - 1 )
 				{
@@ -1232,8 +1232,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			lo.Left = this.Attributes.CssStyle["LEFT"];
 			lo.Top = this.Attributes.CssStyle["TOP"];
 			lo.Position = this.Attributes.CssStyle["POSITION"];
-			GridRendererBase renderer = this.getRenderer(true);
-			renderer.Render(output);
+			this.getRenderer(true).Render(output);
 		}
 
 		protected void RenderDesignTime(HtmlTextWriter output)
@@ -2651,8 +2650,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				// Get the name and version of the browser
 				string browser = this.Page.Request.Browser.Browser;
-				string s_version = this.Page.Request.Browser.Version;
-				string[] versions = s_version.Split(new Char[] {'.'});
+				string[] versions = this.Page.Request.Browser.Version.Split(new Char[] {'.'});
 				int major = 0;
 				int minor = 0;
 				try
@@ -2892,7 +2890,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 							CellItem item = new CellItem(rows[i].Cells[j]);
 							column.CellTemplate.InstantiateIn(item);
-							item.DataBind(); // bug 1941 and bug 1942 fix
+							item.DataBind();
 							
 							if( rows[i].Cells[j].CellItemIndex == -1) // item to be added
 								rows[i].Cells[j].CellItemIndex = column.CellItems.Add(item);
@@ -3027,13 +3025,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                     currentRow = parts[1].Substring(1);
                     String[] subscripts = currentRow.Split(new char[] {'_'});
                     rowCounter = Convert.ToInt16(subscripts[0]);
-                    row = (UltraGridRow)lo.Grid.Rows[rowCounter];
+                    row = lo.Grid.Rows[rowCounter];
                     if(row == null)
                         return;
                     for(int i=1; i<subscripts.Length ; i++)
                     {
                         rowCounter = Convert.ToInt16(subscripts[i]);
-                        row = (UltraGridRow)row.Rows[rowCounter];
+                        row = row.Rows[rowCounter];
                     }
                     if(row.Expanded)
                     {
@@ -3063,13 +3061,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                     currentRow = parts[1].Substring(1);
                     subscripts = currentRow.Split(new char[] {'_'});
                     rowCounter = Convert.ToInt16(subscripts[0]);
-                    row = (UltraGridRow)lo.Grid.Rows[rowCounter];
+                    row = lo.Grid.Rows[rowCounter];
                     if(row == null)
                         return;
                     for(int i=1; i<subscripts.Length ; i++)
                     {
                         rowCounter = Convert.ToInt16(subscripts[i]);
-                        row = (UltraGridRow)row.Rows[rowCounter];
+                        row = row.Rows[rowCounter];
                     }
                     row.DataChanged = DataChanged.Modified;
                     for(int i=0; i< row.Cells.Count; i++)
@@ -3082,13 +3080,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                     currentRow = parts[1].Substring(1);
                     subscripts = currentRow.Split(new char[] {'_'});
                     rowCounter = Convert.ToInt16(subscripts[0]);
-                    row = (UltraGridRow)lo.Grid.Rows[rowCounter];
+                    row = lo.Grid.Rows[rowCounter];
                     if(row == null)
                         return;
                     for(int i=1; i<subscripts.Length ; i++)
                     {
                         rowCounter = Convert.ToInt16(subscripts[i]);
-                        row = (UltraGridRow)row.Rows[rowCounter];
+                        row = row.Rows[rowCounter];
                     }
                     row.Selected = true;
                     this.lo.ActiveCell = null;
@@ -3100,13 +3098,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                     currentRow = parts[1].Substring(1);
                     subscripts = currentRow.Split(new char[] {'_'});
                     rowCounter = Convert.ToInt16(subscripts[0]);
-                    row = (UltraGridRow)lo.Grid.Rows[rowCounter];
+                    row = lo.Grid.Rows[rowCounter];
                     if(row == null)
                         return;
                     for(int i=1; i<subscripts.Length ; i++)
                     {
                         rowCounter = Convert.ToInt16(subscripts[i]);
-                        row = (UltraGridRow)row.Rows[rowCounter];
+                        row = row.Rows[rowCounter];
                     }
                     row.DataChanged = DataChanged.Unchanged;
                     for(int i=0; i< row.Cells.Count; i++)
@@ -3117,13 +3115,13 @@ namespace Infragistics.WebUI.UltraWebGrid
                     currentRow = parts[1].Substring(1);
                     subscripts = currentRow.Split(new char[] {'_'});
                     rowCounter = Convert.ToInt16(subscripts[0]);
-                    row = (UltraGridRow)lo.Grid.Rows[rowCounter];
+                    row = lo.Grid.Rows[rowCounter];
                     if(row == null)
                         return;
                     for(int i=1; i<subscripts.Length ; i++)
                     {
                         rowCounter = Convert.ToInt16(subscripts[i]);
-                        row = (UltraGridRow)row.Rows[rowCounter];
+                        row = row.Rows[rowCounter];
                     }
                     row.DataChanged = DataChanged.Unchanged;
                     bool updated = false;
@@ -3251,7 +3249,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             if (column2Group == null)
                                 return;
 
-                            int oldPageCount = this.lo.Pager.CurrentPageIndex;
+                            int oldGroupPageIndex = this.lo.Pager.CurrentPageIndex;
                             if (lo.Pager.AllowPaging)
                                 lo.Pager.CurrentPageIndex = 1;
 
@@ -3303,7 +3301,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             {
                                 column2Group.IsGroupByColumn = false;
                                 if (lo.Pager.AllowPaging)
-                                    lo.Pager.CurrentPageIndex = oldPageCount;
+                                    lo.Pager.CurrentPageIndex = oldGroupPageIndex;
                                 if (oldColumnIndex != -1)
                                     band.SortedColumns.Insert(oldColumnIndex, column2Group);
 
@@ -3413,7 +3411,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                     }
                     else
                     {
-                        cellPath = SplitName(((string) (columnarr[0])), this.lo.Name, new char[1] { '_' });
+                        cellPath = SplitName(columnarr[0], this.lo.Name, new char[1] { '_' });
 
                         if (cellPath.Length < 3)
                             return;
@@ -3424,20 +3422,20 @@ namespace Infragistics.WebUI.UltraWebGrid
                         ri = 2;
                     }
                     int currRow = System.Int32.Parse(cellPath[ri]);
-                    row = (UltraGridRow)lo.Grid.Rows[currRow];
+                    row = lo.Grid.Rows[currRow];
                     if(row == null)
                         return;
                     
                     for(int i = ri + 1 ; i < cellPath.Length - 1 ; i++)
                     {
-                        row = (UltraGridRow)row.Rows[System.Int32.Parse(cellPath[i])];
+                        row = row.Rows[System.Int32.Parse(cellPath[i])];
                         if(row == null)
                             break;
                     }
                     if (row == null)
                         return;
 
-                    UltraGridCell cell = row.Cells[System.Int32.Parse(cellPath[cellPath.Length - 1])] as UltraGridCell;
+                    UltraGridCell cell = row.Cells[System.Int32.Parse(cellPath[cellPath.Length - 1])];
                     if (cell == null)
                         return;
 
@@ -3448,7 +3446,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 case "HeaderDblClick":
                 case "HeaderClick":
                 {
-                    string[] names = SplitName(((string)parts[1]), this.lo.Name, new char[1] { '_' });
+                    string[] names = SplitName(parts[1], this.lo.Name, new char[1] { '_' });
                     int bandNo2 = System.Int32.Parse(names[2]);
                     int columnNo = System.Int32.Parse(names[3]);
 
@@ -3474,13 +3472,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 
                     int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-                    row = (UltraGridRow)this.lo.Grid.Rows[ rowNo ];
+                    row = this.lo.Grid.Rows[ rowNo ];
                     if(row == null)
                         return;
 
                     for(int i = 1 ; i < arr.Length ; i++)
                     {
-                        row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+                        row = row.Rows[System.Int32.Parse(arr[i])];
 
                         if(row == null)
                             break;
@@ -3502,13 +3500,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 
                     int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-                    row = (UltraGridRow)lo.Grid.Rows[rowNo];
+                    row = lo.Grid.Rows[rowNo];
                     if(row == null)
                         return;
 
                     for(int i = 1 ; i < arr.Length -1; i++)
                     {
-                        row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+                        row = row.Rows[System.Int32.Parse(arr[i])];
 
                         if(row == null)
                             break;
@@ -3516,7 +3514,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                     if (row == null)
                         return;
 
-                    cell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])] as UltraGridCell;
+                    cell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
                     if(cell == null)
                         return;
 
@@ -3608,8 +3606,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this._valueXml.XmlResolver = null;
 				try
 				{
-					string xmlValue = HttpUtility.UrlDecode(this._value).Trim();
-					this._valueXml.LoadXml(xmlValue);
+					this._valueXml.LoadXml(HttpUtility.UrlDecode(this._value).Trim());
 				}
 				catch ( Exception e )
 				{
@@ -3667,13 +3664,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 									if ( !lo.EnableInternalRowsManagement && lo.Pager.AllowPaging && lo.Pager.CurrentPageIndex > 0 )
 										rowNo += ( lo.Pager.CurrentPageIndex - 1 ) * lo.Pager.PageSize;
 
-									UltraGridRow ugRow = (UltraGridRow)this.lo.Rows[ rowNo ];
+									UltraGridRow ugRow = this.lo.Rows[ rowNo ];
 									if(ugRow == null)
 										continue;
 
 									for(int k = 1 ; k < arr.Length ; k++)
 									{
-										ugRow = (UltraGridRow)ugRow.Rows[System.Int32.Parse(arr[k])];
+										ugRow = ugRow.Rows[System.Int32.Parse(arr[k])];
 
 										if(ugRow == null)
 											break;
@@ -3744,20 +3741,20 @@ namespace Infragistics.WebUI.UltraWebGrid
                                     ));
                                 int rowNo = System.Int32.Parse(arr[0]);
 
-                                UltraGridRow row = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+                                UltraGridRow row = this.lo.Grid.Rows[rowNo];
                                 if (row == null)
                                     continue;
 
                                 for (int i = 1; i < arr.Length - 1; i++)
                                 {
-                                    row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+                                    row = row.Rows[System.Int32.Parse(arr[i])];
 
                                     if (row == null)
                                         break;
                                 }
                                 if (row == null)
                                     continue;
-                                UltraGridCell currentCell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])] as UltraGridCell;
+                                UltraGridCell currentCell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
                                 if (currentCell == null)
                                     break;
                                 if (currentCell.Column == column)
@@ -3772,7 +3769,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                                             cell = null;
                                         else
                                             // in other case return changed cell and value
-                                            return new ChangedCellPair(currentCell,((string)cellsList[irows].Attributes["value"].Value));
+                                            return new ChangedCellPair(currentCell,cellsList[irows].Attributes["value"].Value);
                                     }
                                 }
                             }
@@ -3787,21 +3784,21 @@ namespace Infragistics.WebUI.UltraWebGrid
         private string [] ExtractRowPath(string rowValue)
         {
             StringBuilder sb = new StringBuilder(256);
-            string[] temp = rowValue.Split( (char) 5);
+            string[] rowValueParts = rowValue.Split( (char) 5);
 
-            string[] tempRow;
-            if (temp.Length > 1)
+            string[] rowPath;
+            if (rowValueParts.Length > 1)
             {
                 sb.Remove(0, sb.Length);
-                sb.Append(temp[1]);
-                tempRow = sb.ToString().Split(new char[] { '_' });
+                sb.Append(rowValueParts[1]);
+                rowPath = sb.ToString().Split(new char[] { '_' });
 
                 if(lo.Pager.AllowPaging && lo.EnableInternalRowsManagement && !lo.Pager.AllowCustomPaging && lo.Pager.CurrentPageIndex > 1)
-                    tempRow[0] = (int.Parse(tempRow[0]) + (lo.Pager.CurrentPageIndex - 1) * lo.Pager.PageSize).ToString();
+                    rowPath[0] = (int.Parse(rowPath[0]) + (lo.Pager.CurrentPageIndex - 1) * lo.Pager.PageSize).ToString();
             }
             else
             {
-                string[] splittedRowValue = SplitName((string)temp[0], this.lo.Name, new char[1] { '_' });
+                string[] splittedRowValue = SplitName(rowValueParts[0], this.lo.Name, new char[1] { '_' });
 
                 if (splittedRowValue.Length < 3)
                     return null;
@@ -3809,9 +3806,9 @@ namespace Infragistics.WebUI.UltraWebGrid
                 string[] rowIDs = new String[splittedRowValue.Length-2];
 				for ( int i=0,len=rowIDs.Length;i<len;i++)
 					rowIDs[i] = splittedRowValue[i+2];
-				tempRow = rowIDs;
+				rowPath = rowIDs;
 			}
-            return tempRow;
+            return rowPath;
         }
 
 		/// <summary>
@@ -3851,7 +3848,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if (rowIDsLen > 1 || fParent == false)
 			{
-				row = (UltraGridRow)lo.Rows[rowCounter];
+				row = lo.Rows[rowCounter];
 			}
 
 			// if we are returning the parent we dont have
@@ -3860,7 +3857,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				rowIDsLen--;
 
 			for ( int i = 1 ; ( row != null ) && i < rowIDsLen ; i++ )
-				row = (UltraGridRow)row.Rows[Convert.ToInt32( rowIDs[ i ] )];
+				row = row.Rows[Convert.ToInt32( rowIDs[ i ] )];
 
 			return row;
 		}
@@ -3885,8 +3882,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					blnImproved = false;
 					for( int i=0, len=rows.Count - 1; i < len; i++ )
 					{
-						string[] x = ExtractRowPath(((XmlNode)(rows[i])).Name + (((XmlNode)(rows[i])).Attributes["level"] != null ? ((char)5) + ((XmlNode)(rows[i])).Attributes["level"].Value : string.Empty));
-						string[] y = ExtractRowPath(((XmlNode)(rows[i+1])).Name + (((XmlNode)(rows[i+1])).Attributes["level"] != null ? ((char)5) + ((XmlNode)(rows[i+1])).Attributes["level"].Value : string.Empty));
+						string[] x = ExtractRowPath(rows[i].Name + (rows[i].Attributes["level"] != null ? ((char)5) + rows[i].Attributes["level"].Value : string.Empty));
+						string[] y = ExtractRowPath(rows[i+1].Name + (rows[i+1].Attributes["level"] != null ? ((char)5) + rows[i+1].Attributes["level"].Value : string.Empty));
 						if (x.Length < y.Length)
 						{
 							blnImproved = true;
@@ -3929,13 +3926,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			DataChanged originalDataChanged = row.DataChanged;
 			row.DataChanged = DataChanged.Deleted;
 
-			bool retVal = false;
-			retVal = OnDeleteRow(row);
+			bool cancel = false;
+			cancel = OnDeleteRow(row);
 
-			if(retVal == false)
-				retVal = OnDeleteRowBatch(row);
+			if(cancel == false)
+				cancel = OnDeleteRowBatch(row);
 
-			if ( retVal == false )
+			if ( cancel == false )
 			{
 				if ( this.lo.ActiveRow == row )
 					this.lo.ActiveRow = null;
@@ -3953,7 +3950,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				row.DataChanged = originalDataChanged;
 			}
 
-			return (!retVal);
+			return (!cancel);
 		}
 
 		/// <summary>
@@ -4059,9 +4056,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Store some data types for later use
 			System.Collections.Hashtable dataTypes = new System.Collections.Hashtable(30, 0.5f);
 			bool selectedRowsChanged = false;
-			bool selectedCellssChanged = false;
-			bool selectedColumnssChanged = false;
-			bool loCalledByPostBack = false;
+			bool selectedCellsChanged = false;
+			bool selectedColumnsChanged = false;
+			bool gridUpdated = false;
 			dataTypes.Add( "System.SByte", 0 );
 							dataTypes.Add( "System.Int16", 1 );
 							dataTypes.Add( "System.Int32", 2 );
@@ -4139,10 +4136,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						for (int irows = 0, nrows = rowsList.Count; irows < nrows; irows++)
 						{
-							XmlNode rows = (XmlNode)rowsList[irows];
+							XmlNode rowNode = rowsList[irows];
 
 							UltraGridRow row =
-								this.ResolveRowPath( rows.Name, rows.Attributes["level"], false );
+								this.ResolveRowPath( rowNode.Name, rowNode.Attributes["level"], false );
 
 							if ( row == null )
 								continue;
@@ -4186,7 +4183,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									// DeletedRows
 								case "DeletedRows":
 									if ( this.ApplyPendingDeletion(row))
-										loCalledByPostBack = true;
+										gridUpdated = true;
 									break;
 							}
 						}
@@ -4215,7 +4212,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								this.ResolveRowPath( rowData.Name, rowData.Attributes["level"], true );
 
                             if (this.ApplyPendingInsertion(row) != null)
-                                loCalledByPostBack = true;
+                                gridUpdated = true;
 						}
 
                         // Grouping must be refreshed if there was an insertion
@@ -4243,13 +4240,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 							
 							int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-							UltraGridRow row = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+							UltraGridRow row = this.lo.Grid.Rows[rowNo];
 							if(row == null)
 								continue;
 
 							for(int i = 1 ; i < arr.Length - 1 ; i++)
 							{
-								row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+								row = row.Rows[System.Int32.Parse(arr[i])];
 
 								if(row == null)
 									break;
@@ -4258,19 +4255,19 @@ namespace Infragistics.WebUI.UltraWebGrid
                             if (row == null)
                                 continue;
 
-							UltraGridCell lcell = (UltraGridCell)row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
+							UltraGridCell lcell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
 							if(lcell == null)
 								break;
 
 							lcell.Selected = true;
 							if ( !tmpSelectedCells.Contains( lcell ) )
 							{
-								selectedCellssChanged = true;
+								selectedCellsChanged = true;
 							}
 						}
 
 						if ( tmpSelectedCells.Count != this.lo.SelectedCells.Count )
-							selectedCellssChanged = true;
+							selectedCellsChanged = true;
 					}
 						break;
 
@@ -4288,7 +4285,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if(cells[j1].Attributes["value"] != null)
 								value = cells[j1].Attributes["value"].Value;
 
-							string[] splittedColName = SplitName((string)cells[j1].Name, this.lo.Name, new char[1] { '_' });
+							string[] splittedColName = SplitName(cells[j1].Name, this.lo.Name, new char[1] { '_' });
 
 							if (splittedColName.Length < 4)
 								continue;
@@ -4304,7 +4301,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									lcolumn.Selected = true;
 									if ( ! tmpSelectedCols.Contains ( lcolumn ) )
 									{
-										selectedColumnssChanged = true;
+										selectedColumnsChanged = true;
 									}
 									break;
 							  // ResizeActivations
@@ -4316,7 +4313,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 
 						if ( tmpSelectedCols.Count != this.lo.SelectedColumns.Count )
-							selectedColumnssChanged = true;
+							selectedColumnsChanged = true;
 					}
 						break;
 
@@ -4328,7 +4325,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						XmlNodeList cells = Attr.ChildNodes;
 						for(int j1=0;j1<cells.Count;j1++)
 						{
-							string value = ((XmlNode)cells[j1].Attributes["value"]).Value;
+							string value = cells[j1].Attributes["value"].Value;
 							string[] arr =
 								this.ExtractRowPath( cells[ j1 ].Name +
 								( 
@@ -4337,12 +4334,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 												""
 								  ) );
 							int rowNo = System.Int32.Parse( arr[ 0 ] );
-							UltraGridRow row = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+							UltraGridRow row = this.lo.Grid.Rows[rowNo];
 							if(row == null)
 								continue;
 							for(int i = 1 ; i < arr.Length ; i++)
 							{
-								row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+								row = row.Rows[System.Int32.Parse(arr[i])];
 
 								if(row == null)
 									break;
@@ -4355,12 +4352,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						// ScrollLeft
 					case 9:
-						this.lo.scrollLeft = System.Int32.Parse(((XmlNode)Attr.Attributes["value"]).Value);
+						this.lo.scrollLeft = System.Int32.Parse(Attr.Attributes["value"].Value);
 						break;
 
 						// ScrollTop
 					case 10:
-						this.lo.scrollTop = System.Int32.Parse(((XmlNode)Attr.Attributes["value"]).Value);
+						this.lo.scrollTop = System.Int32.Parse(Attr.Attributes["value"].Value);
 						break;
 
 						// ActiveCell
@@ -4370,7 +4367,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							break;
 
 						string[] arr =
-							this.ExtractRowPath( ((XmlNode)Attr.Attributes["value"]).Value +
+							this.ExtractRowPath( Attr.Attributes["value"].Value +
 							( 
 										( Attr.Attributes[ "level" ] != null ) ?
 											( (char) 5 ) + Attr.Attributes[ "level" ].Value : 
@@ -4379,13 +4376,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 						
 						int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-						UltraGridRow lrow = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+						UltraGridRow lrow = this.lo.Grid.Rows[rowNo];
 						if(lrow == null)
 							break;
 
 						for(int i = 1 ; i < arr.Length - 1 ; i++)
 						{
-							lrow = (UltraGridRow)lrow.Rows[System.Int32.Parse(arr[i])];
+							lrow = lrow.Rows[System.Int32.Parse(arr[i])];
 
 							if(lrow == null)
 								break;
@@ -4394,7 +4391,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         if (lrow == null)
                             break;
 
-						UltraGridCell lcell = (UltraGridCell)lrow.Cells[System.Int32.Parse(arr[arr.Length - 1])];
+						UltraGridCell lcell = lrow.Cells[System.Int32.Parse(arr[arr.Length - 1])];
 						if(lcell == null)
 							break;
 
@@ -4415,7 +4412,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							break;
 
 						string[] arr =
-							this.ExtractRowPath( ((XmlNode)Attr.Attributes["value"]).Value +
+							this.ExtractRowPath( Attr.Attributes["value"].Value +
 							( 
 										( Attr.Attributes[ "level" ] != null ) ?
 											( (char) 5 ) + Attr.Attributes[ "level" ].Value : 
@@ -4424,13 +4421,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 						
 						int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-						UltraGridRow lrow = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+						UltraGridRow lrow = this.lo.Grid.Rows[rowNo];
 						if(lrow == null)
 							break;
 
                         for (int i = 1; i < arr.Length; i++)
                         {
-                            lrow = (UltraGridRow)lrow.Rows[System.Int32.Parse(arr[i])];
+                            lrow = lrow.Rows[System.Int32.Parse(arr[i])];
 
                             if (lrow == null)
                                 break;
@@ -4473,7 +4470,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							string cellValue = "";
 							if(cellsList[j1].Attributes["value"] != null)
-								cellValue = ((XmlNode)cellsList[j1].Attributes["value"]).Value;
+								cellValue = cellsList[j1].Attributes["value"].Value;
 							
 							string[] arr =
 								this.ExtractRowPath( cellsList[ j1 ].Name +
@@ -4485,13 +4482,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 							
 							int rowNo = System.Int32.Parse( arr[ 0 ] );
 
-							UltraGridRow row = (UltraGridRow)this.lo.Grid.Rows[rowNo];
+							UltraGridRow row = this.lo.Grid.Rows[rowNo];
 							if(row == null)
 								continue;
 
 							for(int i = 1 ; i < arr.Length - 1 ; i++)
 							{
-								row = (UltraGridRow)row.Rows[System.Int32.Parse(arr[i])];
+								row = row.Rows[System.Int32.Parse(arr[i])];
 
 								if(row == null)
 									break;
@@ -4500,7 +4497,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if ( row == null )
 								continue;
 
-							UltraGridCell cell = (UltraGridCell)row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
+							UltraGridCell cell = row.Cells[System.Int32.Parse(arr[arr.Length - 1])];
 							if(cell == null)
 								break;
 
@@ -4980,7 +4977,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 										cell.Row.DataChanged = origRowDataChanged;
 									}
 									else
-                                        loCalledByPostBack = true;
+                                        gridUpdated = true;
 
 									// Make sure we resync the CellItem in a templated column.
 									//
@@ -5027,7 +5024,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						int prevColNo = -1;
 						
 						ArrayList prevCols = new ArrayList();
-						ArrayList prevColsI = new ArrayList();
+						ArrayList prevSortIndicators = new ArrayList();
 
 						// remember all the sorted columns that was before
 						//
@@ -5035,7 +5032,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							for ( int k = 0 ; k < this.lo.Bands[i].SortedColumns.Count ; k++ )
 							{
 								prevCols.Add( this.lo.Bands[i].SortedColumns[k] );
-								prevColsI.Add( this.lo.Bands[i].SortedColumns[k].SortIndicator );
+								prevSortIndicators.Add( this.lo.Bands[i].SortedColumns[k].SortIndicator );
 							}
 
 						int lastBandNoChanged = -1;
@@ -5045,8 +5042,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 						
 						for(int j3=0;j3<paths.Count;j3++)
 						{
-							int indic = System.Int32.Parse( ((XmlNode)paths[j3].Attributes["sortIndicator"]).Value );
-							bool lastSorted = bool.Parse( ((XmlNode)paths[j3].Attributes["lastSorted"]).Value );
+							int indic = System.Int32.Parse( paths[j3].Attributes["sortIndicator"].Value );
+							bool lastSorted = bool.Parse( paths[j3].Attributes["lastSorted"].Value );
 
 							string[] splittedPath = SplitName(paths[j3].Name, this.lo.Name, new char[1] { '_' });
 
@@ -5054,7 +5051,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							{
 								lastBandNoChanged = System.Int32.Parse( splittedPath[ 2 ] );
 
-								UltraGridBand band = (UltraGridBand)this.lo.Bands[lastBandNoChanged];
+								UltraGridBand band = this.lo.Bands[lastBandNoChanged];
                                 if (band == null)
                                     continue;
 								if( lastBandNoChanged != prevBandNo )
@@ -5076,7 +5073,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                                     
 								// New Path
 								lastColNoChanged = System.Int32.Parse( splittedPath[ 3 ] );
-								UltraGridColumn lastColChanged = (UltraGridColumn)band.Columns[lastColNoChanged];
+								UltraGridColumn lastColChanged = band.Columns[lastColNoChanged];
 								
 								if(lastColChanged != null )
 								{
@@ -5126,7 +5123,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             // Grouping must be refreshed since SortedColumns might have changed.
                             this.needPerformGroupRows = true;
 							
-							int oldPageCount = this.lo.Pager.CurrentPageIndex;
+							int oldPageIndex = this.lo.Pager.CurrentPageIndex;
 							if (lo.Pager.AllowPaging)
 								lo.Pager.CurrentPageIndex = 1;
 
@@ -5141,7 +5138,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if (this.OnSortColumn( lastChangedColumn == null ? -1 : lastChangedColumn.Band.Index, lastChangedColumn == null ? - 1 : lastChangedColumn.Index, shiftKey))
 							{
 								if (lo.Pager.AllowPaging)
-									lo.Pager.CurrentPageIndex = oldPageCount;
+									lo.Pager.CurrentPageIndex = oldPageIndex;
 
 								// Cancel
 								for ( int i = 0; i < this.lo.Bands.Count; i++ )
@@ -5156,7 +5153,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 								for ( int i = 0; i < prevCols.Count; i++ )
 								{
-									((UltraGridColumn)prevCols[i]).SortIndicator = (SortIndicator)prevColsI[i];
+									((UltraGridColumn)prevCols[i]).SortIndicator = (SortIndicator)prevSortIndicators[i];
 									((UltraGridColumn)prevCols[i]).Band.SortedColumns.Add(((UltraGridColumn)prevCols[i]));
 								}
 
@@ -5190,7 +5187,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}// end switch
 			}// end foreach
 
-			if ( selectedColumnssChanged && OnSelectedColumnsChange( this.lo.SelectedColumns ) )
+			if ( selectedColumnsChanged && OnSelectedColumnsChange( this.lo.SelectedColumns ) )
 			{
 				this.lo.SelectedColumns.Clear();
 
@@ -5198,7 +5195,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					oldColumn.Selected = true;
 			}
 
-			if ( selectedCellssChanged && OnSelectedCellsChange( this.lo.SelectedCells ) )
+			if ( selectedCellsChanged && OnSelectedCellsChange( this.lo.SelectedCells ) )
 			{
 				this.lo.SelectedCells.Clear();
 
@@ -5214,7 +5211,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					oldRow.Selected = true;
 			}
 
-			if ( loCalledByPostBack )
+			if ( gridUpdated )
 				this.OnUpdateGrid( this );
 		}
 
@@ -5236,9 +5233,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				throw new System.ArgumentNullException( "exporter" );
 
 			exporter.BeginExport( this.DisplayLayout, this.Rows );
-			bool done = ! this.Rows.InternalTraverseRowsHelper( exporter );
+			bool terminated = ! this.Rows.InternalTraverseRowsHelper( exporter );
 
-			exporter.EndExport( done );
+			exporter.EndExport( terminated );
 		}
 
 		#endregion Export Ability
