@@ -506,11 +506,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (columns[i] is TemplatedColumn)
 				{
 					item.ImageIndex = 1;
-					column = (UltraGridColumn) new TemplatedColumn();
+					column = new TemplatedColumn();
 				}
 				else 
 				{
-					column = (UltraGridColumn) new UltraGridColumn();
+					column = new UltraGridColumn();
 				}
 				
 				// The copy keeps its link to the live collection through setPrimaryCollection, but
@@ -661,9 +661,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// Need to refresh the template list.
 				if (this.Designer is UltraGridDesigner)
 				{					
-					UltraGridDesigner d = (UltraGridDesigner)this.Designer;
-					
-					d.DisposeTemplateEditingVerbs();
+					((UltraGridDesigner)this.Designer).DisposeTemplateEditingVerbs();
 				}
 			}
 		}
@@ -778,7 +776,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			//  Ask user once
 			bool bBoundColumnRemoveACK = false;
-			bool bFullForm = false;
+			bool bColumnsRemoved = false;
 			for (int i = 0; i < this.ListView.SelectedItems.Count; i++)
 			{
 				UltraGridColumn oColumn = ( UltraGridColumn ) this.ListView.SelectedItems[i].Tag;
@@ -816,7 +814,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// stepped back to read the same slot again.
 					this.ListView.Items.Remove ( this.ListView.SelectedItems[i--] );
 					//column marked for deletion
-					bFullForm = true;
+					bColumnsRemoved = true;
 				}
 			}
 
@@ -834,7 +832,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.ListView.Items[indexToFocus].Focused = true;
 				this.ListView.Items[indexToFocus].Selected = true;
 			}
-			if (bFullForm)
+			if (bColumnsRemoved)
 				this.Apply.Enabled=true;
 		}
 

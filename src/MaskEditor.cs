@@ -133,8 +133,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal string CalcDefaultDateMask()
 		{
-			CultureInfo ci = CultureInfo;
-			string format = ci.DateTimeFormat.ShortDatePattern;
+			string format = CultureInfo.DateTimeFormat.ShortDatePattern;
 			string result = null;
 			if((null != format) && (format.Length > 0))
 			{
@@ -182,8 +181,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			bool showSeconds = false;
 			bool showAmPm = false;
-			CultureInfo ci = CultureInfo;
-			string format = ci.DateTimeFormat.ShortTimePattern;
+			string format = CultureInfo.DateTimeFormat.ShortTimePattern;
 			if((null != format) && (format.Length > 0))
 			{
 				// Only the presence of seconds and an AM/PM marker is taken from the culture.

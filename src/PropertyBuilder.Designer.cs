@@ -292,8 +292,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			chkAllowPaging.CheckedChanged += new EventHandler(chkAllowPaging_CheckedChanged);
 
 			// Both cell boxes take digits only and fall back to 0 on leaving.
-			txtCellPad.KeyPress += new KeyPressEventHandler(txtCellPad_KeyDown);
-			txtCellSpace.KeyPress += new KeyPressEventHandler(txtCellPad_KeyDown);
+			txtCellPad.KeyPress += new KeyPressEventHandler(txtCellPad_KeyPress);
+			txtCellSpace.KeyPress += new KeyPressEventHandler(txtCellPad_KeyPress);
 			txtCellPad.Leave += new EventHandler(txtCellPad_Leave);
 			txtCellSpace.Leave += new EventHandler(txtCellSpace_Leave);
 			btnBordercolor.Click += new EventHandler(btnBordercolor_Click);

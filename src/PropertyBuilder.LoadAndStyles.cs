@@ -81,9 +81,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			txtImageDir.Text = grid.lo.ImageUrls.ImageDirectory;
 			txtJavaName.Text = grid.lo.JavaScriptFileName;
 
-			GridItemStyle style1 = new GridItemStyle();
-			style1.CopyFrom(grid.lo.FrameStyle);
-			treeView1.Nodes[0].Tag = style1;
+			GridItemStyle frameStyle = new GridItemStyle();
+			frameStyle.CopyFrom(grid.lo.FrameStyle);
+			treeView1.Nodes[0].Tag = frameStyle;
 
 			GridItemStyle headerStyle = new GridItemStyle(); 
 			headerStyle.CopyFrom(grid.lo.HeaderStyleDefault);

@@ -186,9 +186,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				grid.lo.GridLinesDefault = (UltraGridLines)cbGridLines.SelectedIndex;
 				if (txtBorderWidth.Text == null || txtBorderWidth.Text.Length == 0)
-					((Style)grid.lo.RowStyleDefault).BorderWidth = Unit.Empty;
+					grid.lo.RowStyleDefault.BorderWidth = Unit.Empty;
 				else
-					((Style)grid.lo.RowStyleDefault).BorderWidth = Unit.Parse(txtBorderWidth.Text + cbWidthUnit.Text);
+					grid.lo.RowStyleDefault.BorderWidth = Unit.Parse(txtBorderWidth.Text + cbWidthUnit.Text);
 
 				int red;
 				int green;
@@ -205,15 +205,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 					red = Convert.ToInt16(colorStrings[0]);
 					green = Convert.ToInt16(colorStrings[1]);
 					blue = Convert.ToInt16(colorStrings[2]);
-					((Style)grid.lo.RowStyleDefault).BorderColor = System.Drawing.Color.FromArgb(red, green, blue);
+					grid.lo.RowStyleDefault.BorderColor = System.Drawing.Color.FromArgb(red, green, blue);
 					// A colour alone does not draw a border, so Solid is set only when no style
 					// was chosen. An explicit style is left as it is.
-					if (((Style)grid.lo.RowStyleDefault).BorderStyle == System.Web.UI.WebControls.BorderStyle.NotSet)
-						((Style)grid.lo.RowStyleDefault).BorderStyle = System.Web.UI.WebControls.BorderStyle.Solid;
+					if (grid.lo.RowStyleDefault.BorderStyle == System.Web.UI.WebControls.BorderStyle.NotSet)
+						grid.lo.RowStyleDefault.BorderStyle = System.Web.UI.WebControls.BorderStyle.Solid;
 				}
 				else
 				{
-					((Style)grid.lo.RowStyleDefault).BorderColor = System.Drawing.Color.Empty;
+					grid.lo.RowStyleDefault.BorderColor = System.Drawing.Color.Empty;
 				}
 
 				// Empty padding or spacing leaves the grid's current value unchanged, unlike the
@@ -230,7 +230,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				//Update changes
 				if (grid != null)
 				{
-					((ControlDesigner)(grid.gridDesigner)).UpdateDesignTimeHtml();
+					grid.gridDesigner.UpdateDesignTimeHtml();
 					grid.gridDesigner.RaiseComponentChanged();						
 				}
 	
@@ -504,7 +504,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 		}
 
-		private void txtCellPad_KeyDown(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void txtCellPad_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Only digits and control keys such as Backspace are accepted. Pasted text is not
 			// filtered here.

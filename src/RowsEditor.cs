@@ -33,15 +33,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
                     UltraWebGrid grid = context.Instance is UltraWebGrid ? (UltraWebGrid)context.Instance : (UltraWebGrid)((WebControl)context.Instance).Controls[0];
 					
-					RowsEditorForm winRow = new RowsEditorForm(grid);
-
-					winRow.ShowDialog();
+					new RowsEditorForm(grid).ShowDialog();
 				}
 				else if (context.Instance is DataTable)
 				{
-					RowsEditorForm winRow = new RowsEditorForm(context.Instance as DataTable);
-
-					winRow.ShowDialog();
+					new RowsEditorForm(context.Instance as DataTable).ShowDialog();
 				}
 			}
 

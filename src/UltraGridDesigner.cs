@@ -87,8 +87,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
         private void InitializeStyles()
         {
-            UltraWebGrid wg = (UltraWebGrid)this.Component;
-            UltraGridLayout lo = wg.lo;
+            UltraGridLayout lo = ((UltraWebGrid)this.Component).lo;
 
             lo.FrameStyle.BorderStyle = System.Web.UI.WebControls.BorderStyle.Solid;
             lo.FrameStyle.BorderWidth = new Unit(1);
@@ -183,11 +182,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                 else
                 {
                     // Membership is checked first so that the nav bar verb is never added twice.
-                    bool bulletsAction = verbs.Contains(this.navBarVerb);
+                    bool hasNavBarVerb = verbs.Contains(this.navBarVerb);
 
                     if (!this.IsNavBarEditable())
                     {
-                        if (bulletsAction)
+                        if (hasNavBarVerb)
                         {
                             this.navBarVerb.Enabled = false;
                             this.navBarVerb.Visible = false;
@@ -199,7 +198,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         this.navBarVerb.Enabled = true;
                         this.navBarVerb.Visible = true;
 
-                        if (!bulletsAction)
+                        if (!hasNavBarVerb)
                         {
                             this.verbs.Add(this.navBarVerb);
                         }
@@ -217,8 +216,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
         public void OnEditLayoutClick (object o, EventArgs e)
         {
-            UltraWebGrid wg = (UltraWebGrid)this.Component;            
-            layoutEditor = new DisplayLayoutForm(wg);
+            layoutEditor = new DisplayLayoutForm((UltraWebGrid)this.Component);
             layoutEditor.ShowDialog();
             
         }
@@ -314,8 +312,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         public void OnPropertyBuilderClick(object o, EventArgs e)
         {
             IComponentChangeService refreshService = this.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
-            WebGridDesignerForm pdsf = new WebGridDesignerForm((object)this.Component as UltraWebGrid, refreshService);
-            pdsf.ShowDialog();
+            new WebGridDesignerForm(this.Component as UltraWebGrid, refreshService).ShowDialog();
         }
 
         #endregion Property Builder
@@ -839,8 +836,7 @@ string streamRead = sr.ReadToEnd();
                     }
 
                     content = template + defRowTemplContent;
-                    ITemplate templ = GetTemplateFromText(content);
-                    band.RowEditTemplate = templ;
+                    band.RowEditTemplate = GetTemplateFromText(content);
                     // Missing row-template style values are filled in. The back color comes from
                     // the frame, or is white when the frame has none. The border takes the back
                     // color, uses the Ridge style, and gets 3px on each side when no width is set

@@ -89,7 +89,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 
 			// Toolbar buttons are re-enabled on every selection change, so buttons are only active
 			// where the selected node supports them.
-			this.CollectionNode.TreeView.AfterSelect += new TreeViewEventHandler( OnSelectedNodeChanging );
+			this.CollectionNode.TreeView.AfterSelect += new TreeViewEventHandler( OnSelectedNodeChanged );
 
 			this.CollectionNode.EnsureVisible();
 			this.CollectionNode.TreeView.HotTracking = true;
@@ -158,7 +158,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			}
 		}
 
-		private void OnSelectedNodeChanging( object sender, TreeViewEventArgs e )
+		private void OnSelectedNodeChanged( object sender, TreeViewEventArgs e )
 		{
 			this.enableToolbarButtons( e.Node );
 		}
@@ -180,8 +180,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			// a modal dialog and leaves the buttons as just set.
 			if ( node == this.CollectionNode.Parent.Nodes[1] )
 			{
-				RowsEditorForm rowsForm = new RowsEditorForm( this.designer.WebGrid );
-				rowsForm.ShowDialog();
+				new RowsEditorForm( this.designer.WebGrid ).ShowDialog();
 				return;
 			}
 			if ( this.IsCurrentNodeColumn && this.CurrentColumn != null )
@@ -333,7 +332,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 				// derived from the selected node.
 				UltraGridColumn ugc = this.CurrentColumn;
 				UltraGridBand ugb = this.CurrentBand;
-				this.CurrentNode.Parent.Nodes.Remove( (TreeNode)this.CurrentNode );
+				this.CurrentNode.Parent.Nodes.Remove( this.CurrentNode );
 				ugb.Columns.Remove ( ugc );
 				if ( ugb.Columns.Count == 0 )
 					return;
@@ -385,7 +384,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 				this.BandsCollection.Remove( ugb );
 				this.BandsCollection.Insert(index - 1 , ugb );
 				ExplorerBarNode cn = this.CurrentNode;
-				this.CurrentNode.Parent.Nodes.Remove((TreeNode)this.CurrentNode );
+				this.CurrentNode.Parent.Nodes.Remove(this.CurrentNode );
 				this.CollectionNode.Nodes.Insert( index - 1, cn);
 				this.CollectionNode.TreeView.SelectedNode = cn;
 				this.UpdateNodes();
@@ -404,7 +403,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			ugb.Columns.Insert( index - 1, ugc );
 
 			ExplorerBarNode cn = this.CurrentNode;
-			this.CurrentNode.Parent.Nodes.Remove( this.CurrentNode as TreeNode );
+			this.CurrentNode.Parent.Nodes.Remove( this.CurrentNode );
 			this.CollectionNode.Nodes[ugb.Index].Nodes.Insert( index - 1, cn);
 			this.CollectionNode.TreeView.SelectedNode = cn;
 			this.UpdateNodes();
@@ -436,7 +435,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 				ugb.Columns.Remove( ugc );
 				ugb.Columns.Insert( index + 1, ugc );
 				ExplorerBarNode cn = this.CurrentNode;
-				this.CurrentNode.Parent.Nodes.Remove( this.CurrentNode as TreeNode );
+				this.CurrentNode.Parent.Nodes.Remove( this.CurrentNode );
 				this.CollectionNode.Nodes[ugb.Index].Nodes.Insert( index + 1, cn);
 				this.CollectionNode.TreeView.SelectedNode = cn;
 				this.UpdateNodes();
@@ -469,7 +468,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			get
 			{
 				// False when no node is selected.
-				return this.CurrentNode != null && ((ExplorerBarNode)this.CurrentNode).Parent != null && ((ExplorerBarNode)this.CurrentNode).Parent.Parent == this.CollectionNode;
+				return this.CurrentNode != null && this.CurrentNode.Parent != null && this.CurrentNode.Parent.Parent == this.CollectionNode;
 			}
 		}
 
@@ -477,7 +476,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 		{
 			get
 			{
-				return this.CurrentNode != null  &&  ((ExplorerBarNode)this.CurrentNode).Parent != null && (ExplorerBarNode)this.CurrentNode.Parent == this.CollectionNode;
+				return this.CurrentNode != null  &&  this.CurrentNode.Parent != null && (ExplorerBarNode)this.CurrentNode.Parent == this.CollectionNode;
 			}
 		}
 		

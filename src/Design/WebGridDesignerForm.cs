@@ -443,7 +443,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Design
 			// Child indexes follow add order: 0 is ClientSideEvents and 1 is Paging. Image indexes
 			// refer to positions in imageList1.
 			generalNode.Nodes[0].ImageIndex = generalNode.Nodes[0].SelectedImageIndex = 13;
-			System.Windows.Forms.Control temp2 = generalNode.Nodes[0].ControlToDisplay;
+			System.Windows.Forms.Control clientSideEventsControl = generalNode.Nodes[0].ControlToDisplay;
 			generalNode.Nodes[1].ImageIndex = generalNode.Nodes[1].SelectedImageIndex = 15;
 			generalNode.ExpandAll();
 
