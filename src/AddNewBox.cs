@@ -177,18 +177,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( !(source is AddNewBox) ) return null;
 			if ( source == this ) return this;
 
-			AddNewBox root = (AddNewBox)source;
-			base.CopyFrom(root);
+			AddNewBox sourceBox = (AddNewBox)source;
+			base.CopyFrom(sourceBox);
 
 			if ( HasButtonStyle )
 				ButtonStyle.Reset();
-			if ( root.HasButtonStyle )
-				ButtonStyle.CopyFrom(root.ButtonStyle);
+			if ( sourceBox.HasButtonStyle )
+				ButtonStyle.CopyFrom(sourceBox.ButtonStyle);
 
-			Prompt = root.Prompt;
-			Location = root.Location;
-			View = root.View;
-			Hidden = root.Hidden;
+			Prompt = sourceBox.Prompt;
+			Location = sourceBox.Location;
+			View = sourceBox.View;
+			Hidden = sourceBox.Hidden;
 			return this;
 		}
 

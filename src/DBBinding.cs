@@ -35,7 +35,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				// try to find the data object in design time
 				String objectName = (String)dataSource;
-				ISite mySite = ((Control)grid).Site;
+				ISite mySite = grid.Site;
 				if (mySite != null) 
 				{
 					IContainer container = (IContainer)mySite.GetService(typeof(IContainer));
@@ -175,7 +175,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					grid.Bands[i].RowEditItem = new RowEditItem( grid.Bands[i] );
 					grid.Bands[i].RowEditTemplate.InstantiateIn( grid.Bands[i].RowEditItem );
 					grid.Controls.Add( grid.Bands[i].RowEditItem );
-					((RowEditItem)grid.Bands[i].RowEditItem).DataBind();
+					grid.Bands[i].RowEditItem.DataBind();
 				}
 
 				foreach( UltraGridColumn column in grid.Bands[i].Columns )
@@ -477,9 +477,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if( grid.Bands[currentBand.Index+1] == null )
 							{
-								UltraGridBand bandCCC = new UltraGridBand( grid.lo.IsTrackingViewState );
-								bandCCC.Layout = grid.lo;
-								grid.lo.Bands.Add( bandCCC );
+								UltraGridBand childBand = new UltraGridBand( grid.lo.IsTrackingViewState );
+								childBand.Layout = grid.lo;
+								grid.lo.Bands.Add( childBand );
 							}
 							
 							FillColumns( grid, grid.Bands[currentBand.Index+1], dataTable.DefaultView );
@@ -495,9 +495,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				else
 				{
-					Object data = enumerator.Current;
-
-					PropertyDescriptorCollection properties = TypeDescriptor.GetProperties( data );
+					PropertyDescriptorCollection properties = TypeDescriptor.GetProperties( enumerator.Current );
 					if( properties.Count == 0 ) // Unlikely to occur, unless someone passes in a null object.)
 						return false;
 
@@ -541,9 +539,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 									
 									if( grid.Bands[ currentBand.Index + 1 ] == null )
 									{
-										UltraGridBand bandCCC = new UltraGridBand( grid.lo.IsTrackingViewState );
-										bandCCC.Layout = grid.lo;
-										grid.lo.Bands.Add( bandCCC );
+										UltraGridBand childBand = new UltraGridBand( grid.lo.IsTrackingViewState );
+										childBand.Layout = grid.lo;
+										grid.lo.Bands.Add( childBand );
 									}
 									currentBand.nextLevelPropDescriptor = properties[ i ];
 
@@ -695,9 +693,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( !enumerator.MoveNext() )
 					return;
 
-				Object data = enumerator.Current;
-
-				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties( data );
+				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties( enumerator.Current );
 				if( properties.Count == 0 ) // Unlikely to occur, unless someone passes in a null object.)
 					return;
 
@@ -720,8 +716,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								}
 								else if( currentBand.ChildBandColumn.Length == 0 && currentBand.ChildBandColumn != noChildBand )
 								{
-									IEnumerable ie = (IEnumerable)properties[j].GetValue( item );
-									IEnumerator e = ie.GetEnumerator();
+									IEnumerator e = ((IEnumerable)properties[j].GetValue( item )).GetEnumerator();
 									e.Reset();
 									// An item with an empty child list gives no answer, so the
 									// search is tried again on the next item.
@@ -798,14 +793,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Adding a nested band if needed
 					if( currentBand.nextLevelPropDescriptor != null && currentBand.nextLevelPropDescriptor.GetValue( item ) != null && grid.lo.ViewType != ViewType.OutlookGroupBy )
 					{				
-						PropertyDescriptor pdCCC = currentBand.nextLevelPropDescriptor;
+						PropertyDescriptor childRowsProperty = currentBand.nextLevelPropDescriptor;
 
 						row.Rows.Band = grid.Bands[ rows.Band.Index + 1 ];
 
 						// currentBand is stepped down for the recursive call and restored after
 						// it, because FillRows reads the band from this field.
 						currentBand = grid.Bands[currentBand.Index+1];
-						FillRows( grid, row.Rows, (IEnumerable) pdCCC.GetValue(item) );
+						FillRows( grid, row.Rows, (IEnumerable) childRowsProperty.GetValue(item) );
 						currentBand = grid.Bands[currentBand.Index-1];	
 					}
 

@@ -183,20 +183,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( !(source is GroupByBox) ) return null;
 			if ( source == this ) return this;
 			
-			GroupByBox root = (GroupByBox)source;
-			base.CopyFrom (root);
+			GroupByBox sourceBox = (GroupByBox)source;
+			base.CopyFrom (sourceBox);
 			
 			// The current style is cleared first, so settings the source lacks do not survive the
 			// copy.
 			if ( HasBandLabelStyle )
 				BandLabelStyle.Reset();
-			if ( root.HasBandLabelStyle )
-				BandLabelStyle.CopyFrom(root.BandLabelStyle);
+			if ( sourceBox.HasBandLabelStyle )
+				BandLabelStyle.CopyFrom(sourceBox.BandLabelStyle);
 
-			Prompt = root.Prompt;
-			Location = root.Location;
-			this.ShowBandLabels = root.ShowBandLabels;
-			Hidden = root.Hidden;
+			Prompt = sourceBox.Prompt;
+			Location = sourceBox.Location;
+			this.ShowBandLabels = sourceBox.ShowBandLabels;
+			Hidden = sourceBox.Hidden;
 			return this;
 		}
 		public override String ToString()

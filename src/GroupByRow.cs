@@ -147,11 +147,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		object IStateManager.SaveViewState()
 		{
-			object myObj = null;
-			
-			myObj = base.SaveViewState();
-
-			return myObj;
+			return base.SaveViewState();
 		}
 	}
 
@@ -264,8 +260,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string collapseImage = value.Replace('\\','/');
-				ViewState["CollapseImage"] = collapseImage;
+				ViewState["CollapseImage"] = value.Replace('\\','/');
 			}
 		}
 
@@ -322,8 +317,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string expandImage = value.Replace('\\','/');
-				ViewState["ExpandImage"] = expandImage;
+				ViewState["ExpandImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string ExpandImageResolved
@@ -357,8 +351,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string currentRowImage = value.Replace('\\','/');
-				ViewState["CurrentRowImage"] = currentRowImage;
+				ViewState["CurrentRowImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string CurrentRowImageResolved
@@ -392,8 +385,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string editRowImage = value.Replace('\\','/');
-				ViewState["CurrentEditRowImage"] = editRowImage;
+				ViewState["CurrentEditRowImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string CurrentEditRowImageResolved
@@ -427,8 +419,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string newRowImage = value.Replace('\\','/');
-				ViewState["NewRowImage"] = newRowImage;
+				ViewState["NewRowImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string NewRowImageResolved
@@ -462,8 +453,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string groupByImage = value.Replace('\\','/');
-				ViewState["GroupByImage"] = groupByImage;
+				ViewState["GroupByImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string GroupByImageResolved
@@ -497,8 +487,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string unGroupByImage = value.Replace('\\','/');
-				ViewState["UnGroupByImage"] = unGroupByImage;
+				ViewState["UnGroupByImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string UnGroupByImageResolved
@@ -532,8 +521,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string groupDownArrow = value.Replace('\\','/');
-				ViewState["GroupDownArrow"] = groupDownArrow;
+				ViewState["GroupDownArrow"] = value.Replace('\\','/');
 			}
 		}
 		internal string GroupDownArrowResolved
@@ -567,8 +555,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string groupUpArrow = value.Replace('\\','/');
-				ViewState["GroupUpArrow"] = groupUpArrow;
+				ViewState["GroupUpArrow"] = value.Replace('\\','/');
 			}
 		}
 		internal string GroupUpArrowResolved
@@ -602,8 +589,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string sortAscending = value.Replace('\\','/');
-				ViewState["SortAscending"] = sortAscending;
+				ViewState["SortAscending"] = value.Replace('\\','/');
 			}
 		}
 		internal string SortAscendingResolved
@@ -637,8 +623,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string sortDescending = value.Replace('\\','/');
-				ViewState["SortDescending"] = sortDescending;
+				ViewState["SortDescending"] = value.Replace('\\','/');
 			}
 		}
 		internal string SortDescendingResolved
@@ -672,8 +657,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string blankImage = value.Replace('\\','/');
-				ViewState["BlankImage"] = blankImage;
+				ViewState["BlankImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string BlankImageResolved
@@ -709,8 +693,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string blankImage = value.Replace('\\','/');
-				ViewState["RowLabelBlankImage"] = blankImage;
+				ViewState["RowLabelBlankImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string RowLabelBlankImageResolved
@@ -731,10 +714,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Also defaults to the blank image, under a separate "GridCornerImage" key.
 			get 
 			{
-				object blankImage = ViewState["GridCornerImage"];
-				if (blankImage != null)
+				object gridCornerImage = ViewState["GridCornerImage"];
+				if (gridCornerImage != null)
 				{
-					return (string)blankImage;
+					return (string)gridCornerImage;
 				}
 				else
 				{
@@ -744,8 +727,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set 
 			{
 				// replace any backslashes with forward slashes - this enables you to override it with "\" and have get resolved to "/"
-				string blankImage = value.Replace('\\','/');
-				ViewState["GridCornerImage"] = blankImage;
+				ViewState["GridCornerImage"] = value.Replace('\\','/');
 			}
 		}
 		internal string GridCornerImageResolved

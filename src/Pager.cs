@@ -599,19 +599,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="renderTop"></param>
 		internal void RenderPager(RenderDHTMLGrid render, UltraGridLayout lo, bool renderTop)
 		{
-			int tempprev;
+			int prevPageIndex;
 
 			if (this.CurrentPageIndex == 1)
-				tempprev = this.CurrentPageIndex;
+				prevPageIndex = this.CurrentPageIndex;
 			else
-				tempprev = (this.CurrentPageIndex - 1);
+				prevPageIndex = (this.CurrentPageIndex - 1);
 
-			int tempnext;
+			int nextPageIndex;
 
 			if (this.CurrentPageIndex == this.PageCount || this.PageCount == 0)
-				tempnext = this.CurrentPageIndex;
+				nextPageIndex = this.CurrentPageIndex;
 			else
-				tempnext = (this.CurrentPageIndex + 1);
+				nextPageIndex = (this.CurrentPageIndex + 1);
 
 			render.wl("");
 			render.siw("<tr");
@@ -710,12 +710,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					bld.Append(this.PageCount.ToString());
 					bld.Append(" &nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; ");
 							
-					if (CurrentPageIndex != tempprev)
+					if (CurrentPageIndex != prevPageIndex)
 					{
 						bld.Append("<a href=\"javascript:__doPostBack('");
 						bld.Append(lo.Grid.UniqueID);
 						bld.Append("','Page:");
-						bld.Append(tempprev.ToString());
+						bld.Append(prevPageIndex.ToString());
 						bld.Append("')\"");
 						
 						if (this.ChangeLinksColor)
@@ -731,12 +731,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 						bld.Append(" ");
 					}
 
-					if (CurrentPageIndex != tempnext)
+					if (CurrentPageIndex != nextPageIndex)
 					{
 						bld.Append("<a href=\"javascript:__doPostBack('");
 						bld.Append(lo.Grid.UniqueID);
 						bld.Append("','Page:");
-						bld.Append(tempnext.ToString());
+						bld.Append(nextPageIndex.ToString());
 						bld.Append("')\"");
 
 						if (this.ChangeLinksColor)
@@ -849,19 +849,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="lo"></param>
 		internal void RenderPagerDnLvl(RenderDnLvlHTML render, UltraGridLayout lo)
 		{
-			int tempprev;
+			int prevPageIndex;
 
 			if (this.CurrentPageIndex == 1)
-				tempprev = this.CurrentPageIndex;
+				prevPageIndex = this.CurrentPageIndex;
 			else
-				tempprev = (this.CurrentPageIndex - 1);
+				prevPageIndex = (this.CurrentPageIndex - 1);
 
-			int tempnext;
+			int nextPageIndex;
 
 			if (this.CurrentPageIndex == this.PageCount || this.PageCount == 0)
-				tempnext = this.CurrentPageIndex;
+				nextPageIndex = this.CurrentPageIndex;
 			else
-				tempnext = (this.CurrentPageIndex + 1);
+				nextPageIndex = (this.CurrentPageIndex + 1);
 
 			render.wl("");
 			render.iw("<table width=100% border=0 cellpadding=0 cellspacing=0><tr><td align=");
@@ -950,12 +950,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					bld.Append(this.PageCount.ToString());
 					bld.Append(" &nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; ");
 							
-					if (CurrentPageIndex != tempprev)
+					if (CurrentPageIndex != prevPageIndex)
 					{
 						bld.Append("<a href=\"javascript:__doPostBack('");
 						bld.Append(lo.Grid.UniqueID);
 						bld.Append("','Page:");
-						bld.Append(tempprev.ToString());
+						bld.Append(prevPageIndex.ToString());
 						bld.Append("')\"");
 
 						if (this.ChangeLinksColor)
@@ -971,12 +971,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 						bld.Append(" ");
 					}
 
-					if (CurrentPageIndex != tempnext)
+					if (CurrentPageIndex != nextPageIndex)
 					{
 						bld.Append("<a href=\"javascript:__doPostBack('");
 						bld.Append(lo.Grid.UniqueID);
 						bld.Append("','Page:");
-						bld.Append(tempnext.ToString());
+						bld.Append(nextPageIndex.ToString());
 						bld.Append("')\"");
 
 						if (this.ChangeLinksColor)
@@ -1100,12 +1100,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public override object SaveViewState() 
 		{
 			// this is an array of multiple states
-			object otherState = null, customLabelsState = null;
+			object styleState = null, customLabelsState = null;
 
 			object baseState = base.SaveViewState();
 
 			if (this.HasStyle)
-				otherState = ((IStateManager) this.Style).SaveViewState();
+				styleState = ((IStateManager) this.Style).SaveViewState();
 
 			if (this.CustomLabels != null)
 			{
@@ -1127,11 +1127,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 					customLabelsState = null;
 			}
 			
-			if (baseState != null || otherState != null || customLabelsState != null)
+			if (baseState != null || styleState != null || customLabelsState != null)
 			{
 				object[] allStates = new object [3];
 				allStates[0] = baseState;
-				allStates[1] = otherState;
+				allStates[1] = styleState;
 				allStates[2] = customLabelsState;
 				return allStates;
 			}

@@ -249,8 +249,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (this.Count > 0 && this[0] is GroupByRow)
 				return;
 
-			UltraGridRow r = new UltraGridRow(this.IsTrackingViewState);
-			Add(r);
+			Add(new UltraGridRow(this.IsTrackingViewState));
 		}
 
 		/// <summary>
@@ -686,20 +685,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 				j = right;
 
             int t;
-			UltraGridRow irdPivot;
+			UltraGridRow pivot;
 
 			// The array holds row indices; sorting reorders the indices and leaves the rows in
 			// place.
-			irdPivot = (UltraGridRow)(this[ array[(left+right)/2] ] );
+			pivot = this[ array[(left+right)/2] ];
 
 			do 
 			{ 
-				while ( (this[ array[i] ] ).CompareTo( irdPivot) < 0 && (i < right) ) 
+				while ( (this[ array[i] ] ).CompareTo( pivot) < 0 && (i < right) ) 
 				{
 					i++;
 				}
 
-				while ( (this[ array[j] ] ).CompareTo( irdPivot) > 0 && (j > left) ) 
+				while ( (this[ array[j] ] ).CompareTo( pivot) > 0 && (j > left) ) 
 				{
 					j--;
 				}
@@ -881,7 +880,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							this.Add(
 								(nObjectType == (ushort)ViewStateObjectType.UltraGridRow) ? 
 									new UltraGridRow(((IStateManager)this).IsTrackingViewState) : 
-									(UltraGridRow)new GroupByRow(((IStateManager)this).IsTrackingViewState)
+									new GroupByRow(((IStateManager)this).IsTrackingViewState)
 								);
 						}
 						else
@@ -889,7 +888,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							this.Insert(nIndex, 
 								(nObjectType == (ushort)ViewStateObjectType.UltraGridRow) ? 
 									new UltraGridRow(((IStateManager)this).IsTrackingViewState) :
-									(UltraGridRow)new GroupByRow(((IStateManager)this).IsTrackingViewState) 
+									new GroupByRow(((IStateManager)this).IsTrackingViewState) 
 								);
 						}
 					}
@@ -911,8 +910,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						// Each entry belongs to the row at the same position; null entries mark
 						// rows with no changes.
-						UltraGridRow row = this[i];
-						((IStateManager)row).LoadViewState(savedRows[i]);
+						((IStateManager)this[i]).LoadViewState(savedRows[i]);
 					}
 				}
 			}

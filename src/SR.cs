@@ -16,8 +16,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
         private SR()
         {
-            string resource = "Infragistics.WebUI.UltraWebGrid.Strings";
-            resources = new ResourceManager(resource,this.GetType().Assembly);
+            resources = new ResourceManager("Infragistics.WebUI.UltraWebGrid.Strings",this.GetType().Assembly);
         }
 
         static SR loader = null;

@@ -61,7 +61,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// don't add the same group by column twice
 			//
 			if ( webGridColumn.IsGroupByColumn && 
-				this.IndexOf( ( IKeyedObject ) webGridColumn ) != -1 )
+				this.IndexOf( webGridColumn ) != -1 )
 				return -1;
 			
 			// regular columns are sorted rather than grouped, so a new regular column will replace 
@@ -274,7 +274,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// An index out of range is ignored silently, so the trimming loops in Add and Insert
 			// can call this freely.
-			if ( index < ((ICollection) this.List).Count && index >= 0 )
+			if ( index < this.List.Count && index >= 0 )
 				InternalRemoveAt( index );
 		}
 
@@ -291,7 +291,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected void RemoveAt( int index, bool performSort )
 		{
             // Out-of-range index returns before the regroup flag is touched.
-            if ( index >= ((ICollection) this.List).Count || index < 0 )
+            if ( index >= this.List.Count || index < 0 )
                 return;
 
             InternalRemoveAt( index );
@@ -373,9 +373,8 @@ namespace Infragistics.WebUI.UltraWebGrid
                 return;
 
 			ArrayList _arList = ( ArrayList )savedState;
-            int _cnt = _arList.Count;
             // An empty saved list leaves the current columns in place.
-            if ( _cnt > 0 )
+            if ( _arList.Count > 0 )
                 this.Clear( );
 
 			// Columns are not rebuilt here; they are added only when RestoreFromStrings runs.
@@ -406,7 +405,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     // Stores each column's position in Band.Columns, the same index that
                     // RestoreFromStrings reads back. This requires Band to be set.
-                    _arList.Add ( (this.Band.Columns.IndexOf( ( IKeyedObject ) this[i] )).ToString( ) );
+                    _arList.Add ( (this.Band.Columns.IndexOf( this[i] )).ToString( ) );
                 }
                 
                 if ( _arList.Count > 0 )

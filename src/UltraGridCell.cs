@@ -9,7 +9,7 @@ using System.Globalization;
 
 using Infragistics.WebUI.Design;
 
-// build 352 - properties now look in ViewState bag for storage
+// Properties look in the ViewState bag for storage.
 
 namespace Infragistics.WebUI.UltraWebGrid
 {	
@@ -114,7 +114,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					// The cell's column is the column at the same position in the band, so a
 					// cell's column follows its index in this collection.
-					return ((CellsCollection)this.PrimaryCollection).Row.Band.Columns[this.PrimaryCollection.IndexOf(this)] as UltraGridColumn;
+					return ((CellsCollection)this.PrimaryCollection).Row.Band.Columns[this.PrimaryCollection.IndexOf(this)];
 				}
 				return null;
 			}
@@ -707,8 +707,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( _viewState != null )
 			{
-				System.Collections.ICollection keys = _viewState.Keys;
-				foreach( string key in keys)
+				foreach( string key in _viewState.Keys)
 				{
 					_viewState.SetItemDirty(key, true);
 				}
@@ -771,21 +770,21 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected virtual object SaveViewState()
 		{
 			object baggage = null;
-			object style = null;
+			object styleState = null;
 
 			if (_viewState != null)
 				baggage = ((IStateManager)_viewState).SaveViewState();
 
 			if( this.HasStyle )
-				style = ((IStateManager)this.Style).SaveViewState();
+				styleState = ((IStateManager)this.Style).SaveViewState();
 
 			// Null is returned when there is nothing to save, which keeps untouched cells from
 			// adding to the collection's saved state.
-			if (baggage != null || style != null)
+			if (baggage != null || styleState != null)
 			{
 				object[] myState = new object[2];
 				myState[0] = baggage;
-				myState[1] = style;
+				myState[1] = styleState;
 				return myState;
 			}
 			return null;
@@ -909,8 +908,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						return null;
 					// Needs Row and its Band to be set; an out-of-range read on a collection with
 					// no row throws.
-					int c = this.Row.Band.Columns.Count;
-					if(index > c -1 )
+					if(index > this.Row.Band.Columns.Count - 1 )
 						return null;
 					for(int i = this.Count;i<=index;i++)
 						this.Add(); //not dangerous because we confirm above the index is not > Row.Band.Columns.Count
@@ -958,7 +956,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				if (((IStateManager)this).IsTrackingViewState)
 				{
-					// build 352 - collection ViewState
+					// collection ViewState
 					changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Add, 
 															(uint)(this.Count), 0));
 					
@@ -1001,7 +999,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (((IStateManager)this).IsTrackingViewState)
 				{
-					// build 352 - collection ViewState
+					// collection ViewState
 					changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Add, 
 						(uint)( index ), 0));
 					
@@ -1038,7 +1036,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// replay rebuilds the same positions.
 				if (((IStateManager)this).IsTrackingViewState)
 				{
-					// build 352 - collection ViewState
+					// collection ViewState
 					// remove
 					// 
 					changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Remove, (uint)(index), 0));
@@ -1051,7 +1049,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if (!((IStateManager)cell).IsTrackingViewState)
 						((IStateManager)cell).TrackViewState();
 
-					// build 352 - collection ViewState
+					// collection ViewState
 					changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Add, 
 						(uint)( index ), 0));
 					
@@ -1078,7 +1076,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			if (((IStateManager)this).IsTrackingViewState)
 			{
-				// build 352 - collection ViewState
+				// collection ViewState
 				changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Remove, (uint)(cell.Column.Index), 0));
 			}
 
@@ -1102,7 +1100,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			if (((IStateManager)this).IsTrackingViewState)
 			{
-				// build 352 - collection ViewState
+				// collection ViewState
 				changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Remove, (uint)(index), 0));
 			}
 			
@@ -1125,7 +1123,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					cell.Activated = false;
 				if (((IStateManager)this).IsTrackingViewState)
 				{
-					// build 352 - collection ViewState
+					// collection ViewState
 					changes.Add(UltraWebGrid.CreateCollectionChangeTriplet((ushort)UltraWebGrid.CollectionOperationType.Remove, 0, 0));
 				}
 			}
@@ -1156,7 +1154,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		private UltraGridRow row;
 
-		// build 352 - Viewstate
+		// Viewstate
 
 		private bool			_isTrackingViewState;
 		private ArrayList		changes = new ArrayList();
@@ -1244,8 +1242,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						// Going through the indexer creates any missing cells up to the band's
 						// column count, so per-cell state can still be loaded when fewer cells
 						// exist than were saved.
-						UltraGridCell c = this[i];
-						((IStateManager)c).LoadViewState(cells[i]);
+						((IStateManager)this[i]).LoadViewState(cells[i]);
 					}
 				}
 			}

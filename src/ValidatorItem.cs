@@ -184,8 +184,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this._viewState != null)
 			{
-				System.Collections.ICollection keys = this._viewState.Keys;
-				foreach (string stringItem in keys)
+				foreach (string stringItem in this._viewState.Keys)
 				{
 					this._viewState.SetItemDirty(stringItem, true);
 				}

@@ -76,12 +76,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 				bv.ID = this.column.Band.Layout.Name + "vd_" + this.column.Index + "_" + this.Count;
 			// ensure that the ControlToValidate is the formitted name
 			bv.ControlToValidate = this.column.Band.Layout.Grid.ID;
-			int item = this.Add ( new ValidatorItem(bv.ID ) );
+			int index = this.Add ( new ValidatorItem(bv.ID ) );
 			// A validator is placed beside the grid only when it was really added and has no
 			// parent yet, so the page never gets it twice.
-			if (item != -1 && bv.Parent == null)
+			if (index != -1 && bv.Parent == null)
 				this.column.Band.Layout.Grid.Parent.Controls.Add(bv);
-			return item;
+			return index;
 		}
 
 		#endregion //Add

@@ -57,9 +57,9 @@ namespace Infragistics.WebUI.UltraWebGrid
       get
       {
         // A Key never set reads as null, not as the empty string named by DefaultValue.
-        object flag = ViewState["Key"];
-        if (flag != null)
-          return (string)flag;
+        object val = ViewState["Key"];
+        if (val != null)
+          return (string)val;
         return null;
       }
 
@@ -92,7 +92,7 @@ namespace Infragistics.WebUI.UltraWebGrid
       {
         // The value must be a Control and must not be null, because its UniqueID is read before
         // anything else.
-        comboid = ((System.Web.UI.Control)value).UniqueID;
+        comboid = value.UniqueID;
         comboCtl = value;
         ViewState["WebComboId"] = comboid;
         
@@ -121,10 +121,8 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       // WebCombo must be non-null here, and the combo must hold at least one child control, or
       // Controls[0] throws.
-      WebControl webCombo = WebCombo;
-
       // combo is contained inside of a WebGrid
-      WebControl ctrl = (WebControl)webCombo.Controls[0];
+      WebControl ctrl = (WebControl)WebCombo.Controls[0];
       // Returns null when the first child is not an UltraWebGrid, so callers that use the result
       // straight away need the combo to contain a grid.
       if ( ctrl != null && ctrl is UltraWebGrid )
@@ -138,10 +136,8 @@ namespace Infragistics.WebUI.UltraWebGrid
     /// </summary>
     internal WebControl GetWebComboCtl( string comboid)
     {
-      string ctlId = comboid;
-      
       // FindControl runs on the page of the column's grid, so Column must be set before a lookup.
-      System.Web.UI.Control ctl = Column.Band.Layout.Grid.Page.FindControl( ctlId );
+      System.Web.UI.Control ctl = Column.Band.Layout.Grid.Page.FindControl( comboid );
       if ( ctl is WebControl )
         return (WebControl)ctl;
 
@@ -228,11 +224,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
         // When a combo is linked, the data source goes to the grid inside the combo; otherwise it
         // is only kept for a later DataBind.
-        WebControl ctrl = WebCombo;
-        if ( ctrl != null )
+        if ( WebCombo != null )
         {
-          UltraWebGrid grid = GetComboGrid();
-          grid.DataSource = value;
+          GetComboGrid().DataSource = value;
         }
       }
     }
@@ -245,9 +239,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["DataMember"];
-        if (flag != null)
-          return (string) flag;
+        object val = ViewState["DataMember"];
+        if (val != null)
+          return (string) val;
         return null;
       }
       set
@@ -255,11 +249,9 @@ namespace Infragistics.WebUI.UltraWebGrid
         // Like DataSource, this is passed on to the combo's inner grid when a combo is linked.
         ViewState["DataMember"] = value;
 
-        WebControl ctrl = WebCombo;
-        if ( ctrl != null )
+        if ( WebCombo != null )
         {
-          UltraWebGrid grid = GetComboGrid();
-          grid.DataMember = value;
+          GetComboGrid().DataMember = value;
         }
       }
     }
@@ -273,9 +265,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["DisplayMember"];
-        if (flag != null)
-          return (string) flag;
+        object val = ViewState["DisplayMember"];
+        if (val != null)
+          return (string) val;
         return null;
       }
       set
@@ -303,7 +295,7 @@ namespace Infragistics.WebUI.UltraWebGrid
       }
       set
       {
-        ViewState["DisplayStyle"] = (ValueListDisplayStyle)value;
+        ViewState["DisplayStyle"] = value;
       }
     }
 
@@ -316,9 +308,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["ValueMember"];
-        if (flag != null)
-          return (string) flag;
+        object val = ViewState["ValueMember"];
+        if (val != null)
+          return (string) val;
         return null;
       }
       set
@@ -354,9 +346,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["Prompt"];
-        if (flag != null)
-          return (string) flag;
+        object val = ViewState["Prompt"];
+        if (val != null)
+          return (string) val;
         return null;
       }
       set
@@ -385,7 +377,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 
       if ( passin.HasStyle )
-        Style.CopyFrom( (Style)passin.Style );
+        Style.CopyFrom( passin.Style );
 
       // Items are replaced only when the source has some; an empty source leaves this list's items
       // as they are.
@@ -398,9 +390,9 @@ namespace Infragistics.WebUI.UltraWebGrid
         for(int i=0; i < passin.ValueListItems.Count ; i++)
         {
           // Copies are made item by item so the two lists never share ValueListItem instances.
-          ValueListItem vtmp = new ValueListItem();
-          vtmp.CopyFrom( passin.ValueListItems[i] );
-          ValueListItems.Add( vtmp );
+          ValueListItem itemCopy = new ValueListItem();
+          itemCopy.CopyFrom( passin.ValueListItems[i] );
+          ValueListItems.Add( itemCopy );
         }
       }
 
@@ -503,9 +495,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	  
 	  // Any other enumerable is bound element by element; a source of another type is ignored.
 	  if (dataSource is IEnumerable ){
-		IEnumerable enumerable = (IEnumerable)dataSource;
-
-		BindList( enumerable, displayMember, valueMember );
+		BindList( (IEnumerable)dataSource, displayMember, valueMember );
 	  }
 	  
     }
@@ -566,12 +556,12 @@ namespace Infragistics.WebUI.UltraWebGrid
       ValueListItems.Clear();
       
       // add the elements of the data source to the collection
-      foreach( object ao in datasource )
+      foreach( object dataItem in datasource )
       {
         ValueListItem item = new ValueListItem();
         // A null value for the display member throws here through ToString.
-        item.DisplayText = pdDisplay.GetValue( ao ).ToString();
-        item.DataValue = pdValue.GetValue( ao );
+        item.DisplayText = pdDisplay.GetValue( dataItem ).ToString();
+        item.DataValue = pdValue.GetValue( dataItem );
         ValueListItems.Add( item );
       }
     }
@@ -656,7 +646,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         if (myState.Length != 3)
           throw new ArgumentException("Invalid ViewState");
 
-        state = (object)myState[0];
+        state = myState[0];
       }
 
       ((IStateManager)ViewState).LoadViewState(state);
@@ -677,14 +667,14 @@ namespace Infragistics.WebUI.UltraWebGrid
     object IStateManager.SaveViewState() 
     {
       object viewStateSaved = null;
-      object columnStyleSaved = null;
+      object styleSaved = null;
       object valueListItemsSaved = null;
 
       if ( _viewState != null )
         viewStateSaved = ((IStateManager)_viewState).SaveViewState();
 
       if ( HasStyle )
-        columnStyleSaved = ((IStateManager)Style).SaveViewState();
+        styleSaved = ((IStateManager)Style).SaveViewState();
 
       // An empty collection saves nothing, so an empty list restores with whatever items it
       // already has.
@@ -693,13 +683,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 
       // Returns null when none of the three parts has anything to save, so an unchanged list adds
       // nothing to the page state.
-      if ( viewStateSaved != null || columnStyleSaved != null || valueListItemsSaved != null )
+      if ( viewStateSaved != null || styleSaved != null || valueListItemsSaved != null )
       {
         // This array contains all the state that the value list
         // is responsible for - there should be 3 elements
         object[] state = new object[3];
         state[0] = viewStateSaved;
-        state[1] = columnStyleSaved;
+        state[1] = styleSaved;
         state[2] = valueListItemsSaved;
         return state;
       }

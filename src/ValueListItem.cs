@@ -48,9 +48,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["Key"];
-        if (flag != null)
-          return (string)flag;
+        object val = ViewState["Key"];
+        if (val != null)
+          return (string)val;
         return null;
       }
 
@@ -83,11 +83,11 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["Tag"];
+        object val = ViewState["Tag"];
         // Tag goes through ViewState, so a value given here must be something the page state can
         // serialize.
-        if (flag != null)
-          return (object) flag;
+        if (val != null)
+          return val;
         return null;
       }
       set
@@ -107,9 +107,9 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["DisplayText"];
-        if (flag != null)
-          return (string) flag;
+        object val = ViewState["DisplayText"];
+        if (val != null)
+          return (string) val;
         return null;
       }
       set
@@ -125,10 +125,10 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       get
       {
-        object flag = ViewState["DataValue"];
+        object val = ViewState["DataValue"];
         // Like Tag, DataValue is stored in the StateBag and must be serializable into page state.
-        if (flag != null)
-          return (object) flag;
+        if (val != null)
+          return val;
         return null;
       }
       set
@@ -213,10 +213,7 @@ namespace Infragistics.WebUI.UltraWebGrid
     {
       if (_viewState != null)
       {
-        // Get the ICollection from the StateBag
-        ICollection KeysCollection = _viewState.Keys;
-
-        foreach(string key in KeysCollection){
+        foreach(string key in _viewState.Keys){
           _viewState.SetItemDirty(key, true);
         }
       }

@@ -287,14 +287,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			ArrayList valueListItemsState = new ArrayList(Count);
 
-			bool original = false;
+			bool anyItemState = false;
 			for (int i = 0; i < Count; i++)
 			{
 				ValueListItem valueListItem = (ValueListItem)List[i];
 				object valueListItemState = ((IStateManager)valueListItem).SaveViewState();
 
 				if (valueListItemState != null)
-					original = true;
+					anyItemState = true;
 
 				// Null entries are kept so that each position still matches an item; for example,
 				// three items where only the second changed save [null, state, null].
@@ -305,7 +305,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				// When no item had anything to save, null is returned instead of an array of
 				// nulls.
-				if ( original )
+				if ( anyItemState )
 					return (valueListItemsState);
 			} 
 

@@ -104,7 +104,7 @@ namespace Infragistics.WebUI.Design
 		public event EventHandler SelectionChanging { add { } remove { } }
 		public object PrimarySelection { get { foreach (object o in selection) return o; return null; } }
 		public int SelectionCount { get { return selection.Count; } }
-		public bool GetComponentSelected(object component) { return ((IList)new ArrayList(selection)).Contains(component); }
+		public bool GetComponentSelected(object component) { return new ArrayList(selection).Contains(component); }
 		public ICollection GetSelectedComponents() { return selection; }
 		public void SetSelectedComponents(ICollection components) { SetSelectedComponents(components, SelectionTypes.Replace); }
 		public void SetSelectedComponents(ICollection components, SelectionTypes selectionType)
