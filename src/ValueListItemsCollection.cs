@@ -244,23 +244,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 			for (int i = 0; i < count; i++)
 			{
 				ValueListItem valueListItem = this[i];
-				if ( valueListItem != null )
+				if ( valueListItem == null )
 				{
-					((IStateManager)valueListItem).LoadViewState(state[i]);
-					continue;
+					valueListItem = new ValueListItem();
+
+					// A new item must track before it loads, or the values it loads would not be saved
+					// again on the next postback.
+					if (_isTrackingViewState)
+						((IStateManager)valueListItem).TrackViewState();
+
+					// Added before loading, so the item is already in the collection while its state
+					// loads.
+					this.Add(valueListItem);
 				}
 
-				valueListItem = new ValueListItem();
-				
-				// A new item must track before it loads, or the values it loads would not be saved
-				// again on the next postback.
-				if (_isTrackingViewState)
-					((IStateManager)valueListItem).TrackViewState();
-				
-				// Added before loading, so the item is already in the collection while its state
-				// loads.
-				this.Add(valueListItem);
-				
 				((IStateManager)valueListItem).LoadViewState(state[i]);
 			}
 
