@@ -398,7 +398,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 				IEnumerator enumerator = datasource.GetEnumerator();
 				// Non-empty sources take their shape from the first item. An empty source can only
 				// give its columns when it is a DataTable or a DataView.
-				enumerator.Reset(); 
 				if( !enumerator.MoveNext() )
 				{
 					// Create columns for empty bands.
@@ -689,7 +688,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			else
 			{
 				IEnumerator enumerator = datasource.GetEnumerator();
-				enumerator.Reset();
 				if ( !enumerator.MoveNext() )
 					return;
 

@@ -156,7 +156,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			#region RenderExpAreaBandCSSClass
 
-			if ( band.HeaderStyleMerged.IsEmpty(true) || !band.HasHeaderStyle ||  lo.Bands.Count < 2 || lo.ViewType == ViewType.Flat)
+			if ( band.RowExpAreaStyleMerged.IsEmpty(true) || !(band.HasRowExpAreaStyle || band.HasHeaderStyle) ||  lo.Bands.Count < 2 || lo.ViewType == ViewType.Flat)
 				return ;
 
 			this.swl("." + lo.Name + GridRendererBase.DASH + band.Index + GridRendererBase.DASH + expAreaClassStr);
@@ -469,7 +469,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					style = lo.SelectedHeaderStyleMerged;
 
-					if ( column.HasSelectedCellStyle )
+					if ( column.HasSelectedHeaderStyle )
 						style = column.SelectedHeaderStyleMerged;
 					else if ( column.Band.HasSelectedHeaderStyle )
 						style = column.Band.SelectedHeaderStyleMerged;

@@ -290,7 +290,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								long v = 0;
+								long v = long.MaxValue;
 								try
 								{
 									v = Convert.ToInt64(GetNGRow(rows, j).GetCellValue(column));
@@ -319,7 +319,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								decimal v = 0;
+								decimal v = new Decimal(-1, -1, -1, false, 0);
 								try
 								{
 									v = Convert.ToDecimal(GetNGRow(rows, j).GetCellValue(column));
@@ -348,7 +348,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								float v = 0;
+								float v = float.MaxValue;
 								try
 								{
 									v = Convert.ToSingle(GetNGRow(rows, j).GetCellValue(column));
@@ -378,7 +378,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								double v = 0;
+								double v = double.MaxValue;
 								try
 								{
 									v = Convert.ToDouble(GetNGRow(rows, j).GetCellValue(column));
@@ -448,7 +448,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								long v = 0;
+								long v = long.MinValue;
 								try
 								{
 									v = Convert.ToInt64(GetNGRow(rows, j).GetCellValue(column));
@@ -477,7 +477,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								decimal v = 0;
+								decimal v = new Decimal(-1, -1, -1, true, 0);
 								try
 								{
 									v = Convert.ToDecimal(GetNGRow(rows, j).GetCellValue(column));
@@ -506,7 +506,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								float v = 0;
+								float v = float.MinValue;
 								try
 								{
 									v = Convert.ToSingle(GetNGRow(rows, j).GetCellValue(column));
@@ -536,7 +536,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						{
 							if (GetNGRow(rows, j).GetCellValue(column) != null)
 							{
-								double v = 0;
+								double v = double.MinValue;
 								try
 								{
 									v = Convert.ToDouble(GetNGRow(rows, j).GetCellValue(column));

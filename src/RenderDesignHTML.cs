@@ -239,7 +239,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				if (this.lo.SelectedColumns.Contains(column))
 				{
-					if (column.HasSelectedCellStyle)
+					if (column.HasSelectedHeaderStyle)
 						istyle.CopyFrom(column.SelectedHeaderStyleMerged);
 					else if (column.Band.HasSelectedHeaderStyle)
 						istyle.CopyFrom(column.Band.SelectedHeaderStyleMerged);

@@ -1816,12 +1816,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="position"></param>
 		public void Move(int position)
 		{
-			// Positions are clamped to the range 0 to Count. A position past the end becomes
-			// Count, which after the removal means the last place.
+			// Positions are clamped to the range 0 to Count - 1. A position past the end becomes
+			// the last place.
 			if (position < 0) // normalization;
 				position = 0;
 			if (position >= PrimaryCollection.Count)
-				position = PrimaryCollection.Count;
+				position = PrimaryCollection.Count - 1;
 			if (Index == position)
 				return;
 			// The old index is captured before the removal, because Index is looked up in the

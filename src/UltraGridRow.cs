@@ -1874,6 +1874,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Child rows are rebuilt from scratch. The band is looked up by index in this row's
 			// own layout, so the source's band index must exist there.
 			rows = new RowsCollection(IsTrackingViewState);
+			rows.SetOwner( this );
 			if ( this.Band != null && passin.Rows.Band != null ) 
 				rows.Band = this.Band.Layout.Bands[ passin.Rows.Band.Index ];
 

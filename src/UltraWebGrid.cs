@@ -1010,8 +1010,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					lo.Pager.PageSize = iPageSize;
 				}
 
-				pageCount = iTotalCount / iPageSize;
-				if ( iTotalCount % iPageSize > 0 || iTotalCount == 0)
+				pageCount = iTotalCount == 0 ? 0 : iTotalCount / iPageSize;
+				if ( iTotalCount == 0 || iTotalCount % iPageSize > 0 )
 				{
 					pageCount++;
 				}

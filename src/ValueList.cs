@@ -511,7 +511,6 @@ namespace Infragistics.WebUI.UltraWebGrid
       // Only the first element is read here to look up the members; the full binding enumerates
       // the source again.
       IEnumerator e = datasource.GetEnumerator();
-      e.Reset();
       // An empty source returns before Clear, so the existing items are kept.
       if ( !e.MoveNext() )
 		return;
@@ -559,8 +558,8 @@ namespace Infragistics.WebUI.UltraWebGrid
       foreach( object dataItem in datasource )
       {
         ValueListItem item = new ValueListItem();
-        // A null value for the display member throws here through ToString.
-        item.DisplayText = pdDisplay.GetValue( dataItem ).ToString();
+        // A null value for the display member gives an empty text.
+        item.DisplayText = Convert.ToString( pdDisplay.GetValue( dataItem ) );
         item.DataValue = pdValue.GetValue( dataItem );
         ValueListItems.Add( item );
       }

@@ -327,6 +327,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			});
 			Assert.Equal(AllowSorting.Yes, grid.DisplayLayout.AllowSortingDefault);
 			Assert.Equal("Id Name", ColumnKeys(grid.Bands[0]));
+			// The restored rows keep their child rows under them.
+			Assert.Same(grid.Rows[2], grid.Rows[2].Rows[1].ParentRow);
 			Assert.Equal(2, changes);
 		}
 

@@ -238,6 +238,17 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			};
 		}
 
+		/// <summary>The page moves the first column to a position past the last one.</summary>
+		public static void MovedPastTheEnd(GridPage page)
+		{
+			page.LoadComplete += (s, e) =>
+			{
+				UltraGridBand band = page.TheGrid.Bands[0];
+				band.Columns[0].Move(band.Columns.Count);
+				Log(band.Columns[0].Key + " " + band.Columns[1].Key + " " + page.TheGrid.Rows[0].Cells[1].Value);
+			};
+		}
+
 		[Fact]
 		public void ResizeAndMovePostsChangeTheLayout()
 		{
@@ -246,6 +257,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			// The fourth part is true to drop before the target column: false puts Id after Name.
 			site.PostEvent("GroupByDrop:move:0:0:false:_:1");
 			Assert.Equal(new[] { "ColumnSizeChange Name 120", "RowSizeChange 2", "Id Name 120px 40px", "ColumnMove Id 1", "Name Id 120px 40px" }, site.Log);
+			// A page's Move past the end puts the column and its cells last.
+			site.Get(typeof(EditTests), "MovedPastTheEnd");
+			Assert.Equal(new[] { "Name Id 1" }, site.Log);
 		}
 
 		[Fact]

@@ -188,11 +188,31 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			});
 		}
 
+		// Text cells that hold no number: they count toward neither the minimum nor the maximum.
+		public static void TextSummaries(GridPage page)
+		{
+			DataTable table = new DataTable("Readings");
+			table.Columns.Add("Up", typeof(string));
+			table.Columns.Add("Down", typeof(string));
+			table.Rows.Add("5", "-5");
+			table.Rows.Add("n/a", "n/a");
+			table.Rows.Add("7", "-7");
+			page.Load += delegate { page.TheGrid.DataSource = table; page.TheGrid.DataBind(); };
+			AfterLoad(page, grid =>
+			{
+				grid.Bands[0].Columns.FromKey("Up").FooterTotal = SummaryInfo.Min;
+				grid.Bands[0].Columns.FromKey("Down").FooterTotal = SummaryInfo.Max;
+				Log(grid.Rows.GetFooterText("Up") + " " + grid.Rows.GetFooterText("Down"));
+			});
+		}
+
 		[Fact]
 		public void EachSummaryKindAggregatesTheColumn()
 		{
 			site.Get(typeof(FeatureTests), "SummaryKinds");
 			Assert.Equal(new[] { "Sum 6", "Avg 2", "Min 1", "Max 3", "Count 3" }, site.Log);
+			site.Get(typeof(FeatureTests), "TextSummaries", bind: false);
+			Assert.Equal(new[] { "5 -5" }, site.Log);
 		}
 
 		// 3. Find
@@ -405,6 +425,42 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			int top = html.IndexOf("<i>banner Top</i>"), bottom = html.IndexOf("<i>banner Bottom</i>");
 			int first = html.IndexOf("Customer1"), last = html.IndexOf("Customer3");
 			Assert.True(top >= 0 && top < first && last < bottom, html);
+		}
+
+		// 9. Binding a list that is not a DataSet
+
+		public sealed class Size
+		{
+			public Size(int id, string name) { Id = id; Name = name; }
+			public int Id { get; private set; }
+			public string Name { get; private set; }
+		}
+
+		// An iterator, whose enumerator cannot be reset; the second size has no name.
+		static System.Collections.Generic.IEnumerable<Size> Sizes()
+		{
+			yield return new Size(1, "Small");
+			yield return new Size(2, null);
+		}
+
+		public static void BoundValueList(GridPage page)
+		{
+			page.Load += delegate { page.TheGrid.DataSource = Sizes(); page.TheGrid.DataBind(); };
+			page.TheGrid.InitializeLayout += delegate(object s, LayoutEventArgs e)
+			{
+				UltraGridColumn id = e.Layout.Bands[0].Columns.FromKey("Id");
+				id.Type = ColumnType.DropDownList;
+				id.ValueList.DataBind(Sizes(), null, "Name", "Id");
+			};
+		}
+
+		[Fact]
+		public void TheGridAndAValueListBindTheItemsOfAnyList()
+		{
+			string html = site.Get(typeof(FeatureTests), "BoundValueList", bind: false);
+			Assert.Matches("id='Gridrc_0_1'[^>]*>(<nobr>)?Small<", html);
+			// An item without a text shows its value.
+			Assert.Contains("[[\"1\",\"Small\"],[\"2\",\"2\"]]", html);
 		}
 	}
 }

@@ -29,6 +29,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			lo.AllowAddNewDefault = AllowAddNew.Yes;
 			lo.Pager.AllowPaging = true;
 			lo.Pager.PageSize = 2;
+			page.TheGrid.InitializeLayout += (s, e) => e.Layout.Bands[0].RowExpAreaStyle.BackColor = Color.Beige;
 		}
 
 		/// <summary>Customers grouped by name: group-by box, group-by rows, a stacked add-new box.</summary>
@@ -48,6 +49,13 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		public static void NoRows(GridPage page)
 		{
 			page.Load += (s, e) => { page.TheGrid.DataSource = Data.Customers(0, 0); page.TheGrid.DataBind(); };
+		}
+
+		public static void NoRowsOnOnePage(GridPage page)
+		{
+			NoRows(page);
+			page.TheGrid.DisplayLayout.Pager.AllowPaging = true;
+			page.TheGrid.DisplayLayout.Pager.PageSize = 0;
 		}
 
 		public static void NoTables(GridPage page)
@@ -78,6 +86,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Contains(">Name<", html);
 			Assert.DoesNotContain("Gridr_0", html);
 			Assert.DoesNotContain("No Data To Display", html);
+			// So does one paged with a page size of 0, all rows on one page.
+			Assert.Contains(">Name<", site.Get(typeof(RenderTests), "NoRowsOnOnePage", bind: false));
 			// One without tables gives no columns at all: the grid shows its no-data message.
 			Assert.Contains("No Data To Display", site.Get(typeof(RenderTests), "NoTables", bind: false));
 		}
@@ -92,6 +102,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				// Every generated class the grid refers to has its rule in the page's style block.
 				foreach (Match c in Regex.Matches(Grid(html), "class='(Grid-\\w+)'"))
 					Assert.Contains("." + c.Groups[1].Value, Between(html, "<style", "</style>"));
+				// So has each band class that the bands array names for the client script.
+				foreach (Match c in Regex.Matches(Between(html, "igtbl_Grid_Bands", ";"), "Grid-\\d+-\\w+"))
+					Assert.Matches("\\." + c.Value + "\\s*\\{", Between(html, "<style", "</style>"));
 			}
 		}
 
