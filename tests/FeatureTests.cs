@@ -429,18 +429,11 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		// 9. Binding a list that is not a DataSet
 
-		public sealed class Size
-		{
-			public Size(int id, string name) { Id = id; Name = name; }
-			public int Id { get; private set; }
-			public string Name { get; private set; }
-		}
-
 		// An iterator, whose enumerator cannot be reset; the second size has no name.
-		static System.Collections.Generic.IEnumerable<Size> Sizes()
+		static System.Collections.IEnumerable Sizes()
 		{
-			yield return new Size(1, "Small");
-			yield return new Size(2, null);
+			yield return new System.Collections.DictionaryEntry(1, "Small");
+			yield return new System.Collections.DictionaryEntry(2, null);
 		}
 
 		public static void BoundValueList(GridPage page)
@@ -448,9 +441,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			page.Load += delegate { page.TheGrid.DataSource = Sizes(); page.TheGrid.DataBind(); };
 			page.TheGrid.InitializeLayout += delegate(object s, LayoutEventArgs e)
 			{
-				UltraGridColumn id = e.Layout.Bands[0].Columns.FromKey("Id");
-				id.Type = ColumnType.DropDownList;
-				id.ValueList.DataBind(Sizes(), null, "Name", "Id");
+				UltraGridColumn key = e.Layout.Bands[0].Columns.FromKey("Key");
+				key.Type = ColumnType.DropDownList;
+				key.ValueList.DataBind(Sizes(), null, "Value", "Key");
 			};
 		}
 
